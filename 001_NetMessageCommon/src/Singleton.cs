@@ -7,6 +7,11 @@ public class Singleton<T> where T:new()
 	private static T ms_singleton = default(T);
     private static readonly object _syncLock = new object();
     
+    public static T Instance
+    {
+        get { return getSingleton(); }
+    }
+
     public static T getSingleton() 
     {  
 		// The outer check skips the lock once an instance exists, and the inner check inside the

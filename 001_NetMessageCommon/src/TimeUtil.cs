@@ -155,7 +155,7 @@ public class TimeUtil
     {
         // Seven fractional digits keep the full tick precision. StringToDateTime parses exactly
         // this format back.
-        return string.Format("{0:yyyy/MM/dd-HH:mm:ss-fffffff}", dateTime);
+        return string.Format(CultureInfo.InvariantCulture, "{0:yyyy/MM/dd-HH:mm:ss-fffffff}", dateTime);
     }
     public static System.DateTime StringToDateTime(string dateTimeString)
     {

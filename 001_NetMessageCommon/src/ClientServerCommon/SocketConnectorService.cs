@@ -24,6 +24,19 @@ namespace ClientServerCommon
         public const string SOCKET_CONNECT_SUCESS = "SOCKET_CONNECT_SUCESS";
         public const string SOCKET_CONNECT_FAILED = "SOCKET_CONNECT_FAILED";
 
+        /// <summary>
+        /// The process-wide service that holds the client's connections, one per mark.
+        /// </summary>
+        public static SocketConnectorService Instance
+        {
+            get { return Singleton<SocketConnectorService>.getSingleton(); }
+        }
+
+        public static void ForceDestory()
+        {
+            Singleton<SocketConnectorService>.ForceDestory();
+        }
+
         private IOCP.Server.AsyncIOCPController m_asyncIOCPController = null;
 
         // Receiver
@@ -57,7 +70,7 @@ namespace ClientServerCommon
             get { return m_sendBufferSize; }
         }
 
-        private NetChannel m_netChannel = null;
+        private NetChannel m_netChannel;
         public NetChannel NetChannel
         {
             get { return m_netChannel; }

@@ -1,6 +1,6 @@
 /*
- * Names service kinds and three priority levels; the members carry no explicit values, so each
- * number is its position, with High being 0, and inserting a member renumbers the ones after it.
+ * Names service kinds; the members carry no explicit values, so each number is its position, and
+ * inserting a member renumbers the ones after it.
  */
 namespace ClientServerCommon
 {
@@ -23,12 +23,5 @@ namespace ClientServerCommon
 
         HttpServerExecutor,
         HttpServerService,
-    };
-
-    public enum XPrior
-    {
-        High,
-        Normal,
-        Low
     };
 }

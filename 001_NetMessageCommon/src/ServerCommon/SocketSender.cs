@@ -206,9 +206,8 @@ namespace ServerCommon
             }
             int sendedLength = 0;
 
-            // This caps the number of Send calls at length / SEND_SAFE_VALUE + 1. For example,
-            // 10000 bytes with a safe value of 4096 gives at most 3 calls, so a socket that keeps
-            // taking partial writes cannot loop forever.
+            // This caps the number of Send calls at length / SEND_SAFE_VALUE + 1, so a socket that
+            // keeps taking partial writes cannot loop forever.
             int maxSendCount = (int)(memStreamSendpackage.Length / (float)SocketParam.SEND_SAFE_VALUE) + 1;
             while (sendedLength < memStreamSendpackage.Length && maxSendCount > 0)
             {
@@ -218,6 +217,9 @@ namespace ServerCommon
                 memStreamSendpackage.Position = sendedLength;
                 memStreamSendpackage.Read(tempSendBuffer, 0, remainSendByteLength);
 
+                // An accepted socket is non-blocking: wait until it can take more bytes, or Send
+                // throws WouldBlock once its buffer is full.
+                handlerSocket.Poll(SocketParam.SOCKET_TIME_OUT * 1000, SelectMode.SelectWrite);
                 int cur = handlerSocket.Send(tempSendBuffer);
                 // A zero-length send is issued after every write. Its result is not used.
                 int zero = handlerSocket.Send(tempSendBuffer, 0, 0, SocketFlags.None);

@@ -342,7 +342,6 @@ namespace IOCP.Server
         /// <param name="e"></param>
         private void ProcessAccept(SocketAsyncEventArgs e)
         {
-            // Only a successful accept with a connected socket leads back to StartAccept.
             if (e.SocketError == SocketError.Success)
             {
                 Socket connectSocket = e.AcceptSocket;
@@ -390,6 +389,16 @@ namespace IOCP.Server
                     }
                     // Reuses the same args object; the semaphore wait inside StartAccept throttles
                     // this loop.
+                    this.StartAccept(e);
+                }
+            }
+            else
+            {
+                // A failed accept (a peer reset, say) gives its slot back and the listener goes on
+                // accepting, unless Stop closed it.
+                _maxAcceptedClients.Release();
+                if (IsRunning)
+                {
                     this.StartAccept(e);
                 }
             }

@@ -22,7 +22,7 @@ namespace CommonDll.CommonUtils.Profermance
             {
                 lock (SyncLock)
                 {
-                    if (dict == null)
+                    if (GetByKey(_name) == null)
                     {
                         this.Register(_name, new ProfermanceStatistics());
                     }

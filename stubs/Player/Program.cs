@@ -1,0 +1,338 @@
+// Stands in for the Unity player: makes the scene objects the client finds by name ("Main Camera",
+// "UICanvas" with its 13 layers, "PG_GameTableInScene", "GameLauncher" with the
+// GameLauncher.GameLauncher component), sets the application paths and runs the frame loop at a
+// steady rate, all on the main thread. It reads typed lines from standard input:
+//     click NAME        pointer down, up and click on the active object of that name (Button, Toggle...)
+//     type NAME TEXT    sets the text of that object's InputField, then ends the edit
+//     frames N          runs N frames (at the steady rate) before the next line is read
+//     show              prints the active panels under UICanvas with their active Text values
+//     quit              ends (so does the end of the input, or Application.Quit)
+// Arguments: --persistent DIR (default ./persistent), --streaming DIR (default
+// <program>/StreamingAssets), --resources DIR (default <program>/Resources), --fps N (default 30).
+// The log goes to standard output.
+using System;
+using System.Collections.Concurrent;
+using System.Diagnostics;
+using System.IO;
+using System.Reflection;
+using System.Threading;
+using UnityEngine;
+using UnityEngine.EventSystems;
+using UnityEngine.UI;
+
+namespace Player
+{
+    internal static class Program
+    {
+        // The layer objects that ViewModuleManager.setUICanvas finds by name, in its order.
+        private static readonly string[] s_layerNames =
+        {
+            "BottomLayer", "NormalLayer1", "NormalLayer1_1", "NormalLayer2", "NormalLayer3", "ChatLayer", "ChatLayer2",
+            "TopLayer", "TipsLayer", "PromptLayer", "GuideLayer", "StoryLayer", "LoadingLayer"
+        };
+
+        private static int Main(string[] args)
+        {
+            int fps = 30;
+            string persistent = Path.GetFullPath("persistent");
+            for (int i = 0; i < args.Length; i++)
+            {
+                string value = i + 1 < args.Length ? args[i + 1] : null;
+                if (value == null)
+                {
+                    return Usage();
+                }
+                switch (args[i])
+                {
+                    case "--persistent": persistent = Path.GetFullPath(value); break;
+                    case "--streaming": PlayerLoopStandIn.StreamingAssetsPath = Path.GetFullPath(value); break;
+                    case "--resources": PlayerLoopStandIn.ResourcesRoot = Path.GetFullPath(value); break;
+                    case "--fps":
+                        if (!int.TryParse(value, out fps) || fps <= 0)
+                        {
+                            return Usage();
+                        }
+                        break;
+                    default: return Usage();
+                }
+                i++;
+            }
+            Directory.CreateDirectory(persistent);
+            PlayerLoopStandIn.PersistentDataPath = persistent;
+            PlayerLoopStandIn.DeltaTime = 1f / fps;
+
+            BuildScene();
+
+            BlockingCollection<string> lines = new BlockingCollection<string>();
+            Thread reader = new Thread(() =>
+            {
+                string line;
+                while ((line = Console.In.ReadLine()) != null)
+                {
+                    lines.Add(line);
+                }
+                lines.CompleteAdding();
+            });
+            reader.IsBackground = true;
+            reader.Start();
+
+            Stopwatch clock = Stopwatch.StartNew();
+            double period = 1.0 / fps;
+            double nextFrame = 0;
+            int framesToRun = 0;
+            while (!PlayerLoopStandIn.QuitRequested)
+            {
+                string line;
+                if (framesToRun == 0 && lines.TryTake(out line, MillisecondsUntil(clock, nextFrame)))
+                {
+                    if (!Execute(line.Trim(), ref framesToRun))
+                    {
+                        break;
+                    }
+                    continue;
+                }
+                if (framesToRun == 0 && lines.IsCompleted)
+                {
+                    break;
+                }
+                Thread.Sleep(MillisecondsUntil(clock, nextFrame));
+                // A late frame moves the schedule on rather than running frames to catch up.
+                nextFrame = Math.Max(nextFrame + period, clock.Elapsed.TotalSeconds);
+                PlayerLoopStandIn.RunFrame();
+                if (framesToRun > 0)
+                {
+                    framesToRun--;
+                }
+            }
+            Console.WriteLine("[player] quit after " + Time.frameCount + " frames");
+            Console.Out.Flush();
+            // The client's own threads (sockets, timers) must not keep the process alive.
+            Environment.Exit(0);
+            return 0;
+        }
+
+        private static int MillisecondsUntil(Stopwatch clock, double seconds)
+        {
+            return (int)Math.Max(0, (seconds - clock.Elapsed.TotalSeconds) * 1000);
+        }
+
+        private static int Usage()
+        {
+            Console.Error.WriteLine("usage: Player [--persistent DIR] [--streaming DIR] [--resources DIR] [--fps N]");
+            return 2;
+        }
+
+        private static void BuildScene()
+        {
+            GameObject camera = new GameObject("Main Camera");
+            camera.tag = "MainCamera";
+            camera.AddComponent<Camera>();
+
+            GameObject canvas = new GameObject("UICanvas");
+            canvas.AddComponent<RectTransform>();
+            canvas.AddComponent<Canvas>();
+            foreach (string layerName in s_layerNames)
+            {
+                GameObject layer = new GameObject(layerName);
+                layer.AddComponent<RectTransform>();
+                layer.transform.SetParent(canvas.transform, false);
+            }
+
+            if (File.Exists(Path.Combine(PlayerLoopStandIn.ResourcesRoot, "PG_GameTableInScene.prefab")))
+            {
+                GameObject table = (GameObject)UnityEngine.Object.Instantiate(Resources.Load("PG_GameTableInScene", typeof(GameObject)));
+                table.name = "PG_GameTableInScene";
+            }
+            else
+            {
+                new GameObject("PG_GameTableInScene");
+            }
+
+            Type launcherType = null;
+            try
+            {
+                Assembly.Load("NetMessageCommon");
+                launcherType = Type.GetType("GameLauncher.GameLauncher, NetMessageCommon");
+            }
+            catch (FileNotFoundException)
+            {
+            }
+            GameObject launcher = new GameObject("GameLauncher");
+            if (launcherType == null)
+            {
+                Console.WriteLine("[player] GameLauncher.GameLauncher not found (NetMessageCommon not loaded): running an empty scene");
+                return;
+            }
+            launcher.AddComponent(launcherType);
+        }
+
+        /// <summary>Runs one typed line; false to end.</summary>
+        private static bool Execute(string line, ref int framesToRun)
+        {
+            string[] parts = line.Split(new char[] { ' ' }, 2, StringSplitOptions.RemoveEmptyEntries);
+            if (parts.Length == 0)
+            {
+                return true;
+            }
+            string rest = parts.Length > 1 ? parts[1].Trim() : string.Empty;
+            switch (parts[0])
+            {
+                case "quit":
+                    return false;
+                case "frames":
+                    if (!int.TryParse(rest, out framesToRun) || framesToRun < 0)
+                    {
+                        framesToRun = 0;
+                        Console.WriteLine("[player] frames N: N must be a number");
+                    }
+                    break;
+                case "show":
+                    Show();
+                    break;
+                case "click":
+                    Click(rest);
+                    break;
+                case "type":
+                    string[] nameAndText = rest.Split(new char[] { ' ' }, 2);
+                    TypeText(nameAndText[0], nameAndText.Length > 1 ? nameAndText[1] : string.Empty);
+                    break;
+                default:
+                    Console.WriteLine("[player] commands: click NAME | type NAME TEXT | frames N | show | quit");
+                    break;
+            }
+            return true;
+        }
+
+        private static GameObject FindActive(string name)
+        {
+            GameObject go = name.Length > 0 ? GameObject.Find(name) : null;
+            if (go == null)
+            {
+                Console.WriteLine("[player] no active object named " + name);
+            }
+            return go;
+        }
+
+        /// <summary>Sends pointer down, up and click to the enabled handlers on the object, as a tap does.</summary>
+        private static void Click(string name)
+        {
+            GameObject go = FindActive(name);
+            if (go == null)
+            {
+                return;
+            }
+            if (go.GetComponents<IPointerClickHandler>().Length == 0)
+            {
+                Console.WriteLine("[player] " + name + " has no Button or Toggle");
+                return;
+            }
+            PointerEventData eventData = new PointerEventData();
+            foreach (IPointerDownHandler handler in go.GetComponents<IPointerDownHandler>())
+            {
+                Send(handler, () => handler.OnPointerDown(eventData));
+            }
+            foreach (IPointerUpHandler handler in go.GetComponents<IPointerUpHandler>())
+            {
+                Send(handler, () => handler.OnPointerUp(eventData));
+            }
+            foreach (IPointerClickHandler handler in go.GetComponents<IPointerClickHandler>())
+            {
+                Send(handler, () => handler.OnPointerClick(eventData));
+            }
+        }
+
+        private static void Send(object handler, Action action)
+        {
+            Behaviour behaviour = handler as Behaviour;
+            if (behaviour != null && !behaviour.isActiveAndEnabled)
+            {
+                return;
+            }
+            try
+            {
+                action();
+            }
+            catch (Exception e)
+            {
+                UnityEngine.Debug.LogException(e);
+            }
+        }
+
+        private static void TypeText(string name, string text)
+        {
+            GameObject go = FindActive(name);
+            if (go == null)
+            {
+                return;
+            }
+            InputField field = go.GetComponent<InputField>();
+            if (field == null)
+            {
+                Console.WriteLine("[player] " + name + " has no InputField");
+                return;
+            }
+            try
+            {
+                field.text = text;
+                field.onEndEdit.Invoke(field.text);
+            }
+            catch (Exception e)
+            {
+                UnityEngine.Debug.LogException(e);
+            }
+        }
+
+        /// <summary>Each active panel under UICanvas (in its layer, or straight under the canvas) with its active Text values.</summary>
+        private static void Show()
+        {
+            GameObject canvas = GameObject.Find("UICanvas");
+            if (canvas == null)
+            {
+                Console.WriteLine("[player] no UICanvas");
+                return;
+            }
+            foreach (Transform child in canvas.transform)
+            {
+                if (!child.gameObject.activeSelf)
+                {
+                    continue;
+                }
+                if (Array.IndexOf(s_layerNames, child.gameObject.name) < 0)
+                {
+                    ShowPanel(child.gameObject.name, child);
+                    continue;
+                }
+                foreach (Transform panel in child)
+                {
+                    if (panel.gameObject.activeSelf)
+                    {
+                        ShowPanel(child.gameObject.name + "/" + panel.gameObject.name, panel);
+                    }
+                }
+            }
+        }
+
+        private static void ShowPanel(string title, Transform panel)
+        {
+            Console.WriteLine("[show] " + title);
+            ShowTexts(panel, 1);
+        }
+
+        private static void ShowTexts(Transform t, int depth)
+        {
+            foreach (Transform child in t)
+            {
+                if (!child.gameObject.activeSelf)
+                {
+                    continue;
+                }
+                Text text = child.gameObject.GetComponent<Text>();
+                if (text != null && text.enabled)
+                {
+                    Console.WriteLine("[show] " + new string(' ', depth * 2) + child.gameObject.name + ": " + text.text.Replace("\n", "\\n"));
+                }
+                ShowTexts(child, depth + 1);
+            }
+        }
+    }
+}
