@@ -13,10 +13,10 @@ public class CPMessageRegister: MessageRegister
 {
     public override void Init()
     {
-        Register<NetMessageCommon.CPLogin>(NetMessageCommon.MessageType.CPLogin);
-        Register<NetMessageCommon.CPTokenLogin>(NetMessageCommon.MessageType.CPTokenLogin);
-		Register<NetMessageCommon.CPRegister>(NetMessageCommon.MessageType.CPRegister);
+        Register<NetMessageCommon.CPLogin>(NetMessageCommon.MessageType.CP_LOGIN);
+        Register<NetMessageCommon.CPTokenLogin>(NetMessageCommon.MessageType.CP_TOKEN_LOGIN);
+		Register<NetMessageCommon.CPRegister>(NetMessageCommon.MessageType.CP_REGISTER);
 		// CPLoginTorreTor has no PC counterpart registered in PCMessageRegister.
-		Register<NetMessageCommon.CPLoginTorreTor>(NetMessageCommon.MessageType.CPLoginTorreTor);
+		Register<NetMessageCommon.CPLoginTorreTor>(NetMessageCommon.MessageType.CP_LOGIN_TORRETOR);
     }
 }

@@ -17,7 +17,7 @@ public class CompetitionHallPanelViewModule : ViewModule{
     public override void OnSubscribeEvents(EventSystem eventSystem) {
         //从协议线程接收到的消息使用事件格式再发送到主线程：只有主线程才能操作界面
         eventSystem.subscribeEvent((int)EventConstant.SWITCH_HALL_MENU, this);
-        eventSystem.subscribeEvent((int)MessageType.WC_UPDATE_MATCH_GAME_PROGRESSING, this);
+        eventSystem.subscribeEvent((int)MessageType.WC_MATCH_GAME_PROGRESSING, this);
         eventSystem.subscribeEvent((int)EventConstant.ES_DAYLY_ARRANGE_END, this);
         eventSystem.subscribeEvent((int)MessageType.GC_COMPETITION_RESULT, this);
         eventSystem.subscribeEvent((int)EventConstant.GC_WC_MATCH_GAME_INFO, this);
@@ -31,7 +31,7 @@ public class CompetitionHallPanelViewModule : ViewModule{
         int eventId = eventObject.m_eventId;
         switch (eventId)
         {
-            case (int)MessageType.WC_UPDATE_MATCH_GAME_PROGRESSING:
+            case (int)MessageType.WC_MATCH_GAME_PROGRESSING:
                 WCMatchGameProgressing wCMatchGameProgressing = (WCMatchGameProgressing)eventObject.m_eventData;
                 // Only the count is stored; the detail text reads it on the next refresh, against
                 // the needed player count from config.

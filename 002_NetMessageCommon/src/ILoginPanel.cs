@@ -11,6 +11,6 @@ public interface ILoginPanel
     void OnRefresh();
     void ClearAll();
     void Update();
-    void OnSubscribeEvents(EventSystem.EventSystem eventSystem);
-    void OnHandleEvent(EventSystem.EventObject eventObject);
+    void OnSubscribeEvents(EventSystem eventSystem);
+    void OnHandleEvent(EventObject eventObject);
 }

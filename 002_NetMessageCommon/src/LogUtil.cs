@@ -21,7 +21,7 @@ public class LogUtil
     }
     public static void debug(object message)
     {
-        if (!fitLevel(NetMessageCommon.LogLevel.LevelDebug))
+        if (!fitLevel(NetMessageCommon.LogLevel.Debug))
         {
             return;
         }
@@ -33,28 +33,28 @@ public class LogUtil
     /// </summary>
     public static void debug(object message, params object[] args)
     {
-        if (fitLevel(NetMessageCommon.LogLevel.LevelDebug))
+        if (fitLevel(NetMessageCommon.LogLevel.Debug))
         {
             LogUtilServer.All.Debug(string.Format(message.ToString(), args));
         }
     }
     public static void Info(object message)
     {
-        if (fitLevel(NetMessageCommon.LogLevel.LevelInfo))
+        if (fitLevel(NetMessageCommon.LogLevel.Info))
         {
             LogUtilServer.All.Info(message.ToString());
         }
     }
     public static void Info(object message, params object[] args)
     {
-        if (fitLevel(NetMessageCommon.LogLevel.LevelInfo))
+        if (fitLevel(NetMessageCommon.LogLevel.Info))
         {
             LogUtilServer.All.InfoFormat(string.Format(message.ToString(), args));
         }
     }
     public static void ErrorWithoutStack(object message)
     {
-        if (!fitLevel(NetMessageCommon.LogLevel.LevelError))
+        if (!fitLevel(NetMessageCommon.LogLevel.Error))
         {
             return;
         }
@@ -65,7 +65,7 @@ public class LogUtil
     }
     public static void ErrorWithoutStack(object message, params object[] args)
     {
-        if (fitLevel(NetMessageCommon.LogLevel.LevelError))
+        if (fitLevel(NetMessageCommon.LogLevel.Error))
         {
             String str = "[ERROR]  " + message.ToString();
 
@@ -78,7 +78,7 @@ public class LogUtil
     /// </summary>
     public static void Error(object message)
     {
-        if (!fitLevel(NetMessageCommon.LogLevel.LevelFatal))
+        if (!fitLevel(NetMessageCommon.LogLevel.Error))
         {
             return;
         }
@@ -92,7 +92,7 @@ public class LogUtil
     }
     public static void Error(object message, params object[] args)
     {
-        if (fitLevel(NetMessageCommon.LogLevel.LevelFatal))
+        if (fitLevel(NetMessageCommon.LogLevel.Error))
         {
             String str = "[ERROR]  " + message.ToString();
             Debug.LogError(string.Format(str, args));
@@ -108,7 +108,7 @@ public class LogUtil
     }
     public static void Warning(object message)
     {
-        if (!fitLevel(NetMessageCommon.LogLevel.LevelWarning))
+        if (!fitLevel(NetMessageCommon.LogLevel.Warning))
         {
             return;
         }
@@ -116,7 +116,7 @@ public class LogUtil
     }
     public static void Warning(object message, params object[] args)
     {
-        if (fitLevel(NetMessageCommon.LogLevel.LevelWarning))
+        if (fitLevel(NetMessageCommon.LogLevel.Warning))
         {
             String str = "[WARNING]  " + message.ToString();
             Debug.LogWarning(string.Format(str, args));
@@ -128,11 +128,11 @@ public class LogUtil
     /// </summary>
     public static void InfoOrDebug(object message, NetMessageCommon.LogLevel logLevel)
     {
-        if (logLevel == NetMessageCommon.LogLevel.LevelDebug)
+        if (logLevel == NetMessageCommon.LogLevel.Debug)
         {
             debug(message);
         }
-        else if (logLevel == NetMessageCommon.LogLevel.LevelInfo)
+        else if (logLevel == NetMessageCommon.LogLevel.Info)
         {
             Info(message);
         }
@@ -142,7 +142,7 @@ public class LogUtil
     /// Records the time since the previous stamp; the first stamp after LogTimeStampStart has no
     /// interval. Buffered stamps are kept until LogTimeStampFlush.
     /// </summary>
-    public static void LogTimeStamp(string flag, bool immediatelyWrite = false, NetMessageCommon.LogLevel logLevel = NetMessageCommon.LogLevel.LevelInfo)
+    public static void LogTimeStamp(string flag, bool immediatelyWrite = false, NetMessageCommon.LogLevel logLevel = NetMessageCommon.LogLevel.Info)
     {
         DateTime currentTime = TimeUtil.NowDateTime();
         string msg = String.Format("TimeStamp : \t{0,-45}\t", flag);
@@ -173,7 +173,7 @@ public class LogUtil
         m_lastTimeStampTime = DateTime.MinValue;
     }
 
-    public static void LogTimeStampFlush(NetMessageCommon.LogLevel logLevel = NetMessageCommon.LogLevel.LevelInfo)
+    public static void LogTimeStampFlush(NetMessageCommon.LogLevel logLevel = NetMessageCommon.LogLevel.Info)
     {
         foreach (string msg in m_timeStampLogs)
         {

@@ -28,7 +28,7 @@ public class NetContextSocketConnectorPlayerClient : NetContextSocketConnector
         {
             return true;
         }
-        else if ((int)msg.MessageId == (int)MessageType.CommonHeartBeat)
+        else if ((int)msg.MessageId == (int)MessageType.NET_HEART_BEAT)
         {
             return true;
         }

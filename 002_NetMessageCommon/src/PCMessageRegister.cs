@@ -15,12 +15,12 @@ public class PCMessageRegister: MessageRegister
     {
 		// The list includes PCRegister, which pairs with CPRegister in CPMessageRegister. Adding
 		// or removing either one should be mirrored in the other.
-		Register<NetMessageCommon.PCSubmitClientInfo> (NetMessageCommon.MessageType.PCSubmitClientInfo);
-        Register<NetMessageCommon.PCLogin>(NetMessageCommon.MessageType.PCLogin);
-        Register<NetMessageCommon.PCUpdateChatGroup>(NetMessageCommon.MessageType.PCUpdateChatGroup);
-        Register<NetMessageCommon.PCRoomList>(NetMessageCommon.MessageType.PCRoomList);
-        Register<NetMessageCommon.PCUpdateChatRecord>(NetMessageCommon.MessageType.PCUpdateChatRecord);
-        Register<NetMessageCommon.PCTokenLogin>(NetMessageCommon.MessageType.PCTokenLogin);
-		Register<NetMessageCommon.PCRegister>(NetMessageCommon.MessageType.PCRegister);
+		Register<NetMessageCommon.PCSubmitClientInfo> (NetMessageCommon.MessageType.PC_SUBMIT_CLIENT_INFO);
+        Register<NetMessageCommon.PCLogin>(NetMessageCommon.MessageType.PC_LOGIN);
+        Register<NetMessageCommon.PCUpdateChatGroup>(NetMessageCommon.MessageType.PC_UPDATE_CHAT_GROUP);
+        Register<NetMessageCommon.PCRoomList>(NetMessageCommon.MessageType.PC_ROOM_LIST);
+        Register<NetMessageCommon.PCUpdateChatRecord>(NetMessageCommon.MessageType.PC_UPDATE_CHAT_RECORD);
+        Register<NetMessageCommon.PCTokenLogin>(NetMessageCommon.MessageType.PC_TOKEN_LOGIN);
+		Register<NetMessageCommon.PCRegister>(NetMessageCommon.MessageType.PC_REGISTER);
     }
 }

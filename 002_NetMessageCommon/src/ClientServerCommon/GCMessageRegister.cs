@@ -21,57 +21,57 @@ namespace ClientServerCommon
 			// Each generic argument must be the class that matches its message type value. The
 			// compiler does not check the pairing, so a swapped pair would only fail at runtime
 			// when that message is decoded.
-			Register<NetMessageCommon.GCTest> (NetMessageCommon.MessageType.GCTest);
-            Register<NetMessageCommon.GCEnterRoom>(NetMessageCommon.MessageType.GCEnterRoom);  
-            Register<NetMessageCommon.GCPrompt>(NetMessageCommon.MessageType.GCPrompt);
-            Register<NetMessageCommon.GCPromptBox>(NetMessageCommon.MessageType.GCPromptBox);
-            Register<NetMessageCommon.GCAsk>(NetMessageCommon.MessageType.GCAsk);
-            Register<NetMessageCommon.GCMoveCards>(NetMessageCommon.MessageType.GCMoveCards);        
-            Register<NetMessageCommon.GCGameStart>(NetMessageCommon.MessageType.GCGameStart);
-            Register<NetMessageCommon.GCCurPlayer>(NetMessageCommon.MessageType.GCCurPlayer);
-            Register<NetMessageCommon.GCAllowActionsForSelectCards>(NetMessageCommon.MessageType.GCAllowActionsForSelectCards);
-            Register<NetMessageCommon.GCAttributeChange>(NetMessageCommon.MessageType.GCAttributeChange);
-            Register<NetMessageCommon.GCSyncCardsInfo>(NetMessageCommon.MessageType.GCSyncCardsInfo);
-            Register<NetMessageCommon.GCShowButton>(NetMessageCommon.MessageType.GCShowButton);
-            Register<NetMessageCommon.GCShowSelectCampPanel>(NetMessageCommon.MessageType.GCShowSelectCampPanel);
+			Register<NetMessageCommon.GCTest> (NetMessageCommon.MessageType.GC_TEST);
+            Register<NetMessageCommon.GCEnterRoom>(NetMessageCommon.MessageType.GC_ENTER_ROOM);  
+            Register<NetMessageCommon.GCPrompt>(NetMessageCommon.MessageType.GC_PROMPT);
+            Register<NetMessageCommon.GCPromptBox>(NetMessageCommon.MessageType.GC_PROMPT_BOX);
+            Register<NetMessageCommon.GCAsk>(NetMessageCommon.MessageType.GC_ASK);
+            Register<NetMessageCommon.GCMoveCards>(NetMessageCommon.MessageType.GC_MOVE_CARDS);        
+            Register<NetMessageCommon.GCGameStart>(NetMessageCommon.MessageType.GC_GAME_START);
+            Register<NetMessageCommon.GCCurPlayer>(NetMessageCommon.MessageType.GC_CUR_PLAYER);
+            Register<NetMessageCommon.GCAllowActionsForSelectCards>(NetMessageCommon.MessageType.GC_ALLOW_ACTIONS_FOR_SELECT_CARDS);
+            Register<NetMessageCommon.GCAttributeChange>(NetMessageCommon.MessageType.GC_ATTRIBUTE_CHANGE);
+            Register<NetMessageCommon.GCSyncCardsInfo>(NetMessageCommon.MessageType.GC_SYNC_CARDS_INFO);
+            Register<NetMessageCommon.GCShowButton>(NetMessageCommon.MessageType.GC_SHOW_BUTTON);
+            Register<NetMessageCommon.GCShowSelectCampPanel>(NetMessageCommon.MessageType.GC_SHOW_SELECT_CAMP_PANEL);
             // This entry uses the CG prefix although it sits in the GC list. CGMessageRegister
             // registers the same class and type too, so both registers hold a link for
             // CGSelectCamp.
-            Register<NetMessageCommon.CGSelectCamp>(NetMessageCommon.MessageType.CGSelectCamp);
-            Register<NetMessageCommon.GCGameDealerComplete>(NetMessageCommon.MessageType.GCGameDealerComplete);
-            Register<NetMessageCommon.GCAllowSelectOpponentCaptures>(NetMessageCommon.MessageType.GCAllowSelectOpponentCaptures);
-            Register<NetMessageCommon.GCAttributeSync>(NetMessageCommon.MessageType.GCAttributeSync);
-            Register<NetMessageCommon.GCTrustAi>(NetMessageCommon.MessageType.GCTrustAi);
-            Register<NetMessageCommon.GCCurTargetPlayer>(NetMessageCommon.MessageType.GCCurTargetPlayer);
-            Register<NetMessageCommon.GCTrigger>(NetMessageCommon.MessageType.GCTrigger);
-			Register<NetMessageCommon.GCGameServerReady>(NetMessageCommon.MessageType.GCGameServerReady);
-            Register<NetMessageCommon.GCRoundNumber>(NetMessageCommon.MessageType.GCRoundNumber);
-            Register<NetMessageCommon.GCSyncCachedMessage>(NetMessageCommon.MessageType.GCSyncCachedMessage);
-            Register<NetMessageCommon.GCSyncCountdownTime>(NetMessageCommon.MessageType.GCSyncCountdownTime); 
-            Register<NetMessageCommon.GCPutCardTimes>(NetMessageCommon.MessageType.GCPutCardTimes);   
-			Register<NetMessageCommon.GCActionDecided>(NetMessageCommon.MessageType.GCActionDecided);			
-			Register<NetMessageCommon.GCTrimCard>(NetMessageCommon.MessageType.GCTrimCard);
-			Register<NetMessageCommon.GCShowDiscardCaptureView>(NetMessageCommon.MessageType.GCShowDiscardCaptureView);
-			Register<NetMessageCommon.GCNormalAttackStart>(NetMessageCommon.MessageType.GCNormalAttackStart);
-			Register<NetMessageCommon.GCNormalAttackEnd>(NetMessageCommon.MessageType.GCNormalAttackEnd);
-			Register<NetMessageCommon.GCPlaySound>(NetMessageCommon.MessageType.GCPlaySound);
-			Register<NetMessageCommon.GCPlayFangShouSound>(NetMessageCommon.MessageType.GCPlayFangShouSound);
-			Register<NetMessageCommon.GCPlayDiscardSound>(NetMessageCommon.MessageType.GCPlayDiscardSound);
-			Register<NetMessageCommon.GCHeadIconId>(NetMessageCommon.MessageType.GCHeadIconId);
-			Register<NetMessageCommon.GCAttackSkillId>(NetMessageCommon.MessageType.GCAttackSkillId);
-			Register<NetMessageCommon.GCShowQuickChatMsg>(NetMessageCommon.MessageType.GCShowQuickChatMsg);
-			Register<NetMessageCommon.GCNickName>(NetMessageCommon.MessageType.GCNickName);
-			Register<NetMessageCommon.GCQueryGlobalGameInfo>(NetMessageCommon.MessageType.GCQueryGlobalGameInfo);
-			Register<NetMessageCommon.GCQueryServiceInfo>(NetMessageCommon.MessageType.GCQueryServiceInfo);
-			Register<NetMessageCommon.GCPlayCardEffect>(NetMessageCommon.MessageType.GCPlayCardEffect);
-			Register<NetMessageCommon.GCCompetitionResult>(NetMessageCommon.MessageType.GCCompetitionResult);
+            Register<NetMessageCommon.CGSelectCamp>(NetMessageCommon.MessageType.CG_SELECT_CAMP);
+            Register<NetMessageCommon.GCGameDealerComplete>(NetMessageCommon.MessageType.GC_GAME_DEALER_COMPLETE);
+            Register<NetMessageCommon.GCAllowSelectOpponentCaptures>(NetMessageCommon.MessageType.GC_ALLOW_SELECT_OPPONET_CAPTURES);
+            Register<NetMessageCommon.GCAttributeSync>(NetMessageCommon.MessageType.GC_ATTRIBUTE_SYNC);
+            Register<NetMessageCommon.GCTrustAi>(NetMessageCommon.MessageType.GC_TRUST_AI);
+            Register<NetMessageCommon.GCCurTargetPlayer>(NetMessageCommon.MessageType.GC_CUR_TARGET_PLAYER);
+            Register<NetMessageCommon.GCTrigger>(NetMessageCommon.MessageType.GC_TRIGGER);
+			Register<NetMessageCommon.GCGameServerReady>(NetMessageCommon.MessageType.GC_GAME_SERVER_READY);
+            Register<NetMessageCommon.GCRoundNumber>(NetMessageCommon.MessageType.GC_ROUND_NUMBER);
+            Register<NetMessageCommon.GCSyncCachedMessage>(NetMessageCommon.MessageType.GC_SYNC_CACHED_MESSAGE);
+            Register<NetMessageCommon.GCSyncCountdownTime>(NetMessageCommon.MessageType.GC_SYNC_COUNTDOWN_TIME); 
+            Register<NetMessageCommon.GCPutCardTimes>(NetMessageCommon.MessageType.GC_PUT_CARD_TIMES);   
+			Register<NetMessageCommon.GCActionDecided>(NetMessageCommon.MessageType.GC_ACTION_DECIDED);			
+			Register<NetMessageCommon.GCTrimCard>(NetMessageCommon.MessageType.GC_TRIM_CARD);
+			Register<NetMessageCommon.GCShowDiscardCaptureView>(NetMessageCommon.MessageType.GC_SHOW_DISCARD_CAPTURE_VIEW);
+			Register<NetMessageCommon.GCNormalAttackStart>(NetMessageCommon.MessageType.GC_NORMAL_ATTACK_START);
+			Register<NetMessageCommon.GCNormalAttackEnd>(NetMessageCommon.MessageType.GC_NORMAL_ATTACK_END);
+			Register<NetMessageCommon.GCPlaySound>(NetMessageCommon.MessageType.GC_PLAY_SOUND);
+			Register<NetMessageCommon.GCPlayFangShouSound>(NetMessageCommon.MessageType.GC_PLAY_FANG_SHOU_SOUND);
+			Register<NetMessageCommon.GCPlayDiscardSound>(NetMessageCommon.MessageType.GC_PLAY_DISCARD_SOUND);
+			Register<NetMessageCommon.GCHeadIconId>(NetMessageCommon.MessageType.GC_HEAD_ICON_ID);
+			Register<NetMessageCommon.GCAttackSkillId>(NetMessageCommon.MessageType.GC_ATTACK_SKILL_CARD_ID);
+			Register<NetMessageCommon.GCShowQuickChatMsg>(NetMessageCommon.MessageType.GC_SHOW_QUICK_CHAT_MSG);
+			Register<NetMessageCommon.GCNickName>(NetMessageCommon.MessageType.GC_NICK_NAME);
+			Register<NetMessageCommon.GCQueryGlobalGameInfo>(NetMessageCommon.MessageType.GC_QUERY_GLOBAL_GAME_INFO);
+			Register<NetMessageCommon.GCQueryServiceInfo>(NetMessageCommon.MessageType.GC_QUERY_SERVICE_INFO);
+			Register<NetMessageCommon.GCPlayCardEffect>(NetMessageCommon.MessageType.GC_PLAY_CARD_EFFECT);
+			Register<NetMessageCommon.GCCompetitionResult>(NetMessageCommon.MessageType.GC_COMPETITION_RESULT);
 			// GCSyncAllGameInfo and GCSyncCardInfoDataOnly are both registered with
 			// GCSyncCardsInfo above. Each is a separate type, and every one of them needs its own
 			// entry to be decoded.
-			Register<NetMessageCommon.GCSyncAllGameInfo>(NetMessageCommon.MessageType.GCSyncAllGameInfo);
-			Register<NetMessageCommon.GCQuitGameAllow>(NetMessageCommon.MessageType.GCQuitGameAllow);
-			Register<NetMessageCommon.GCTotalBetting>(NetMessageCommon.MessageType.GCTotalBetting);
-			Register<NetMessageCommon.GCSyncCardInfoDataOnly>(NetMessageCommon.MessageType.GCSyncCardInfoDataOnly);
+			Register<NetMessageCommon.GCSyncAllGameInfo>(NetMessageCommon.MessageType.GC_SYNC_ALL_GAME_INFO);
+			Register<NetMessageCommon.GCQuitGameAllow>(NetMessageCommon.MessageType.GC_QUIT_GAME_ALLOW);
+			Register<NetMessageCommon.GCTotalBetting>(NetMessageCommon.MessageType.GC_TOTAL_BETTING);
+			Register<NetMessageCommon.GCSyncCardInfoDataOnly>(NetMessageCommon.MessageType.GC_SYNC_CARD_INFO_DATA_ONLY);
         }          
     }
 }

@@ -5,8 +5,8 @@
  * MIN_VALUE is numbered implicitly, one more than the member before it. The named codes therefore
  * run from 32768 up to 32831, with Explanation last. HttpFileLoadCompleted and
  * LocalFileLoadCompleted share the same summary text but are different codes, 32812 and 32813.
+ * The enum sits in the global namespace, beside the EventSystem class that dispatches its codes.
  */
-namespace EventSystem {
     /// <summary>
     /// Members are numbered by their position after MIN_VALUE. ViewModuleOpendStackChanged is 32767
     /// + 1 = 32768, OpenCardDetailPanelByTemplateId is 32774, and Explanation, the 64th member, is
@@ -294,4 +294,3 @@ namespace EventSystem {
         //游戏提示
         Explanation,
     }
-}

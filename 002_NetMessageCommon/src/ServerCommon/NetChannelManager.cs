@@ -79,18 +79,18 @@ namespace ServerCommon
 
         private void RegistCommonMessage(MessageRegister register)
         {
-            register.Register<NetHeartBeat>(MessageType.CommonHeartBeat);
-            register.Register<NetHeartBeatFeedback>(MessageType.CommonHeartBeatFeedback);
-            register.Register<RequestRepairSendMessage>(MessageType.CommonRequestRepairSend);
-            register.Register<SyncLastSendSerialNumber>(MessageType.CommonSyncLastSendSerialNumber);
-            register.Register<ValidateLastSendSerialNumber>(MessageType.CommonValidateLastSendSerialNumber);
-            register.Register<ServerAuthCompleted>(MessageType.CommonServerAuthCompleted);
-            register.Register<RegisterProxyServerClient>(MessageType.CommonRegisterProxyServerClient);
-            register.Register<RegisterProxyServerClientCallBack>(MessageType.CommonRegisterProxyServerClientCallBack);
-            register.Register<ServerExceptionNotify>(MessageType.CommonServerExceptionNotify);
-            register.Register<SystemNotification>(MessageType.CommonGMCommandNotify);
-            register.Register<MtaServerReporter>(MessageType.CommonMtaServerReporter);
-            register.Register<RouterList>(MessageType.CommonRouter);
+            register.Register<NetHeartBeat>(MessageType.NET_HEART_BEAT);
+            register.Register<NetHeartBeatFeedback>(MessageType.NET_HEART_BEAT_FEEDBACK);
+            register.Register<RequestRepairSendMessage>(MessageType.REQUEST_REPAIR_SEND_MESSAGE);
+            register.Register<SyncLastSendSerialNumber>(MessageType.SYNC_LAST_SEND_SERIAL_NUMBER);
+            register.Register<ValidateLastSendSerialNumber>(MessageType.VALIDATE_LAST_SEND_SERIAL_NUMBER);
+            register.Register<ServerAuthCompleted>(MessageType.SERVER_AUTH_COMPLETED);
+            register.Register<RegisterProxyServerClient>(MessageType.REGISTER_PROXY_SERVER_CLIENT);
+            register.Register<RegisterProxyServerClientCallBack>(MessageType.REGISTER_PROXY_SERVER_CLIENT_CALL_BACK);
+            register.Register<ServerExceptionNotify>(MessageType.SERVER_EXCEPTION_NOTIFY);
+            register.Register<SystemNotification>(MessageType.SYSTEM_NOTIFICATION);
+            register.Register<MtaServerReporter>(MessageType.MTA_SERVER_REPORTER);
+            register.Register<RouterList>(MessageType.ROUTER_LIST);
         }
 
         public override string ToString()
