@@ -24,4 +24,9 @@ public class RegisterManager<KeyType, ValueType> : RegisterAble<KeyType, ValueTy
     {
         return m_registed;
     }
+
+    public Dictionary<KeyType, ValueType>.KeyCollection GetAllKeys()
+    {
+        return getAllKeys();
+    }
 }

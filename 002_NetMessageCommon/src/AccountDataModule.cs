@@ -562,9 +562,10 @@ public class AccountDataModule : DataModule
                             LogUtil.Info("gradeTitle = " + this.m_curGradeTemplate.Title);
                             // The chat group is set up only once per module, on the first
                             // own-account sync.
-                            if (!GameUtil.getChatDataModule().HasInitChatGroupInfo)
+                            ChatDataModule chatDataModule = DataModuleManagerRef.getDataModule<ChatDataModule>(DataModuleName.ChatDataModule);
+                            if (!chatDataModule.HasInitChatGroupInfo)
                             {
-                                GameUtil.getChatDataModule().InitChatGroupInfo();
+                                chatDataModule.InitChatGroupInfo();
                             }
 
                             Singleton<FiveGameApp>.getSingleton().MtaU3DReporter.SetCustomId(UserId);
@@ -572,7 +573,7 @@ public class AccountDataModule : DataModule
                             // above.
                             Singleton<FiveGameApp>.getSingleton().MtaU3DReporter.ReportGameUser(UserId, CurGradeTemplate.Grade);
                             {
-                                ShopChannelType shopChannelType = ShopChannelType.TorreTor;
+                                ShopChannelType shopChannelType = ShopChannelType.SCT_TORRETOR;
                                 if (shopChannelType.ToString().Equals(this.SaleChannelProxy))
                                 {
                                     // Only the first sync after a PCLogin reports enterServer; the
@@ -592,6 +593,14 @@ public class AccountDataModule : DataModule
                                     }
                                        
                                 }
+                            }
+                            if (PlayerAttributeBeforeChange[PlayerAttributeKey.Gold] != PlayerAttribute[PlayerAttributeKey.Gold])
+                            {
+                                GameUtil.DispatchEvent(EventID.EVT_GOLD_COIN_CHANGE, null);
+                            }
+                            if (PlayerAttributeBeforeChange[PlayerAttributeKey.Food] != PlayerAttribute[PlayerAttributeKey.Food])
+                            {
+                                GameUtil.DispatchEvent(EventID.EVT_FOOD_CHANGE, null);
                             }
 
                         }
@@ -711,7 +720,7 @@ public class AccountDataModule : DataModule
                     // The server position is copied, so later changes to the message do not alter
                     // the stored target.
                     m_targetPosition = AccountPositionUtil.CopyTo(wcCurPosition.targetPosition);
-                    if (Singleton<LoadTestController>.getSingleton().Running)
+                    if (Singleton<LoadTestController>.getSingleton().Running && this.LoadTestUnitId != -1)
                     {
                         var loadTestUnit = Singleton<LoadTestController>.getSingleton().LoadTestUnitManager.Get(this.LoadTestUnitId);
                         loadTestUnit.SetPosition(this.TargetPosition);
@@ -758,7 +767,7 @@ public class AccountDataModule : DataModule
                     // Order of the config chain: GameConfig leads to the version list download. A
                     // matched version config then triggers template downloads. ServerLoaderEnd
                     // then queues the server list.
-                    if (HttpFileLoaderModule.HttpFileLoaderInfoType.VersionConfigList == httpFileLoaderInfo.HttpFileLoaderInfoType)
+                    if (HttpFileLoaderModule.HttpFileLoaderInfoType.VersionListConfig == httpFileLoaderInfo.HttpFileLoaderInfoType)
                     {
                         Singleton<FiveGameApp>.getSingleton().InitVersionListConfig(httpFileLoaderInfo.LocalSavePath);
                         VersionConfig versionConfig = Singleton<VersionListConfig>.getSingleton().MatchVersionConfig(GameVersion.Version);
@@ -847,10 +856,7 @@ public class AccountDataModule : DataModule
                     }
                     else
                     {
-                        // The failure path uses the game's socket directly, not the
-                        // load-test-aware SocketClient property.
-                        SocketClient socketClient = GameUtil.GetSocketClient();
-                        socketClient.Disconnect(false, true);
+                        this.SocketClient.Disconnect(false, true);
                     }
 
                     // Stored on both success and failure, which decides whether the next token
@@ -871,8 +877,7 @@ public class AccountDataModule : DataModule
                         gameSetting.Password = pcRegister.password;
                         gameSetting.SaveGameSetting();
                     }
-                    SocketClient socketClient = GameUtil.GetSocketClient();
-                    socketClient.Disconnect(false, true);
+                    this.SocketClient.Disconnect(false, true);
                     break;
                 }
             case EventId.PCLogin:
@@ -899,8 +904,7 @@ public class AccountDataModule : DataModule
                     }
                     else
                     {
-                        SocketClient socketClient = GameUtil.GetSocketClient();
-                        socketClient.Disconnect(false, true);
+                        this.SocketClient.Disconnect(false, true);
                         Singleton<LoadTestController>.getSingleton().StartLoadTestAction(LoadTestStep.LoginFailed, LoadTestUnitId);
                     }
                     break;
@@ -972,7 +976,7 @@ public class AccountDataModule : DataModule
 
                     // Paired by index with the upper bounds below, so both arrays must stay the
                     // same length. Example: at index 2 the search window is 51 to 90 ms.
-                    int[] rangeMilliSeconds = new int[] { 0, 31, 51, 91, 141, 201, 271, 501, 701, 2001 };
+                    int[] rangeMilliSeconds = new int[] { 0, 31, 51, 91, 141, 201, 271, 401, 501, 1001 };
 
                     int[] rangeMilliSecondsBeyond = new int[] { 30, 50, 90, 140, 200, 270, 400, 500, 1000, 3000 };
 
@@ -1537,7 +1541,6 @@ public class AccountDataModule : DataModule
         CWCardSlotUpgrade cwCardSlotUpgrade = new CWCardSlotUpgrade();
         cwCardSlotUpgrade.cardSlotIndex = cardSlotIndex;
         // Sent through GameUtil, not this.SocketClient, so it ignores LoadTestUnitId.
-        // SendCGArenaInfoAll below does the same.
         GameUtil.PostMessage(NetChannel.Hall, cwCardSlotUpgrade);
     }
 
@@ -1547,12 +1550,12 @@ public class AccountDataModule : DataModule
     public void SendCGArenaInfoAll()
     {
         // One request is posted per arena config, and each reply is merged by AlterArenaInfo.
-        List<GameConfigRunTimeInfo> arenaDabatouInfos = GameUtil.getHallDataModule().FindAllGameConfigRunTimeInfoByGameType(CompetitionType.Arena);
+        List<GameConfigRunTimeInfo> arenaDabatouInfos = DataModuleManagerRef.getDataModule<HallDataModule>(DataModuleName.HallDataModule).FindAllGameConfigRunTimeInfoByGameType(CompetitionType.Arena);
         foreach (GameConfigRunTimeInfo arenaInfo in arenaDabatouInfos)
         {
             CWArenaInfo arena = new CWArenaInfo();
             arena.gameConfigId = arenaInfo.gameConfigId;
-            GameUtil.PostMessage(NetChannel.Hall, arena);
+            this.SocketClient.PostMessage(NetChannel.Hall, arena);
         }
     }
 
@@ -1565,7 +1568,7 @@ public class AccountDataModule : DataModule
         foreach (ItemInfo info in accountItems)
         {            
             Item_Item temp = LocalModelManager.Instance.GetItem_ItemModelInstance().GetElementById(info.ItemTemplateId);
-            if (temp.ItemType == (int)ItemType.Card)
+            if (temp.ItemType == (int)ItemType.PrivateCardItemType)
             {
                cards.Add(temp);
             }

@@ -5,8 +5,8 @@ using UnityEngine.UI;
 using UnityEngine.Events;
 using ViewModules.ViewCommon;
 using GameLogic;
-using LocalModels.LocalModelManager;
 using LocalModels.Bean;
+using LocalModels;
 using NetMessageCommon;
 
 internal class AccountInfoPanel : ViewModule {
@@ -127,33 +127,33 @@ internal class AccountInfoPanel : ViewModule {
 		m_txtPlayerName.text = GameUtil.getAccountDataModule().NickName;
 		m_txtPositionName.text = accountDataModule.CurGradeTemplate.Title;
 		m_txtLevel.text = accountDataModule.CurGradeTemplate.Grade.ToString();
-        m_txtScore.text = accountDataModule.PlayerAttribute[PlayerAttributeKey.SCORE].ToString();
-		m_txtFood.text = accountDataModule.PlayerAttribute[PlayerAttributeKey.FOOD].ToString();
-		m_txtCoin.text = accountDataModule.PlayerAttribute[PlayerAttributeKey.GOLD].ToString();
-		m_txtExploit.text = accountDataModule.PlayerAttribute[PlayerAttributeKey.EXPLOIT].ToString();
+        m_txtScore.text = accountDataModule.PlayerAttribute[PlayerAttributeKey.Score].ToString();
+		m_txtFood.text = accountDataModule.PlayerAttribute[PlayerAttributeKey.Food].ToString();
+		m_txtCoin.text = accountDataModule.PlayerAttribute[PlayerAttributeKey.Gold].ToString();
+		m_txtExploit.text = accountDataModule.PlayerAttribute[PlayerAttributeKey.Exploit].ToString();
 
 		// Long sum, so the three counters are added without int overflow before the win rate is
 		// derived.
-		long totalGameCount = accountDataModule.PlayerAttribute [PlayerAttributeKey.WIN_COUNT] 
-			+ accountDataModule.PlayerAttribute [PlayerAttributeKey.DEFEAT_COUNT]
-			+ accountDataModule.PlayerAttribute [PlayerAttributeKey.DRAW_COUNT];
+		long totalGameCount = accountDataModule.PlayerAttribute [PlayerAttributeKey.WinCount] 
+			+ accountDataModule.PlayerAttribute [PlayerAttributeKey.LostCount]
+			+ accountDataModule.PlayerAttribute [PlayerAttributeKey.DrawCount];
 
 		// Zero games played gives a 0 rate instead of dividing by zero. Example: 7 wins, 2 losses,
 		// 1 draw gives 7/10 = 0.7.
-		float winStat = totalGameCount == 0 ? 0 : ((float)accountDataModule.PlayerAttribute [PlayerAttributeKey.WIN_COUNT] / (float)totalGameCount);
+		float winStat = totalGameCount == 0 ? 0 : ((float)accountDataModule.PlayerAttribute [PlayerAttributeKey.WinCount] / (float)totalGameCount);
 		// Floor, not round, so 0.999 shows as 99% and 100% appears only when every game was a win.
 		m_txtWinStat.text = Mathf.Floor (winStat * 100).ToString() + "% ";
 		m_txtRecord.text = "胜"
-		+ accountDataModule.PlayerAttribute [PlayerAttributeKey.WIN_COUNT] 
+		+ accountDataModule.PlayerAttribute [PlayerAttributeKey.WinCount] 
 			+ " 负" 
-			+ accountDataModule.PlayerAttribute [PlayerAttributeKey.DEFEAT_COUNT] 
+			+ accountDataModule.PlayerAttribute [PlayerAttributeKey.LostCount] 
 			+ " 平" 
-			+ accountDataModule.PlayerAttribute [PlayerAttributeKey.DRAW_COUNT];
+			+ accountDataModule.PlayerAttribute [PlayerAttributeKey.DrawCount];
 
 		m_txtWinStreak.text = "单机赛"
-		+ accountDataModule.GameTypeWinStreakCount [GameType.SINGLE]
+		+ accountDataModule.GameTypeWinStreakCount [GameType.PlayerNpc]
 			+ "   玩家赛"
-			+ accountDataModule.GameTypeWinStreakCount [GameType.MULTI];
+			+ accountDataModule.GameTypeWinStreakCount [GameType.PlayerPlayer];
 
         // The bind button is shown only for guest accounts; after a successful bind event, Refresh
         // hides it.

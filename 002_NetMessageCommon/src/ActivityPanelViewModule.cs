@@ -195,7 +195,7 @@ class ActivityPanelViewModule : ViewModule
                     // claim.
                     readyGetNum++;
                 }                
-                if (missionInfo.MissionStatusType == MissionStatusType.ReadyReward)
+                if (missionInfo.MissionStatusType == MissionStatusType.Completed)
                 {
                     panel.setCanGetReward(true);
                     // Keeps the lowest ready GroupIndex. For example, if days 3 and 5 are both
@@ -348,7 +348,7 @@ class ActivityPanelViewModule : ViewModule
 
             // Exactly one of the three buttons is active. ReadyReward shows claim, NoDone shows
             // go-to-shop, and any other status shows the disabled claim button.
-            if (info.MissionStatusType == MissionStatusType.ReadyReward)
+            if (info.MissionStatusType == MissionStatusType.Completed)
             {
                 m_Charge_GetAward_Btn.SetActive(true);
                 m_Charge_GetAward_Btn_Disable.SetActive(false);

@@ -92,7 +92,7 @@ public class ArenaHallPanelViewModule : ViewModule
     {
         // Buttons are appended to m_roomButtonList and the group on every refresh without clearing
         // either, so each refresh after the first adds another full set.
-        List<GameConfigRunTimeInfo> listGameConfigRunTimeInfo = GameUtil.getHallDataModule().FindAllGameConfigRunTimeInfoByGameType(CompetitionType.Control);
+        List<GameConfigRunTimeInfo> listGameConfigRunTimeInfo = GameUtil.getHallDataModule().FindAllGameConfigRunTimeInfoByGameType(CompetitionType.Arena);
         Object objRoomButton = ResourcesManager.Load("UI/Component/HallRoomButton", typeof(GameObject));
         int index = 0;
         foreach (GameConfigRunTimeInfo gameConfigRunTimeInfo in listGameConfigRunTimeInfo)
@@ -140,7 +140,7 @@ public class ArenaHallPanelViewModule : ViewModule
         ArenaInfo arenaInfo = GameUtil.getHallDataModule().FindArenaInfoByGameConfigId(gameConfigId);
         // No arena record, or one not Enable, means the player is not in a running match, so the
         // sign-up dialog opens; otherwise the progress report opens.
-        if (arenaInfo == null || arenaInfo.ArenaStatus != ArenaStatus.Enable)
+        if (arenaInfo == null || arenaInfo.ArenaStatus != ArenaStatus.Doing)
         {
             ArenaSignUpPanelViewModule arenaSignUpPanelViewModule = Singleton<ViewModuleManager>.getSingleton().getViewModule<ArenaSignUpPanelViewModule>(ViewModuleName.ArenaSignUpPanelViewModule);
             // The id must be set before opening, since the sign-up OnOpen reads it at once in

@@ -173,7 +173,7 @@ public class ArenaReporPanelViewModule : ViewModule
 
         // Give-up and play-on are shown only for an arena in Enable status; the click handlers
         // check the same status again.
-        bool isEnable = (ArenaInfo.ArenaStatus == ArenaStatus.Enable);
+        bool isEnable = (ArenaInfo.ArenaStatus == ArenaStatus.Doing);
         m_objAbortButton.SetActive(isEnable);
         m_objPlayButton.SetActive(isEnable);
     }
@@ -208,7 +208,7 @@ public class ArenaReporPanelViewModule : ViewModule
     /// </summary>
     public void OnButtonAbort()
     {
-        if (ArenaInfo.ArenaStatus == ArenaStatus.Enable)
+        if (ArenaInfo.ArenaStatus == ArenaStatus.Doing)
         {
             var stringContent = GameLocalString.getStringTF("ConfirmAbort");
             // Giving up is not sent at once; it waits for the player to confirm in the message
@@ -229,7 +229,7 @@ public class ArenaReporPanelViewModule : ViewModule
     /// </summary>
     public void OnButtonPlay()
     {
-        if (ArenaInfo.ArenaStatus == ArenaStatus.Enable)
+        if (ArenaInfo.ArenaStatus == ArenaStatus.Doing)
         {
             // -1 is passed as the second argument, the same value the sign-up confirmation sends.
             GameUtil.getHallDataModule().SendMatchGame(ArenaInfo.GameConfigId, -1);

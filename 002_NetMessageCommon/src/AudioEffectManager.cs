@@ -7,6 +7,11 @@ using AudioEffectType = NetMessageCommon.AudioEffectType;
 /// </summary>
 public class AudioEffectManager
 {
+    public static AudioEffectManager Instance
+    {
+        get { return Singleton<AudioEffectManager>.getSingleton(); }
+    }
+
     protected List<AudioEffect> m_allAudioEffects;
     protected float m_effectSpeed = 1;
     protected bool m_effectSettingDirty = false;
@@ -19,27 +24,27 @@ public class AudioEffectManager
         m_allAudioEffects = new List<AudioEffect>();
         m_volumeFactors = new Dictionary<AudioEffectType, float>
         {
-            { AudioEffectType.Default, 1 },
+            { AudioEffectType.DefaultAudioEffect, 1 },
             { AudioEffectType.BackgroundMusic, 1 },
-            { AudioEffectType.SceneEffect, 1 },
+            { AudioEffectType.SceneEffectAudioEffect, 1 },
             { AudioEffectType.GuideTalk, 1 },
         };
         m_effectVolumes = new Dictionary<AudioEffectType, float>
         {
-            { AudioEffectType.Default, 1 },
+            { AudioEffectType.DefaultAudioEffect, 1 },
             { AudioEffectType.BackgroundMusic, 1 },
-            { AudioEffectType.SceneEffect, 1 },
+            { AudioEffectType.SceneEffectAudioEffect, 1 },
             { AudioEffectType.GuideTalk, 1 },
         };
         m_effectEnableds = new Dictionary<AudioEffectType, bool>
         {
-            { AudioEffectType.Default, true },
+            { AudioEffectType.DefaultAudioEffect, true },
             { AudioEffectType.BackgroundMusic, true },
-            { AudioEffectType.SceneEffect, true },
+            { AudioEffectType.SceneEffectAudioEffect, true },
             { AudioEffectType.GuideTalk, true },
         };
         // Factors for these two types come from GameConfig; the others stay at 1.
-        SetAudioEffectVolumeFactor(AudioEffectType.Default, Singleton<GameConfig>.getSingleton().DefaultAudioEffectFactor);
+        SetAudioEffectVolumeFactor(AudioEffectType.DefaultAudioEffect, Singleton<GameConfig>.getSingleton().DefaultAudioEffectFactor);
         SetAudioEffectVolumeFactor(AudioEffectType.BackgroundMusic, Singleton<GameConfig>.getSingleton().BackgroundMusicFactor);
     }
 
@@ -70,8 +75,8 @@ public class AudioEffectManager
     /// </summary>
     public void SetAllAudioEffect(float volume)
     {
-        SetAudioEffectVolume(AudioEffectType.Default, volume);
-        SetAudioEffectVolume(AudioEffectType.SceneEffect, volume);
+        SetAudioEffectVolume(AudioEffectType.DefaultAudioEffect, volume);
+        SetAudioEffectVolume(AudioEffectType.SceneEffectAudioEffect, volume);
         SetAudioEffectVolume(AudioEffectType.GuideTalk, volume);
     }
 
@@ -118,12 +123,12 @@ public class AudioEffectManager
 
     public float StartPlayDefaultAudioEffect(string path, bool block = false)
     {
-        return PlayAudioEffect(AudioEffectType.Default, path, 1, block);
+        return PlayAudioEffect(AudioEffectType.DefaultAudioEffect, path, 1, block);
     }
 
     public float StartPlaySceneEffectAudioEffect(string path, bool block = false)
     {
-        return PlayAudioEffect(AudioEffectType.SceneEffect, path, 1, block);
+        return PlayAudioEffect(AudioEffectType.SceneEffectAudioEffect, path, 1, block);
     }
 
     public float StartPlayGuideTalkAudioEffect(string path, bool block = false)

@@ -119,6 +119,7 @@ public class CardDetailPanelViewModule : ViewModule
 
         ViewTools.subscribeButtonEvent(subPanels["PG_Mask"], OnMaskButtonClick);
         ViewTools.subscribeButtonEvent(m_SetUseCardBtn, onButtonSetUseCard);
+        ViewTools.subscribeButtonEvent(m_CancelUseCardBtn, onButtonCancelUseCard);
 
         registFadeOutAnimEvent();
 
@@ -424,10 +425,9 @@ public class CardDetailPanelViewModule : ViewModule
         }
         else
         {
-            // This branch runs only when both slots are occupied; cardTemplateId is compared here
-            // before it is set to -1 below, so the slot choice depends on the request's default
-            // value rather than on this card.
-            if (request.cardTemplateId == GameUtil.getAccountDataModule().CardSlotInfos[0].CardSlotTemplateId)
+            // This branch runs only when both slots are occupied: the slot holding this card is
+            // emptied.
+            if (m_card.TemplateId == GameUtil.getAccountDataModule().CardSlotInfos[0].CardTemplateIdInSlot)
             {
                 request.cardSlotIndex = 1;
             }
@@ -439,7 +439,7 @@ public class CardDetailPanelViewModule : ViewModule
         // A template id of -1 in the request asks the server to empty the chosen slot instead of
         // placing a card in it.
         request.cardTemplateId = -1;
-        GameUtil.PostMessage(NetChannel.Game, request);
+        GameUtil.PostMessage(NetChannel.Hall, request);
 
         PrivateCardInfoPanel.m_Instance.m_CloseMask.SetActive(false);
         Refresh();
@@ -471,7 +471,7 @@ public class CardDetailPanelViewModule : ViewModule
                 request.userId = GameUtil.getAccountDataModule().UserId;
                 request.cardSlotIndex = 1;
                 request.cardTemplateId = m_TemplateId;
-                GameUtil.PostMessage(NetChannel.Game, request);
+                GameUtil.PostMessage(NetChannel.Hall, request);
 
                 PrivateCardInfoPanel.m_Instance.m_CloseMask.SetActive(false);
                 Refresh();
@@ -492,7 +492,7 @@ public class CardDetailPanelViewModule : ViewModule
                         request.userId = GameUtil.getAccountDataModule().UserId;
                         request.cardSlotIndex = 2;
                         request.cardTemplateId = m_TemplateId;
-                        GameUtil.PostMessage(NetChannel.Game, request);
+                        GameUtil.PostMessage(NetChannel.Hall, request);
 
                         PrivateCardInfoPanel.m_Instance.m_CloseMask.SetActive(false);
                         Refresh();
@@ -524,7 +524,7 @@ public class CardDetailPanelViewModule : ViewModule
                 request.userId = GameUtil.getAccountDataModule().UserId;
                 request.cardSlotIndex = 2;
                 request.cardTemplateId = m_TemplateId;
-                GameUtil.PostMessage(NetChannel.Game, request);
+                GameUtil.PostMessage(NetChannel.Hall, request);
 
                 PrivateCardInfoPanel.m_Instance.m_CloseMask.SetActive(false);
                 Refresh();
@@ -572,7 +572,7 @@ public class CardDetailPanelViewModule : ViewModule
                     // An item counts as this card when it is a card item whose first effect
                     // parameter equals the card template id; the first shelf selling that package
                     // is returned, or null if none is found.
-                    if(itemTemplate.ItemType == (int)AccountItemType.Card && itemTemplate.EffectParams[0] == cardTemplateId)
+                    if(itemTemplate.ItemType == (int)NetMessageCommon.ItemType.PrivateCardItemType && itemTemplate.EffectParams[0] == cardTemplateId)
                     {
                         Shop_Shelf shopShelfTemplate = LocalModelManager.Instance.GetShop_ShelfModelInstance().GetAllElements().Find(p=>p.SalePackageId == shopPackageTemplate.Id);
                         return shopShelfTemplate;
@@ -601,7 +601,7 @@ public class CardDetailPanelViewModule : ViewModule
 
         // A combo card not sold as a private card gets shelf id -1, which hides the buy buttons
         // only if ConstantUtil.IntInvalid is also -1.
-        var shopper = ShopTemplateUtil.FindShopShelfIdByCardTemplateId(ShopType.PrivateCard, (int)data);
+        var shopper = ShopTemplateUtil.FindShopShelfIdByCardTemplateId(ShopType.PrivateCardShopType, (int)data);
         if (shopper == null)
         {
             LogUtil.Info("Card didn't exist in Shop. CardTemplateId = " + (int)data);

@@ -6,7 +6,6 @@ using GameLogic;
 using LocalModels;
 using LocalModels.LocalModel;
 using NetMessageCommon;
-using DataModule;
 using UnityEngine.UI;
 #pragma warning disable 0168
 #pragma warning disable 0219
@@ -299,8 +298,8 @@ internal class CardInfoViewModule : ViewModule
        
         GameUtil.PlaySound("UI/U02_anniu");
         Singleton<ViewModuleManager>.getSingleton().CloseAndPopViewModuleOnlyOne();
-        // The values 32781 and 3 go to an event handler that is not shown. The view is closed
-        // first.
+        // 32781 (OpenChargeWindow) with 3 opens the shop on its private card tab. The view is
+        // closed first.
         GameUtil.DispatchEvent(32781, 3);
         
     }

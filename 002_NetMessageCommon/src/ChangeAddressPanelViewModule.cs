@@ -155,7 +155,7 @@ public class ChangeAddressPanelViewModule : ViewModule
 		, m_inputFieldFullName.text
 		, m_inputFieldCellPhone.text);
 	
-		GameUtil.getAccountDataModule().GetAward(NetMessageCommon.AwardKey.AWARD_KEY_QQ_GROUP, 1);
+		GameUtil.getAccountDataModule().GetAward(NetMessageCommon.AwardKey.RealCardSuit1, 1);
 	}
 	
 	public void onButtonCancel()
@@ -188,7 +188,7 @@ public class ChangeAddressPanelViewModule : ViewModule
 		m_inputFieldFullName.text = m_msgWCRequestAddress.fullName;
 		m_inputFieldCellPhone.text = m_msgWCRequestAddress.cellPhone;
 		// Indexing throws if the account has no entry for this award key.
-		m_textCountOfAward.text = GameUtil.getAccountDataModule().Awards[NetMessageCommon.AwardKey.AWARD_KEY_QQ_GROUP].ToString();
+		m_textCountOfAward.text = GameUtil.getAccountDataModule().Awards[NetMessageCommon.AwardKey.RealCardSuit1].ToString();
 	}
 
 	public override void ClearAll()

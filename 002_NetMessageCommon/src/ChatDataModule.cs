@@ -153,9 +153,8 @@ public class ChatDataModule : DataModule
 
 					SortChatGroup();
 
-					// Tells the load-test controller this unit may move on to its next steps; the
-					// same call is made for the real player with id -1.
-					Singleton<LoadTestController>.getSingleton().StartLoadTestAction(LoadTestStep.GetChatGroup, LoadTestUnitId);
+					// Tells the load-test controller this unit has its groups and may send a chat
+					// record; the same call is made for the real player with id -1.
 					Singleton<LoadTestController>.getSingleton().StartLoadTestAction(LoadTestStep.SendChatRecord, LoadTestUnitId);
 				}
                 break;
@@ -332,7 +331,7 @@ public class ChatDataModule : DataModule
 	public ChatGroupInfo GetChatGroupByUserIds(List<long> userIds)
 	{
         // Only personal and group chats are compared; the world group never matches.
-        ChatGroupInfo chatGroupInfo = ChatGroupInfos.Find(p => (p.ChatGroupType == ChatGroupType.CGT_PERSONAL || p.ChatGroupType == ChatGroupType.CGT_GROUP) && IsSameMembersInGroup(p, userIds));
+        ChatGroupInfo chatGroupInfo = ChatGroupInfos.Find(p => (p.ChatGroupType == ChatGroupType.CGT_OneByOne || p.ChatGroupType == ChatGroupType.CGT_FREEDOM) && IsSameMembersInGroup(p, userIds));
 
 		return chatGroupInfo;
 	}
@@ -403,8 +402,8 @@ public class ChatDataModule : DataModule
 		ChatRecordInfo chatRecordInfo = new ChatRecordInfo();
 
 		chatRecordInfo.ChatMessageType = ChatMessageType.CMT_TEXT;
-		chatRecordInfo.ChatMessageStatus = ChatMessageStatus.CMS_UNREAD;
-		chatRecordInfo.ChatGiftGiveMethodType = ChatGiftGiveMethodType.CGGT_DIRECT;
+		chatRecordInfo.ChatMessageStatus = ChatMessageStatus.CMS_VALID;
+		chatRecordInfo.ChatGiftGiveMethodType = ChatGiftGiveMethodType.CGGMT_UNASSIGN_USER;
 
 		chatRecordInfo.MessageText = messageText;
 		chatRecordInfo.ChatGroupIndex = chatGroupIndex;
@@ -432,8 +431,8 @@ public class ChatDataModule : DataModule
 			ChatRecordInfo chatRecordInfo = new ChatRecordInfo();
 			
 			chatRecordInfo.ChatMessageType = ChatMessageType.CMT_TEXT;
-			chatRecordInfo.ChatMessageStatus = ChatMessageStatus.CMS_UNREAD;
-			chatRecordInfo.ChatGiftGiveMethodType = ChatGiftGiveMethodType.CGGT_DIRECT;
+			chatRecordInfo.ChatMessageStatus = ChatMessageStatus.CMS_VALID;
+			chatRecordInfo.ChatGiftGiveMethodType = ChatGiftGiveMethodType.CGGMT_UNASSIGN_USER;
 			
 			chatRecordInfo.MessageText = messageText;
 			chatRecordInfo.ChatGroupIndex = chatGroup.GroupIndex;
@@ -455,7 +454,7 @@ public class ChatDataModule : DataModule
         ChatGroupInfo chatGroupInfo = ChatGroupInfos.Find(p => p.GroupIndex == chatGroupIndex);
 		if(chatGroupInfo != null)
 		{
-			if(chatGroupInfo.ChatGroupType == NetMessageCommon.ChatGroupType.CGT_PERSONAL || chatGroupInfo.ChatGroupType == NetMessageCommon.ChatGroupType.CGT_GROUP)
+			if(chatGroupInfo.ChatGroupType == NetMessageCommon.ChatGroupType.CGT_OneByOne || chatGroupInfo.ChatGroupType == NetMessageCommon.ChatGroupType.CGT_FREEDOM)
 			{
 				SendPrivateChat(messageText, chatGroupIndex, giftTotalGold, giftCount);
 			}

@@ -67,7 +67,7 @@ public class ChatGroupsPanelViewModule : ViewModule
 
         // During play in a bet game the panel is hidden and kept hidden every frame; in any other
         // state it is forced visible again, so visibility set elsewhere is overridden each frame.
-        if (GameUtil.getGameDataModule().GameType == NetMessageCommon.GameType.GT_Bet
+        if (GameUtil.getGameDataModule().GameType == NetMessageCommon.GameType.PlayerPlayer
             && GameUtil.getGameDataModule().Game != null
             && GameUtil.getGameDataModule().Game.CurGameStatus == NetMessageCommon.GameStatus.GS_Play)
         {
@@ -259,7 +259,8 @@ public class ChatGroupsPanelViewModule : ViewModule
            m_listContentObject,
             rootGameObject,
             0,  // 初始索引
-            OnGroupItemClicked
+            OnGroupItemClicked,
+            null
         );
         // The content stays hidden until the first item is filled with data, so empty placeholder
         // items are never shown.

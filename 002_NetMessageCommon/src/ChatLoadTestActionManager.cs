@@ -20,7 +20,9 @@ public class ChatLoadTestActionManager : LoadTestActionManager
 
         RegisterLoadTestAction(LoadTestStep.GetChatGroup, new GetChatGroupLoadTestAction(), 0, LoadTestStep.Unassigned, 0, 1);
 
-        RegisterLoadTestAction(LoadTestStep.SendChatRecord, new SendChatRecordLoadTestAction(), 0, LoadTestStep.Unassigned, 0, 1);
+        // After a record is sent the groups are asked for again; their reply schedules the next
+        // SendChatRecord.
+        RegisterLoadTestAction(LoadTestStep.SendChatRecord, new SendChatRecordLoadTestAction(), 0, LoadTestStep.GetChatGroup, 0, 1);
     }
 
     /// <summary>

@@ -109,9 +109,27 @@ public class ChatRecordTipsPanelViewModule : ViewModule
     }
     public override void OnSubscribeEvents(EventSystem eventSystem)
     {
+        eventSystem.subscribeEvent((int)EventId.OnCatchChatGroupRecord, this);
+        eventSystem.subscribeEvent((int)GLEventConfigUtil.Id.SET_ChatGroupTipsUseful, this);
     }
+    /// <summary>
+    /// The newest record received pops the tip, while tips are on and the records panel is closed.
+    /// </summary>
     public override void OnHandleEvent(EventObject eventObject)
     {
+        if (eventObject.m_eventId == (int)GLEventConfigUtil.Id.SET_ChatGroupTipsUseful)
+        {
+            m_OnOff = (bool)eventObject.m_eventData;
+            return;
+        }
+        List<ChatRecordInfo> records = (eventObject.m_eventData as PCUpdateChatRecord).chatRecordInfos;
+        if (!m_OnOff || records.Count == 0 || Singleton<ViewModuleManager>.getSingleton().isOpened(ViewModuleName.ChatRecordsPanelViewModule))
+        {
+            return;
+        }
+        m_info = records[records.Count - 1];
+        OpenThisViewModule();
+        Refresh();
     }
     public override void OnRefresh()
     {

@@ -228,7 +228,7 @@ public class ChatRecordsPanelViewModule: ViewModule
                     // A common group cannot take a new member, so a new group is requested with
                     // its members plus the new user; a one-by-one group instead gets a join
                     // request unless the user is already in it.
-                    if (thatGroup.ChatGroupType == ChatGroupType.CGT_COMMON)            //发向固定的
+                    if (thatGroup.ChatGroupType == ChatGroupType.CGT_WORLD)            //发向固定的
                     {
                         List<long> userIds = new List<long>();
                         foreach (var userId in thatGroup.UserIdList)
@@ -236,9 +236,9 @@ public class ChatRecordsPanelViewModule: ViewModule
                             userIds.Add(userId);
                         }
                         userIds.Add(wantToAddUserId);
-                        chatDataModule.SendNewChatGroup(ChatGroupType.CGT_ONE_BY_ONE, userIds);
+                        chatDataModule.SendNewChatGroup(ChatGroupType.CGT_OneByOne, userIds);
                     }
-                    else if (thatGroup.ChatGroupType == ChatGroupType.CGT_ONE_BY_ONE)    //发向team
+                    else if (thatGroup.ChatGroupType == ChatGroupType.CGT_OneByOne)    //发向team
                     {
                         // A user already in the group is rejected locally with a prompt, so no
                         // request is sent.
@@ -496,11 +496,11 @@ public class ChatRecordsPanelViewModule: ViewModule
         ChatDataModule chatDataModule = GameUtil.getChatDataModule();
         ChatGroupInfo thatChatGroup = chatDataModule.GetChatGroup(GroupIndex);
         if (thatChatGroup.ChatGroupType == ChatGroupType.CGT_WORLD
-            || thatChatGroup.ChatGroupType == ChatGroupType.CGT_NATION)
+            || thatChatGroup.ChatGroupType == ChatGroupType.CGT_UNION)
         {
             GameUtil.showPromptForSystemMessage(GameLocalString.getStringWithoutFormat("QuitChatGroupForWorldIsDisabled"), true);
         }
-        else if (thatChatGroup.ChatGroupType == ChatGroupType.CGT_COMMON
+        else if (thatChatGroup.ChatGroupType == ChatGroupType.CGT_WORLD
                && thatChatGroup.UserIdList.Count == 2)
         {
             long selfUserId = GameUtil.getAccountDataModule().UserId;

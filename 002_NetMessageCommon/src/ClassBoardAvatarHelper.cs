@@ -30,13 +30,13 @@ public class ClassBoardAvatarHelper
         m_cardTemplate = cardTemplate;
         m_objRoot = objRoot;
 
-        if(cardTemplate.Class == (int)PlayerClass.King)
+        if(cardTemplate.Class == (int)ClassType.King)
         {
             Texture textureBoard = (Texture)Resources.Load("InScene/ClassBoard/King", typeof(Texture));
             m_objRoot.GetComponent<MeshRenderer>().material.mainTexture = textureBoard;
         }
 
-        m_objRoot.SetActive(cardTemplate.Class == (int)PlayerClass.King);
+        m_objRoot.SetActive(cardTemplate.Class == (int)ClassType.King);
     }
 
     // 销毁方法

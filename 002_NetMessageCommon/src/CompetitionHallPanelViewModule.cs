@@ -48,11 +48,11 @@ public class CompetitionHallPanelViewModule : ViewModule{
                     // wait-only detail view. Any other type throws, so a new competition type must
                     // be handled here before its matches arrive.
                     if (GameUtil.GetGameConfigTemplate(wCMatchGameInfo.gameConfigId).CompetitionType == (int)NetMessageCommon.CompetitionType.CompetitorReadyTime ||
-                        GameUtil.GetGameConfigTemplate(wCMatchGameInfo.gameConfigId).CompetitionType == (int)NetMessageCommon.CompetitionType.Interval)
+                        GameUtil.GetGameConfigTemplate(wCMatchGameInfo.gameConfigId).CompetitionType == (int)NetMessageCommon.CompetitionType.Floating)
                     {
                     }
                     //比赛定时类型
-                    else if (GameUtil.GetGameConfigTemplate(wCMatchGameInfo.gameConfigId).CompetitionType == (int)NetMessageCommon.CompetitionType.Scheduled)
+                    else if (GameUtil.GetGameConfigTemplate(wCMatchGameInfo.gameConfigId).CompetitionType == (int)NetMessageCommon.CompetitionType.Fixed)
                     {
                         ShowCompetitionDetaiWaitOnly();
                     }
@@ -93,7 +93,7 @@ public class CompetitionHallPanelViewModule : ViewModule{
     }
 
     //竞赛房间缓存数据
-    private NetMessageCommon.CompetitionType selectCompetitionType = NetMessageCommon.CompetitionType.Scheduled;
+    private NetMessageCommon.CompetitionType selectCompetitionType = NetMessageCommon.CompetitionType.Fixed;
     HallMenuStatus beforeShowRuleStatus = HallMenuStatus.CompetitionDetail;
     HallMenuStatus hallMenuStatus = HallMenuStatus.CompetitionType;
     GCCompetitionResult competitionResult;
@@ -212,11 +212,12 @@ public class CompetitionHallPanelViewModule : ViewModule{
         TopBarOfHallViewModule topBarOfHallViewModule = Singleton<ViewModuleManager>.getSingleton().getViewModule<TopBarOfHallViewModule>(ViewModuleName.TopBarOfHallViewModule);
         topBarOfHallViewModule.Refresh();
 
-        // Only the type-button list is cleared here, not destroyed; the room buttons are removed
-        // by destroying the holder's children, while m_competitionbtnItemList keeps growing until
-        // ClearAll.
+        // The type buttons are destroyed and rebuilt; the room buttons are removed by destroying
+        // the holder's children, while m_competitionbtnItemList keeps growing until ClearAll.
+        m_btnItemList.ForEach(p => p.Destory());
         m_btnItemList.Clear();
         GameUtil.DestoryAllChildren(m_CompetitionRepeatButtonHolder, null);
+        m_RepeatButtonHolder.SetActive(false);
         m_CompList_Panel.SetActive(false);
         m_Competition_Detail.SetActive(false);
         m_Detail_Rule_Info_Panel.SetActive(false);
@@ -303,7 +304,7 @@ public class CompetitionHallPanelViewModule : ViewModule{
         // sign-up cost; nothing is sent and the buttons stay as they were.
         if (GameUtil.getAccountDataModule().PlayerAttribute[(PlayerAttributeKey)gameConfig.CompetitionSignUpCostPlayerAttributeKey] < gameConfig.CompetitionSignUpCostPlayerAttributeValue)
         {
-            GameUtil.showPromptForSystemMessage("您的" + NetMessageCommon.PlayerAttributeUtil.GetPlayerAttributeName((PlayerAttributeKey)gameConfig.CompetitionSignUpCostPlayerAttributeKey) + "不足");
+            GameUtil.showPromptForSystemMessage("您的" + GameLogic.PlayerAttributeUtil.GetPlayerAttributeName((PlayerAttributeKey)gameConfig.CompetitionSignUpCostPlayerAttributeKey) + "不足");
             return;
         }
 
@@ -372,22 +373,22 @@ public class CompetitionHallPanelViewModule : ViewModule{
 
         HallRepeatButton btn = new HallRepeatButton();
         btn.Create(m_RepeatButtonHolder, objRes, 0, OnCompetitionTypeButtonClick, 3101);
-        btn.setRoomButtonType(3101);
+        btn.setRoomButtonType(3101, 0, 0, 0, 0);
         m_btnItemList.Add(btn);
 
         btn = new HallRepeatButton();
         btn.Create(m_RepeatButtonHolder, objRes, 1, OnCompetitionTypeButtonClick, 3102);
-        btn.setRoomButtonType(3102);
+        btn.setRoomButtonType(3102, 0, 0, 0, 0);
         m_btnItemList.Add(btn);
 
         btn = new HallRepeatButton();
         btn.Create(m_RepeatButtonHolder, objRes, 2, OnCompetitionTypeButtonClick, 3103);
-        btn.setRoomButtonType(3103);
+        btn.setRoomButtonType(3103, 0, 0, 0, 0);
         m_btnItemList.Add(btn);
 
         btn = new HallRepeatButton();
         btn.Create(m_RepeatButtonHolder, objRes, 3, OnCompetitionTypeButtonClick, 3104);
-        btn.setRoomButtonType(3104);
+        btn.setRoomButtonType(3104, 0, 0, 0, 0);
         m_btnItemList.Add(btn);
     }
 
@@ -407,12 +408,12 @@ public class CompetitionHallPanelViewModule : ViewModule{
 
                 // Training and free-play configs are never listed as competition rooms, and
                 // neither are ready-time competitions, even if that type is selected.
-                if (gameConfig.GameType == (int)GameType.Training)
+                if (gameConfig.GameType == (int)GameType.Guide)
                 {
                     continue;
                 }
 
-                if (gameConfig.GameType == (int)GameType.FreePlay)
+                if (gameConfig.GameType == (int)GameType.PlayerNpc)
                 {
                     continue;
                 }
@@ -596,7 +597,7 @@ public class CompetitionHallPanelViewModule : ViewModule{
 
             // The score comes from the account's competition attributes, not from the result
             // message, so it can lag behind the ranking.
-            long curScore = GameUtil.getAccountDataModule().CompetitionResultAttr[PlayerAttributeKey.COMPETITION_CURRENT_SCORE];
+            long curScore = GameUtil.getAccountDataModule().CompetitionResultAttr[PlayerAttributeKey.CompetitionCurrentScore];
             this.m_Promo_Score_Text.GetComponent<UnityEngine.UI.Text>().text = "当前积分：" + curScore.ToString();
             this.m_Promo_Member_Text.GetComponent<UnityEngine.UI.Text>().text = "晋级人数";
         }

@@ -167,7 +167,7 @@ class CompetitionReportPanelViewModule : ViewModule
 
 			// The arrow follows the sign of the change, so an exp of zero shows "0" with the
 			// unchanged sprite.
-			var exp = dicBounds[NetMessageCommon.PlayerAttributeKey.EXP].value;
+			var exp = dicBounds[NetMessageCommon.PlayerAttributeKey.Exp].value;
 			m_Experience.GetComponent<Text>().text = plusSign(exp);
 			SetValueChangeArraw(m_ExpUpDownArrow.GetComponent<Image>(), exp);
 		}
@@ -192,12 +192,12 @@ class CompetitionReportPanelViewModule : ViewModule
 			m_AwardArea.SetActive(true);
             // The ingot reward comes from the account data module, not from this panel's game end
             // tables, so it must already be stored there when the panel refreshes.
-            var reward = GameUtil.getAccountDataModule().CompetitionResultAttr[PlayerAttributeKey.REWARD_INGOT]; //变化的元宝
+            var reward = GameUtil.getAccountDataModule().CompetitionResultAttr[PlayerAttributeKey.RewardIngot]; //变化的元宝
             m_Award_value.GetComponent<Text>().text = plusSign(reward);
 			SetValueChangeArraw(m_AwardUpDownArrow.GetComponent<Image>(), reward);
             m_AwardTitleText.GetComponent<Text>().text = GameLogic.PlayerAttributeUtil.GetPlayerAttributeName((NetMessageCommon.PlayerAttributeKey)competitionConfig.CompetitionSignUpCostPlayerAttributeKey);
 
-            var exp = dicBounds[PlayerAttributeKey.EXP].value;
+            var exp = dicBounds[PlayerAttributeKey.Exp].value;
             m_Experience.GetComponent<Text>().text = plusSign(exp);
 			SetValueChangeArraw(m_ExpUpDownArrow.GetComponent<Image>(), exp);
 		}

@@ -126,8 +126,9 @@ public class ConfirmBoxViewModule : ViewModule
 			return;
 		}
 		// While the AI plays for the player the box is not shown at all and dispatch is not
-		// blocked.
-		if (!GameUtil.getGameDataModule ().getSelf ().TrustAiRunning)
+		// blocked. Outside a game there is no own seat, so the box opens.
+		GameLogic.Game game = GameUtil.getGameDataModule ().Game;
+		if (game == null || game.PlayerList.Count == 0 || !GameUtil.getGameDataModule ().getSelf ().TrustAiRunning)
 		{
 			OpenThisViewModule ();
 			if (m_blockType == MessageBlockType.Block) 
@@ -201,7 +202,7 @@ public class ConfirmBoxViewModule : ViewModule
     /// </summary>
     public override void OnHandleEvent(EventObject eventObject)
     {
-        switch ((EventId)eventObject.m_eventId)
+        switch (eventObject.m_eventId)
         {
 			case EventId.gameStateChangeTo_CSH_STATE_RESULT:
 			{

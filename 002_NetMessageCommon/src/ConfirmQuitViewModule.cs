@@ -67,7 +67,7 @@ public class ConfirmQuitViewModule : ViewModule
 
     public override void OnHandleEvent(EventObject eventObject)
     {
-        switch ((EventId)eventObject.m_eventId)
+        switch (eventObject.m_eventId)
         {
         case EventId.gameStateChangeTo_CSH_STATE_RESULT:
                 {

@@ -22,6 +22,11 @@ public abstract class DataModule : Module
 /// </summary>
 public class DataModuleManager : RegisterAble<String, DataModule>
 {
+    public static DataModuleManager Instance
+    {
+        get { return Singleton<DataModuleManager>.getSingleton(); }
+    }
+
     /// <summary>
     /// Every DataModule is a component added to this one root object, so destroying it removes them
     /// all.
@@ -72,13 +77,13 @@ public class DataModuleManager : RegisterAble<String, DataModule>
     /// <summary>
     /// Creates the module as a component on the root, so Init must have been called first.
     /// </summary>
-    public DataModule registerDataModule<T>() where T : DataModule
+    public T registerDataModule<T>() where T : DataModule
     {
         T module = m_rootGameObject.AddComponent<T>();
         module.enabled = true;
         DataModule dataModule = module as DataModule;
         registerDataModule(dataModule);
-        return dataModule;
+        return module;
     }
 
     public void unregisterDataModule(DataModule dataModule)

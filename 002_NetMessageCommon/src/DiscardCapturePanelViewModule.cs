@@ -25,7 +25,7 @@ public class DiscardCapturePanelViewModule : ViewModule
 	
 	public override void OnHandleEvent(EventObject eventObject)
 	{
-        switch ((EventId)eventObject.m_eventId)
+        switch (eventObject.m_eventId)
         {
             case EventId.gameStateChangeTo_CSH_STATE_RESULT:
                 {

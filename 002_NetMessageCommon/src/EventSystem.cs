@@ -7,6 +7,11 @@ using System.Collections.Generic;
 
 public class EventSystem : RegisterAble<int, List<Module>>
 {
+    public static EventSystem Instance
+    {
+        get { return Singleton<EventSystem>.getSingleton(); }
+    }
+
     /// <summary>
     /// 订阅事件
     /// </summary>

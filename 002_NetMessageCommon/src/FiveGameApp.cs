@@ -17,6 +17,16 @@ using UIExtend;
 /// </summary>
 public class FiveGameApp : GameApp
 {
+    public static FiveGameApp Instance
+    {
+        get { return Singleton<FiveGameApp>.getSingleton(); }
+    }
+
+    public static FiveGameApp getSingleton()
+    {
+        return Singleton<FiveGameApp>.getSingleton();
+    }
+
     public FiveGameApp()
     {
 

@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
 using ViewModules.ViewCommon;
+using ServerCommon;
 using NetMessageCommon;
 using System;
 
@@ -156,7 +157,7 @@ public class FreePlayHallPanelViewModule :  ViewModule
     {
         m_objRoomButtonGroup.SetActive(true);
         m_btnItemList.Clear();
-        List<NetMessageCommon.GameConfigRunTimeInfo> list = GameUtil.getHallDataModule().FindAllGameConfigRunTimeInfoByGameZone(NetMessageCommon.GameZone.TYPE_FREE_GAME);
+        List<NetMessageCommon.GameConfigRunTimeInfo> list = GameUtil.getHallDataModule().FindAllGameConfigRunTimeInfoByGameZone(NetMessageCommon.GameZone.FreeZone);
         if (list.Count > 0)
         {
             // Sorts by gameConfigId ascending, then moves the highest id to the front. For ids

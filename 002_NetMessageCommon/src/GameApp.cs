@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using UnityEngine;
 
 using ClientServerCommon;
-using NetMessage;
 using NetMessageCommon;
 using ServerCommon;
 
@@ -306,8 +305,8 @@ public abstract class GameApp
     {
         registerAllAnimationEventHandlerModules();
 
-        AudioEffectManager.Instance.SetAudioEffectVolumeFactor(AudioEffectType.Country, GameConfig.Instance.BackgroundMusicFactor);
-        AudioEffectManager.Instance.SetAudioEffectVolumeFactor(AudioEffectType.SenceAndRole, GameConfig.Instance.DefaultAudioEffectFactor);
+        AudioEffectManager.Instance.SetAudioEffectVolumeFactor(AudioEffectType.BackgroundMusic, GameConfig.Instance.BackgroundMusicFactor);
+        AudioEffectManager.Instance.SetAudioEffectVolumeFactor(AudioEffectType.DefaultAudioEffect, GameConfig.Instance.DefaultAudioEffectFactor);
 
         TriggerHandlerManager.Instance.Init();
         GuideHandlerManager.Instance.Init();

@@ -7,6 +7,16 @@ using System.Security;
 /// </summary>
 public class GameConfig
 {
+    public static GameConfig Instance
+    {
+        get { return Singleton<GameConfig>.getSingleton(); }
+    }
+
+    public static GameConfig getSingleton()
+    {
+        return Singleton<GameConfig>.getSingleton();
+    }
+
     public int GameConfigId = 0;
 
     public bool DebugDealerForceOn = false;

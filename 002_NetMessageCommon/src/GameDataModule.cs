@@ -407,9 +407,8 @@ public class GameDataModule : DataModule
                     // changed since the last match.
                     GameUtil.GetGameTableInScene();     //重新获取桌子
                     InitGame(gcGameRoomReady.playerCount);
-                    // Triggers are on only for THREE_BOARD matches and off for every other game
-                    // type.
-                    TriggerHandlerManager.getSingleton().TurnOnOffAll(gcGameRoomReady.gameType == NetMessageCommon.GameType.THREE_BOARD);
+                    // Triggers are on only for guide matches and off for every other game type.
+                    TriggerHandlerManager.getSingleton().TurnOnOffAll(gcGameRoomReady.gameType == NetMessageCommon.GameType.Guide);
 
                     // The server expects this reply with the same game GUID before it goes on.
                     CGGameClientReady cgGameClientReady = new CGGameClientReady();
@@ -681,7 +680,7 @@ public class GameDataModule : DataModule
                     {
                         IsShowButton[(int)gcShowButton.type] = gcShowButton.show;
                     }
-
+                    SocketClient.DispatchEvent(EventIdSet.OnIsShowEndTurnBtn, IsShowButton[(int)ButtonType.ButtonTypeEndTurn], SocketClient.SpecificEventSystem);
                 }
                 break;
             case (int)EventId.GC_SYNC_CARD_INFO_DATA_ONLY:
@@ -763,6 +762,8 @@ public class GameDataModule : DataModule
                     var wcGameEnd = eventObject.m_eventData as WCGameEnd;
                     m_gameType = wcGameEnd.gameType;
                     Game.SetGameStatus(GameStatus.GS_End, "WC_GAME_END");
+                    SocketClient.DispatchEvent(EventId.gameStateChangeTo_CSH_STATE_RESULT, true, SocketClient.SpecificEventSystem);
+                    SocketClient.DispatchEvent(EventIdSet.CloseAllPanelInGaming, null, SocketClient.SpecificEventSystem);
                     LoadTestController.getSingleton().StartLoadTestAction(LoadTestStep.ChangeAttributes, LoadTestUnitId);
                 }
                 break;

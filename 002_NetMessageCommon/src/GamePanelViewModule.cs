@@ -60,8 +60,6 @@ public class GamePanelViewModule : ViewModule
         eventSystem.subscribeEvent((int)RecvMessageNames.GC_CONTINUOUS_CARD_MOVE, this);
         // 托管通知
         eventSystem.subscribeEvent((int)RecvMessageNames.GC_UPDATE_TRUST_SET_NOTIFY, this);
-        // 卡牌数据变更事件
-        eventSystem.subscribeEvent((int)BaseGame.EventType.EVENT_CARD_ATTRIBUTE_CHANGE, this);
         eventSystem.subscribeEvent((int)RecvMessageNames.GC_SHOW_SELECT_CAMP_PANEL, this);
         eventSystem.subscribeEvent((int)RecvMessageNames.GC_UPDATE_TRUST_SET_SELF, this);
         // 选择卡片
@@ -75,8 +73,6 @@ public class GamePanelViewModule : ViewModule
         eventSystem.subscribeEvent((int)RecvMessageNames.WC_GAME_END, this);
         // 显示快捷聊天
         eventSystem.subscribeEvent((int)RecvMessageNames.GC_SHOW_CHAT_MESSAGE, this);
-        // 玩家数据变更事件
-        eventSystem.subscribeEvent((int)BaseGame.EventType.EVENT_PLAYER_ATTRIBUTE_CHANGE, this);
     }
     /// <summary>
     /// 各种事件处理赋值到界面上
@@ -92,7 +88,7 @@ public class GamePanelViewModule : ViewModule
                     if (Game.CurGameStatus == GameStatus.GS_Play || Game.CurGameStatus == GameStatus.GS_InitSitdown || Game.CurGameStatus == GameStatus.GS_InitGameClientReady)
                     {
                         GCAttributeChange attributeChange = eventObject.m_eventData as GCAttributeChange;
-                        if (attributeChange.key == PlayerAttributeKey.PlayerAttribute_UsedPower)       // 恶魔命运基本魔力值
+                        if (attributeChange.key == PlayerAttributeKey.UsedPower)       // 恶魔命运基本魔力值
                         {
                             if (attributeChange.showEffect)
                             {
@@ -373,8 +369,8 @@ public class GamePanelViewModule : ViewModule
             Player player = Game.PlayerList[seatIndex];
 
             m_playerInfoPanelList[index].SetUserName("seat " + seatIndex);
-            m_playerInfoPanelList[index].SetGold(player.PlayerAttribute[PlayerAttributeKey.PlayerAttribute_Gold]);
-            m_playerInfoPanelList[index].SetEnergy(player.PlayerAttribute[PlayerAttributeKey.PlayerAttribute_UsedPower]);
+            m_playerInfoPanelList[index].SetGold(player.PlayerAttribute[PlayerAttributeKey.Gold]);
+            m_playerInfoPanelList[index].SetEnergy(player.PlayerAttribute[PlayerAttributeKey.UsedPower]);
             m_playerInfoPanelList[index].SetHandCards(player.CardsInHand, seatIndex == GameDataModule.SelfSeatIndex);
             m_playerInfoPanelList[index].SetWaitingRecruitCards(player.CardsWaitingRecruit);
             m_playerInfoPanelList[index].SetCaptureCards(player.CardsCapture, seatIndex == GameDataModule.SelfSeatIndex, self.AllowSelectOpponentCaptures);
@@ -382,7 +378,7 @@ public class GamePanelViewModule : ViewModule
             m_playerHeadPanelList[index].SetUserName(player.NickName);
             m_playerHeadPanelList[index].SetGold(player.PlayerAttribute[GameDataModule.getSelf().PlayerAttributeKeyUseInGame]);
             m_playerHeadPanelList[index].SetHeadIcon(player.HeadIconId);
-            m_playerHeadPanelList[index].SetEnergy(player.PlayerAttribute[PlayerAttributeKey.PlayerAttribute_UsedPower]);
+            m_playerHeadPanelList[index].SetEnergy(player.PlayerAttribute[PlayerAttributeKey.UsedPower]);
         }
 
         //结束回合按钮

@@ -6,6 +6,16 @@ using Core;
 /// </summary>
 public class GameSetting
 {
+    public static GameSetting Instance
+    {
+        get { return Singleton<GameSetting>.getSingleton(); }
+    }
+
+    public static GameSetting getSingleton()
+    {
+        return Singleton<GameSetting>.getSingleton();
+    }
+
     public GameSetting()
     {
 

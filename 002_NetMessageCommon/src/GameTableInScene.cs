@@ -515,6 +515,11 @@ public class GameTableInScene : Module {
         ResourcesManager.Load("Sound/Discard/Female", typeof(AudioClip), true);
     }
 
+    public override string OnGetModuleName()
+    {
+        return "GameTableInScene";
+    }
+
     //订阅事件的细节
     public override void OnSubscribeEvents(EventSystem eventSystem)
     {
@@ -948,8 +953,8 @@ public class GameTableInScene : Module {
                     // the other way, so the two cards face each other; the attack end handler
                     // turns both back to normal.
                     NormalAttackResultInfo.cardAvatarAssetRight.AnimationReversal = true;
-                    NormalAttackResultInfo.cardAvatarAssetLeft.TurnOnOffShadow(true);
-                    NormalAttackResultInfo.cardAvatarAssetRight.TurnOnOffShadow(true);
+                    NormalAttackResultInfo.cardAvatarAssetLeft.TurnOnOffShadow(true, true);
+                    NormalAttackResultInfo.cardAvatarAssetRight.TurnOnOffShadow(true, true);
 
                     NormalAttackResultInfo.cardAvatarAssetLeft.TurnEffectAnchorsDirection(true);
                     NormalAttackResultInfo.cardAvatarAssetRight.TurnEffectAnchorsDirection(false);
@@ -989,7 +994,7 @@ public class GameTableInScene : Module {
                     // the end event.
                     if (NormalAttackResultInfo.passiveSkillCardTransferId == -1)
                     {
-                        GameUtil.DispatchEvent(GameEvent.GEID_NORMAL_ATTACK_END);
+                        GameUtil.DispatchEvent(GameEvent.GEID_NORMAL_ATTACK_END, null);
                     }
                     else
                     {

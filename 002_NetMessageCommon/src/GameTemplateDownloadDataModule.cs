@@ -194,7 +194,7 @@ public class GameTemplateDownloadDataModule : DataModule
             return;
         }
         string url = RemoteBaseUrl + "/" + MD5_XML_FILE_NAME;
-        HttpFileLoaderModule.HttpFileLoaderInfo info = GetHttpFileLoaderModule().AddDownload(HttpFileLoaderModule.HttpFileLoaderInfoType.GameTemplateData,
+        GetHttpFileLoaderModule().AddDownload(HttpFileLoaderModule.HttpFileLoaderInfoType.GameTemplateData,
             url, m_TempDataDirPath + Path.DirectorySeparatorChar + MD5_XML_FILE_NAME);
     }
 

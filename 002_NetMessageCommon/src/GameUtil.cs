@@ -851,19 +851,19 @@ public class GameUtil
         string competitionTypeName = "";
         switch (type)
         {
-            case (int)NetMessageCommon.CompetitionType.ComTypeFtTrain:
+            case (int)NetMessageCommon.CompetitionType.Relax:
                 competitionTypeName = "自由赛";
                 break;
-            case (int)NetMessageCommon.CompetitionType.ComTypeSTrain:
+            case (int)NetMessageCommon.CompetitionType.Fixed:
                 competitionTypeName = "快速赛";
                 break;
-            case (int)NetMessageCommon.CompetitionType.ComTypeTrain:
+            case (int)NetMessageCommon.CompetitionType.Floating:
                 competitionTypeName = "锦标赛";
                 break;
-            case (int)NetMessageCommon.CompetitionType.ComTypeLevel:
+            case (int)NetMessageCommon.CompetitionType.Master:
                 competitionTypeName = "大师赛";
                 break;
-            case (int)NetMessageCommon.CompetitionType.ComTypeGTrain:
+            case (int)NetMessageCommon.CompetitionType.Team:
                 competitionTypeName = "团体赛";
                 break;
         }

@@ -1,5 +1,6 @@
 using System; 
 using System.Collections.Generic; 
+using ViewModules.ViewCommon;
 using UnityEngine; 
 using UnityEngine.UI;
 using UnityEngine.Events;

@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using ViewModules.ViewCommon;
 using UnityEngine;
 using UnityEngine.UI;
-using Event = GameLogic.EventSystem.Event;
 
 /// <summary>
 /// Shows the guessing-game rewards, with a multiplier label when the reward list has more than one

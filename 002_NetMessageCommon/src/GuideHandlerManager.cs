@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using GameFrameWork;
 using GameLogic;
 using LocalModels;
 using LocalModels.Bean;
@@ -20,6 +21,11 @@ public class GuideHandlerManager : RegisterAble<GuideType, IGuideHandler>
     /// 当前的引导模板编号。当没有引导时，为-1。
     /// </summary>
     private int m_curGuideTemplateId = -1;
+
+    public static GuideHandlerManager Instance
+    {
+        get { return Singleton<GuideHandlerManager>.getSingleton(); }
+    }
 
 	/// <summary>
 	/// 注册所有引导行为实现的处理器,用于监听引导事件
@@ -65,6 +71,7 @@ public class GuideHandlerManager : RegisterAble<GuideType, IGuideHandler>
             {
                 LogUtil.Error("GuideType's Handle didn't find. guideTemplateId = " + guideTemplateId + " GuideType = " +
                               guideType);
+                continue;
             }
             LogUtil.Info("guide start. guideTemplateId = " + guideTemplateId + " GuideType = " + guideType);
             _guideHandler.OnStart(guideTemplate);
@@ -121,8 +128,9 @@ public class GuideHandlerManager : RegisterAble<GuideType, IGuideHandler>
             {
                 LogUtil.Error("GuideType's Handle didn't find. guideTemplateId = " + guideTemplateId +
                               " GuideType = " + guideType);
+                continue;
             }
-            LogUtil.Info("guide start. guideTemplateId = " + guideTemplateId + " GuideType = " + guideType);
+            LogUtil.Info("guide end. guideTemplateId = " + guideTemplateId + " GuideType = " + guideType);
             _guideHandler.OnEnd(guideTemplate);
         }
 

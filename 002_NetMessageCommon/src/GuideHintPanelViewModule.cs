@@ -90,7 +90,7 @@ public class GuideHintPanelViewModule : ViewModule
                     // A remove event for a guide id that is not current is logged and then throws.
                     if (m_guideTemplateId != temp_guideTemplateId)
                     {
-                        Debuger.LogError("提示未能执行结束：由于RemoveHint事件中对应的不是当前执行中的id  m_guideTemplateId =  " + m_guideTemplateId + "  id = " + temp_guideTemplateId);
+                        LogUtil.Error("提示未能执行结束：由于RemoveHint事件中对应的不是当前执行中的id  m_guideTemplateId =  " + m_guideTemplateId + "  id = " + temp_guideTemplateId);
                         throw new System.Exception();
                     }
                     this.CloseThisViewModule();

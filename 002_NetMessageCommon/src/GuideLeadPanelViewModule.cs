@@ -206,7 +206,7 @@ class GuideLeadPanelViewModule : ViewModule
 
     public void EnterGameGuideRoom()
     {
-        m_curSelectedGameConfigId = FindGameConfigId(GameType.Guiding, -1, 0);
+        m_curSelectedGameConfigId = FindGameConfigId(GameType.Guide, -1, 0);
         SendMatchGame(m_curSelectedGameConfigId);
     }
 

@@ -328,7 +328,7 @@ public class GuideStageHallPanelViewModule : ViewModule
 
         // The stored id is passed through FindGameConfigId again before the match request is sent.
         GameUtil.getHallDataModule().CurSelectedGameConfigId = GameUtil.getHallDataModule().FindGameConfigId(ProxyConfigId);
-        GameUtil.getHallDataModule().SendMatchGame(GameUtil.getHallDataModule().CurSelectedGameConfigId);
+        GameUtil.getHallDataModule().SendMatchGame(GameUtil.getHallDataModule().CurSelectedGameConfigId, -1);
     }
 
     public void OnGuideStageRoomClick(int index, object data)

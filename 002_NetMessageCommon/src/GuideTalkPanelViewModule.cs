@@ -36,6 +36,7 @@ public class GuideTalkPanelViewModule : ViewModule
 
     public virtual void onButtonOkClicked()
     {
+        Singleton<GuideHandlerManager>.getSingleton().End(m_guideTemplateId);
     }
     
 

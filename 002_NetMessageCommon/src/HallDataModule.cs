@@ -195,12 +195,13 @@ public class HallDataModule : DataModule
                         // The guide lists derive from the room list, so they are recalculated
                         // after every full refresh.
                         CalculateGuideCanEnterList();
+                        GameUtil.DispatchEvent(EventID.ON_GAME_DATA_UPDATE, null);
 
                         // Arena info is requested only once, the first time the room list arrives
                         // while it is still null.
-                        if (GameUtil.getAccountDataModule().ArenaInfos == null)
+                        if (this.AccountDataModule.ArenaInfos == null)
                         {
-                            GameUtil.getAccountDataModule().SendCGArenaInfoAll();
+                            this.AccountDataModule.SendCGArenaInfoAll();
                         }
                     }
                     else {
@@ -244,10 +245,10 @@ public class HallDataModule : DataModule
                     }
 
                     // 如果断线,自动开启匹配.模拟玩家一直连接着.
-                    if (roomServerId != -1 && tableIndex == -1 && seatIndex == -1 && Singleton<LoadTestController>.getSingleton().LoadTestUnitManager.LoadTestRunning  )
+                    if (roomServerId != -1 && tableIndex == -1 && seatIndex == -1 && LoadTestUnitId != -1 && Singleton<LoadTestController>.getSingleton().LoadTestUnitManager.LoadTestRunning  )
                     {
                         LogUtil.Info("AutoSelectTable. enterRoom()");
-                        int gameServerId = Singleton<FiveGameApp>.getSingleton().SocketClientComponent.GetOrCreateSocketClient(LoadTestUnitId.ToString()).ServerId;
+                        int gameServerId = this.SocketClient.ServerId;
                         // The server id divided by 100 is passed as the gameConfigId, with -1 as
                         // the invite id.
                         SendMatchGame(gameServerId / 100,-1);
@@ -347,6 +348,7 @@ public class HallDataModule : DataModule
         this.m_curInviteId = inviteId;
 
         this.SocketClient.PostMessage(NetChannel.WC, cg_GameHall);
+        this.SocketClient.DispatchEvent((int)Define.GameEvent.OnServerAckBeginMatchGame, true, this.SocketClient.SpecificEventSystem);
     }
 
     public void SendAbortArenaGameInfo(int gameConfigId)
@@ -359,6 +361,12 @@ public class HallDataModule : DataModule
 
     public void SendEnterRoom(int serverId)
     {
+        this.AccountDataModule.CurRoomServerId = serverId;
+
+        CGEnterRoom cgEnterRoom = new CGEnterRoom();
+        cgEnterRoom.userId = this.AccountDataModule.UserId;
+        cgEnterRoom.token = this.AccountDataModule.Token;
+        this.SocketClient.PostMessage(NetChannel.Game, cgEnterRoom);
     }
 
     /// <summary>

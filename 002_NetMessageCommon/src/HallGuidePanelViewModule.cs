@@ -162,9 +162,9 @@ public class HallGuidePanelViewModule : ViewModule{
         if (m_curShowData.MaxScore > 0 || m_curShowData.MinScore > 0)
         {
             if (accountMod.PlayerAttribute != null
-                && accountMod.PlayerAttribute.ContainsKey(NetMessageCommon.PlayerAttributeKey.SCORE)
-                && accountMod.PlayerAttribute[NetMessageCommon.PlayerAttributeKey.SCORE] <= m_curShowData.MaxScore
-                && accountMod.PlayerAttribute[NetMessageCommon.PlayerAttributeKey.SCORE] >= m_curShowData.MinScore)
+                && accountMod.PlayerAttribute.ContainsKey(NetMessageCommon.PlayerAttributeKey.Score)
+                && accountMod.PlayerAttribute[NetMessageCommon.PlayerAttributeKey.Score] <= m_curShowData.MaxScore
+                && accountMod.PlayerAttribute[NetMessageCommon.PlayerAttributeKey.Score] >= m_curShowData.MinScore)
             {
             }
             else
@@ -260,7 +260,10 @@ public class HallGuidePanelViewModule : ViewModule{
     public override void OnClose()
     {
         // Recording the shown hint here is what makes IsDuplicated reject its text key later.
-        m_usedDatas.Add(m_curShowData);
+        if (m_curShowData != null)
+        {
+            m_usedDatas.Add(m_curShowData);
+        }
         m_curShowData = null;
         
         m_panelRoot = null;

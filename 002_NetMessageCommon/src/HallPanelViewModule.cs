@@ -2,6 +2,7 @@ using UnityEngine;
 using System.Collections.Generic;
 using GameLogic;
 using ViewModules.ViewCommon;
+using ServerCommon;
 using NetMessageCommon;
 
 //游戏大厅. 当玩家战斗到一半,退出到大厅.此时游戏数据还在.通过大厅界面的战斗按钮回到游戏.
@@ -148,7 +149,7 @@ public class HallPanelViewModule : ViewModule
                 if (matchgameinfo.matched)
                 {
                     // 匹配成功.
-                    if (GameUtil.GetGameConfigTemplate(matchgameinfo.gameConfigId).CompetitionType == (int)CompetitionType.CT_Free || GameUtil.GetGameConfigTemplate(matchgameinfo.gameConfigId).CompetitionType == (int)CompetitionType.CT_Newer)
+                    if (GameUtil.GetGameConfigTemplate(matchgameinfo.gameConfigId).CompetitionType == (int)CompetitionType.Relax || GameUtil.GetGameConfigTemplate(matchgameinfo.gameConfigId).CompetitionType == (int)CompetitionType.Relax)
                     {
                         if (!ViewModuleManager.getSingleton().isOpened(ViewModuleName.MatchGamePanelViewModule))
                         {
@@ -156,7 +157,7 @@ public class HallPanelViewModule : ViewModule
                             GameUtil.DispatchEvent(EventID.ON_HALL_BUTTON_INVISIBLE, true);
                         }
                     }
-                    else if (GameUtil.GetGameConfigTemplate(matchgameinfo.gameConfigId).CompetitionType == (int)CompetitionType.CT_Competition)
+                    else if (GameUtil.GetGameConfigTemplate(matchgameinfo.gameConfigId).CompetitionType == (int)CompetitionType.Fixed)
                     {
                     }
                     else
@@ -179,8 +180,10 @@ public class HallPanelViewModule : ViewModule
                 // While the login status is off, chat records are ignored completely and m_info
                 // stays at the previous message.
                 if (false == this.m_OnOff) return;
-                // GroupIndex starts at -1; this indexer is only valid once a chat group has been
-                // chosen.
+                // The records received belong to one group; that group's newest record is shown.
+                List<ChatRecordInfo> records = (eventObject.m_eventData as PCUpdateChatRecord).chatRecordInfos;
+                if (records.Count == 0) return;
+                GroupIndex = records[0].ChatGroupIndex;
                 int cnt = GameUtil.getChatDataModule().GroupChatRecordInfos[GroupIndex].Count;
                 if (cnt == 0) return;
                 // Only the newest record of the current group is cached. OnRefresh redraws the
@@ -372,6 +375,7 @@ public class HallPanelViewModule : ViewModule
         m_MainBtn_panel.SetActive(false);
         m_bottombuttonsPanel.SetActive(false);
         hallMenuStatus = _hallMenuStatus;
+        GameUtil.DispatchEvent(EventConstant.SWITCH_HALL_MENU, hallMenuStatus);
 
         switch (hallMenuStatus)
         {
@@ -380,7 +384,7 @@ public class HallPanelViewModule : ViewModule
                 break;
             case HallMenuStatus.Practice:
                 List<GameConfigRunTimeInfo> infos = GameUtil.getHallDataModule().GameConfigRunTimeInfos;
-                List<GameConfigRunTimeInfo> practiceInfos = infos.FindAll(p => { return GameUtil.GetGameConfigTemplate(p.gameConfigId).GameType == (int)GameType.GT_BeginnerPractice; });
+                List<GameConfigRunTimeInfo> practiceInfos = infos.FindAll(p => { return GameUtil.GetGameConfigTemplate(p.gameConfigId).GameType == (int)GameType.PlayerNpc; });
                 // Assumes at least one beginner practice config exists; with none, indexing [0]
                 // throws. This starts matchmaking at once instead of showing a room list.
                 OnRoomButtonClick(0, practiceInfos[0]);
@@ -527,9 +531,13 @@ public class HallPanelViewModule : ViewModule
         btnItem.CreateWithInstantiated( m_MainBtn_panel, btnItemModel, 9, OnMainButtonClick, HallMenuStatus.Arena);
         m_MainbtnItemList.Add(btnItem);
 
+        btnItem = new HallMainButton();
+        btnItemModel = GameUtil.FindGameObjectByName(m_MainBtn_panel, "PG_MainBtn_Competetion");
+        btnItem.CreateWithInstantiated( m_MainBtn_panel, btnItemModel, 3, OnMainButtonClick, HallMenuStatus.CompetitionType);
+        m_MainbtnItemList.Add(btnItem);
+
         VersionConfig check = VersionListConfig.getSingleton().MatchVersionConfig(GameVersion.Version);
-        // This flag hides the mode buttons by their prefab names, including a competition button
-        // that is never registered as a main button above.
+        // This flag hides the mode buttons by their prefab names.
         if (null != check && check.GetLowKeyForYingyongbao())
         {
             btnItemModel = GameUtil.FindGameObjectByName(m_MainBtn_panel, "PG_MainBtn_Practice");
@@ -574,7 +582,7 @@ public class HallPanelViewModule : ViewModule
         if (hallMenuStatus == HallMenuStatus.Newer) return;
 
         List<GameConfigRunTimeInfo> _canEnters = GameUtil.getHallDataModule().GuideStageCanEnters;
-        List<GameConfigRunTimeInfo> _Enabled = GameUtil.getHallDataModule().GuideStageEnabled;
+        List<LocalModels.Bean.GameConfig_GameConfig> _Enabled = GameUtil.getHallDataModule().GuideStageEnabled;
 
         if (null != _canEnters && null != _Enabled && _canEnters.Count == 1 && _Enabled.Count > 0)
         {
@@ -600,13 +608,13 @@ public class HallPanelViewModule : ViewModule
                 LocalModels.Bean.GameConfig_GameConfig gameConfigDef = GameUtil.GetGameConfigTemplate(info.gameConfigId);
                 // Room buttons are only made for free-competition configs that are not a practice
                 // game type; index counts only the buttons that are made.
-                if (GameType.GT_PlayCardPractice == (GameType)gameConfigDef.GameType)
+                if (GameType.Guide == (GameType)gameConfigDef.GameType)
                     continue;
 
-                if (GameType.GT_BeginnerPractice == (GameType)gameConfigDef.GameType)
+                if (GameType.PlayerNpc == (GameType)gameConfigDef.GameType)
                     continue;
 
-                if (CompetitionType.CT_Free != (CompetitionType)gameConfigDef.CompetitionType)
+                if (CompetitionType.Relax != (CompetitionType)gameConfigDef.CompetitionType)
                     continue;
 
                 HallRepeatButton btnItem = new HallRepeatButton();

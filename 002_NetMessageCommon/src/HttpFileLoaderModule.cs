@@ -60,12 +60,12 @@ public class HttpFileLoaderModule : FileLoaderModule
             {
                 try
                 {
-                    GameUtil.DispatchEvent(32812, info);// 下载http成功
+                    GameUtil.DispatchEvent(32812, info1);// 下载http成功
                 }
                 catch (Exception e)
                 {
-                    LogUtil.Error("HttpFileLoaderModule.Update() DispatchEvent Exception. " + info.ToString());
-                    LogUtil.Exception(e);
+                    LogUtil.Error("HttpFileLoaderModule.Update() DispatchEvent Exception. " + info1.ToString());
+                    LogUtil.Exception(e, null);
                 }
             }
         }
@@ -102,8 +102,6 @@ public class HttpFileLoaderModule : FileLoaderModule
             }
 
             yield return m_www;
-            // Set after each attempt, whether it failed or not.
-            info.status = FileLoaderStatus.Finish;
 
             if (m_www.error != null)
             {
@@ -126,8 +124,10 @@ public class HttpFileLoaderModule : FileLoaderModule
         }
 
         // Recorded for Update, which raises the success event only for requests that have this
-        // flag set.
+        // flag set. Finish is set only now, after the last attempt, so Update neither drops the
+        // request nor starts the next one while attempts remain.
         info.sucess = result;
+        info.status = FileLoaderStatus.Finish;
         if (!result)//  fail to loaded an asset!!!
         {
             GameUtil.DispatchEvent(32823, info);// 下载http失败

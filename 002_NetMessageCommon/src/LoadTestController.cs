@@ -23,6 +23,16 @@ public class LoadTestController
 
     }
 
+    public static LoadTestController Instance
+    {
+        get { return Singleton<LoadTestController>.getSingleton(); }
+    }
+
+    public static LoadTestController getSingleton()
+    {
+        return Singleton<LoadTestController>.getSingleton();
+    }
+
     public LoadTestActionManager LoadTestActionManager
     {
         get { return m_loadTestActionManager; }

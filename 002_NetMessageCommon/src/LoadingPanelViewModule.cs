@@ -108,9 +108,9 @@ public class LoadingPanelViewModule: ViewModule
     {
         // Only in online-player games does closing dispatch SYSTEMNOTIFICATION_REFRESH; other game
         // types skip it.
-        if ( GameUtil.getGameDataModule().GameType == GameType.ONLINE_PLAYER )
+        if ( GameUtil.getGameDataModule().GameType == GameType.PlayerPlayer )
         {
-           GameUtil.DispatchEvent ( EventID.SYSTEMNOTIFICATION_REFRESH );
+           GameUtil.DispatchEvent ( EventID.SYSTEMNOTIFICATION_REFRESH, null );
         }
         m_animation.Stop();
         m_animation = null;

@@ -58,8 +58,7 @@ public class LogUtil
         {
             return;
         }
-        // The yellow color tag and local timestamp are added here; the format overload below sends
-        // the same text through Info rather than Error.
+        // The yellow color tag and local timestamp are added here.
         string stackMessage = "<color=#FFFF00>[" + TimeUtil.NowDateTime().ToLocalTime() + "] " + "[ERROR]  " + message + "</color>";
         LogUtilServer.All.Error(stackMessage);
     }
@@ -69,13 +68,9 @@ public class LogUtil
         {
             String str = "[ERROR]  " + message.ToString();
 
-            LogUtilServer.All.Info("<color=#FFFF00>["+ TimeUtil.NowDateTime().ToLocalTime() + "] " + string.Format(str, args) + "</color>");
+            LogUtilServer.All.Error("<color=#FFFF00>["+ TimeUtil.NowDateTime().ToLocalTime() + "] " + string.Format(str, args) + "</color>");
         }
     }
-    /// <summary>
-    /// Gated on LevelFatal, not LevelError, so a config that allows errors but not fatal hides
-    /// these.
-    /// </summary>
     public static void Error(object message)
     {
         if (!fitLevel(NetMessageCommon.LogLevel.Error))

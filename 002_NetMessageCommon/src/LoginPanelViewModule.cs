@@ -31,8 +31,8 @@ public class LoginPanelViewModule : ViewModule
     {
         // Until the channel config loads, the office panel is created and consumes the
         // subscription delegate, so the CURRENT_SALE_CHANNEL_READY case later finds a panel
-        // already present.
-        if (!Singleton<SaleChannelConfig>.getSingleton().LoadCompleted)
+        // already present; a later create reuses it.
+        if (!Singleton<SaleChannelConfig>.getSingleton().LoadCompleted && null == m_LoginPanelImpl)
         {
             // 默认先加载销售渠道配置
             m_LoginPanelImpl = new OfficeLoginPanel(this);

@@ -114,6 +114,7 @@ public class MarqueeViewModule: ViewModule {
     public override void OnClose()
     {
         m_textContext.text = null;
+        m_ShowTimes = 0;
         
     }
 
@@ -168,7 +169,7 @@ public class MarqueeViewModule: ViewModule {
     {
         // m_currentSystemNotification must already be set by PopCheck. The text is assigned even
         // when the view is not reopened here.
-        if (m_currentSystemNotification.systemNotificationType != SystemNotificationType.SNT_BROADCAST
+        if (m_currentSystemNotification.systemNotificationType != SystemNotificationType.Marquee
             || !Singleton < ViewModuleManager>.getSingleton().isOpened(ViewModuleName.GameControlPanelViewModule))
         {
             OpenThisViewModule();
@@ -207,7 +208,7 @@ public class MarqueeViewModule: ViewModule {
     void ShowNotification()
     {
         // Non-broadcast notifications are dequeued but not opened here.
-        if (m_currentSystemNotification.systemNotificationType == SystemNotificationType.SNT_BROADCAST)
+        if (m_currentSystemNotification.systemNotificationType == SystemNotificationType.Marquee)
         {
             m_currentShowView = this;
             OpenThisViewModule();

@@ -166,14 +166,13 @@ public class MatchGamePanelViewModule : ViewModule
         // The match timer restarts on every open.
         m_startMatchTime = TimeUtil.NowDateTime();
         m_objCancelButton.SetActive(true);
-        Refresh();
 
         //PG_PromptText 提示正在匹配人数
         m_textPrompt.text = GameLocalString.getStringWithoutFormat("MatchGamePanel_PromptText_1");
 
-        // This runs after Refresh, so any invite prompt Refresh just set is blank until the next
-        // refresh.
+        // Cleared before Refresh, so an invite prompt Refresh sets stays shown.
         m_textInviteIdPromptText.text = string.Empty;
+        Refresh();
     }
 
 
@@ -256,7 +255,7 @@ public class MatchGamePanelViewModule : ViewModule
         // This check uses the hall's currently selected config, not m_gameConfigInfo. Private and
         // promotion matches cannot be cancelled from here.
         LocalModels.Bean.GameConfig_GameConfig gameInfo = GameLogic.GameLogicUtil.GetGameConfigTemplate(GameUtil.getHallDataModule().CurSelectedGameConfigId);
-        if (gameInfo.GameType == (int)GameLogic.GameType.PrivateMatch || gameInfo.GameType == (int)GameLogic.GameType.PromotionMatch)
+        if (gameInfo.GameType == (int)NetMessageCommon.GameType.PrivateMatch || gameInfo.GameType == (int)NetMessageCommon.GameType.PromotionMatch)
         {
             m_objCancelButton.SetActive(false);
         }

@@ -49,14 +49,14 @@ class MissionPanel : ViewModule
                 if (wcGetReward.result)
                 {
                     LogUtil.Info("Get mission success.");
-                    GameUtil.showPromptForSystemMessage(GameLocalString.GetString("ReceiveSuccess"), true);
+                    GameUtil.showPromptForSystemMessage(GameLogic.GameLocalString.GetString("ReceiveSuccess"), true);
 
                     Refresh();
                 }
                 else
                 {
                     LogUtil.Info("Get mission failed. reason=" + wcGetReward.failReason);
-                    GameUtil.showPromptForSystemMessage(GameLocalString.GetString("ReceiveFailed"), true);
+                    GameUtil.showPromptForSystemMessage(GameLogic.GameLocalString.GetString("ReceiveFailed"), true);
                 }
                 break;
 
@@ -119,7 +119,7 @@ class MissionPanel : ViewModule
                 copyList.Add(missionInfo);
         }
         //只能删除未领取的TaskInviteFriend，已领取的TaskInviteFriend还是要显示的
-        copyList.RemoveAll(p=> p.MissionStatusType == MissionStatusType.EM_MISSION_REWARDED && LocalModelManager.Instance.GetMission_MissionModelInstance().GetElementById(p.MissionTemplateId).TriggerConditionNeedIntroducer == 0);
+        copyList.RemoveAll(p=> p.MissionStatusType == MissionStatusType.Rewarded && LocalModelManager.Instance.GetMission_MissionModelInstance().GetElementById(p.MissionTemplateId).TriggerConditionNeedIntroducer == 0);
         
         //Group的处理：如果任务组中已经有更高排序值的任务组的优先度大于所有最低排序值
         
@@ -143,7 +143,7 @@ class MissionPanel : ViewModule
                         Mission_Mission missionTemplate2 = LocalModels.LocalModelManager.Instance.GetMission_MissionModelInstance().GetElementById(copyList[i].MissionTemplateId);
                         if (missionTemplate1.GroupId == missionTemplate2.GroupId && missionTemplate2.GroupIndex < groupMinIndex)
                         {
-                            groupMinIndex = missionTemplate1.GroupIndex;
+                            groupMinIndex = missionTemplate2.GroupIndex;
                         }
                     }
                     //2. 如果在Group内找到大于Group内最小混排优先度的任务
@@ -199,7 +199,7 @@ class MissionPanel : ViewModule
         {
             // Fulfilled missions are created in a first pass and all others in a second. Within
             // each pass the SortPriority order holds.
-            if (missionInfos[i].MissionStatusType == MissionStatusType.EM_MISSION_FULFILLED)
+            if (missionInfos[i].MissionStatusType == MissionStatusType.Completed)
             {
                 Mission_Mission dataInfo = LocalModels.LocalModelManager.Instance.GetMission_MissionModelInstance().GetElementById(
                     missionInfos[i].MissionTemplateId);

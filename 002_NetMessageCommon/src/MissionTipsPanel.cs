@@ -69,7 +69,7 @@ public class MissionTipsPanel : ViewModule
         }
 
         // 将已完成的任务从清单中排除
-        missionInfos.RemoveAll(delegate(MissionInfo p) { return p.MissionStatusType == MissionStatusType.MissionStatusType_Done && mmModel.GetElementById(p.MissionTemplateId).TriggerConditionNeedIntroducer == 0; });
+        missionInfos.RemoveAll(delegate(MissionInfo p) { return p.MissionStatusType == MissionStatusType.Completed && mmModel.GetElementById(p.MissionTemplateId).TriggerConditionNeedIntroducer == 0; });
 
         List<MissionInfo> missionInfosDelete = new List<MissionInfo> ();
         foreach (var item in missionInfos) {
@@ -85,7 +85,7 @@ public class MissionTipsPanel : ViewModule
                     {
                         if(missionTemplate2.GroupIndex < firstMissionID)
                         {
-                            firstMissionID = missionTemplate.GroupIndex;
+                            firstMissionID = missionTemplate2.GroupIndex;
                         }
                     }
                 }

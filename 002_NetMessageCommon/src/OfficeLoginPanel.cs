@@ -207,7 +207,7 @@ internal class OfficeLoginPanel : ILoginPanel
                         if (config != null && !string.IsNullOrEmpty(config.GetMaintainAnnouncementContext()))
                         {
                             var systemNotificationPanelViewModule = Singleton<ViewModuleManager>.getSingleton().getViewModule<SystemNotificationPanelViewModule>(ViewModuleName.SystemNotificationPanelViewModule);
-                            systemNotificationPanelViewModule.AddSystemNotificationByClient(GameLocalString.getStringWithoutFormat("SystemMaintainAnnouncementTitle"), config.GetMaintainAnnouncementContext(), SystemNotificationType.SystemNotificationType_SystemMaintainAnnouncement);
+                            systemNotificationPanelViewModule.AddSystemNotificationByClient(GameLocalString.getStringWithoutFormat("SystemMaintainAnnouncementTitle"), config.GetMaintainAnnouncementContext(), SystemNotificationType.SystemMaintainAnnouncement);
                         }
                     }
                 }
@@ -239,7 +239,7 @@ internal class OfficeLoginPanel : ILoginPanel
     public void OnButtonVisitorLogin()
     {
         SocketClient cli = GameUtil.GetSocketClient();
-        GameUtil.getAccountDataModule().ConnectAndSendRegist(null, null, null, Singleton<SaleChannelConfig>.getSingleton().SaleChannel, NetMessageCommon.FightForceGrade.FightForceGradeLow, true);
+        GameUtil.getAccountDataModule().ConnectAndSendRegist(null, null, null, Singleton<SaleChannelConfig>.getSingleton().SaleChannel, 0, true);
     }
 
     public void OnOpenDebugGUIButtonClick()

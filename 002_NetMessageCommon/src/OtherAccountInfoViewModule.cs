@@ -69,7 +69,7 @@ public class OtherAccountInfoViewModule : ViewModule
         {
             chatRecordsPanelViewModule.GroupIndex = -1;
             chatRecordsPanelViewModule.OtherUserId = UserId;
-            GameUtil.getChatDataModule().SendNewChatGroup(NetMessageCommon.ChatGroupType.ChatGroupType_TempGroup, userIdList);
+            GameUtil.getChatDataModule().SendNewChatGroup(NetMessageCommon.ChatGroupType.CGT_FREEDOM, userIdList);
         }
 
         Singleton<ViewModuleManager>.getSingleton().closeView(ViewModuleName.ChatRecordsPanelViewModule, false);

@@ -16,7 +16,14 @@ public class PaymentVerifer : Module, IPaymentVerifier {
 
 	private Dictionary<string, Action<bool>> _allTransactions = new Dictionary<string, Action<bool>> ();
 
+	// A shop-list reply makes a new verifier each time; only the newest one listens for 3018.
+	private static PaymentVerifer s_current = null;
+
 	public PaymentVerifer () {
+		if (s_current != null) {
+			Singleton<EventSystem>.getSingleton ().unregisterByEventObserver (s_current);
+		}
+		s_current = this;
 		OnSubscribeEvents (Singleton<EventSystem>.getSingleton ());
 	}
 
@@ -41,6 +48,10 @@ public class PaymentVerifer : Module, IPaymentVerifier {
 	}
 
 	#region Module Functions
+	public override string OnGetModuleName () {
+		return "PaymentVerifer";
+	}
+
 	public override void OnSubscribeEvents (EventSystem eventSystem) {
 		eventSystem.subscribeEvent (3018, this);
 	}

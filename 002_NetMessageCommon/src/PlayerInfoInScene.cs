@@ -128,6 +128,7 @@ public class PlayerInfoInScene : Module
         RemoveCard(cardTransferId, CardPositionType.WaitRecruit);
         RemoveCard(cardTransferId, CardPositionType.BattleFieldAttacker);
         RemoveCard(cardTransferId, CardPositionType.BattleFieldOpponent);
+        RemoveCard(cardTransferId, CardPositionType.BattleFieldStrategy);
         RemoveCard(cardTransferId, CardPositionType.Dealer);
         RemoveCard(cardTransferId, CardPositionType.Rubbish);
     } 
@@ -602,6 +603,11 @@ public class PlayerInfoInScene : Module
     }
 
     #region Implement IModule interface.
+    public override string OnGetModuleName()
+    {
+        return "PlayerInfoInScene";
+    }
+
     /// <summary>
     /// Event hooks are present but handle nothing; Awake and OnDestroy still call subscribe and
     /// unsubscribe.

@@ -201,7 +201,7 @@ internal class PrivateCardInfoPanel : ViewModule
         // A slot counts as empty when its fourth child has no descendants, since
         // GetComponentsInChildren includes the node's own Transform; this relies on the slot
         // prefab's child order.
-        if (m_CardGroup.transform.GetChild(0).GetChild(3).GetComponentsInChildren<Transform>().Length == 1)
+        if (m_cardSlotPanels[0].RootGameObject.transform.GetChild(3).GetComponentsInChildren<Transform>().Length == 1)
         {
             IsSlotLeftEmpty = true;
         }
@@ -210,7 +210,7 @@ internal class PrivateCardInfoPanel : ViewModule
             IsSlotLeftEmpty = false;
         }
 
-        if (m_CardGroup.transform.GetChild(1).GetChild(3).GetComponentsInChildren<Transform>().Length == 1)
+        if (m_cardSlotPanels[1].RootGameObject.transform.GetChild(3).GetComponentsInChildren<Transform>().Length == 1)
         {
             IsSlotRightEmpty = true;
         }
@@ -400,7 +400,7 @@ internal class PrivateCardInfoPanel : ViewModule
             if (Condition)
             {
                 GameUtil.PlaySound("UI/sheweimoren", false);
-                GameUtil.PostMessage(NetChannel.Game, cWUsePrivateCard);
+                GameUtil.PostMessage(NetChannel.Hall, cWUsePrivateCard);
                 m_CloseMask.SetActive(false);
                 Refresh();
             }
@@ -439,7 +439,7 @@ internal class PrivateCardInfoPanel : ViewModule
             if (Condition)
             {
                 GameUtil.PlaySound("UI/sheweimoren", false);
-                GameUtil.PostMessage(NetChannel.Game, cWUsePrivateCard);
+                GameUtil.PostMessage(NetChannel.Hall, cWUsePrivateCard);
                 m_CloseMask.SetActive(false);
                 Refresh();
             }
@@ -467,7 +467,7 @@ internal class PrivateCardInfoPanel : ViewModule
         cWUsePrivateCard.userId = GameUtil.getAccountDataModule().UserId;
         cWUsePrivateCard.cardSlotIndex = curCardSlotInfo.CardSlotIndex;
         cWUsePrivateCard.cardTemplateId = -1;
-        GameUtil.PostMessage(NetChannel.Game, cWUsePrivateCard);
+        GameUtil.PostMessage(NetChannel.Hall, cWUsePrivateCard);
         Refresh();
     }
 

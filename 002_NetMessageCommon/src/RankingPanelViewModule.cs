@@ -163,7 +163,7 @@ public class RankingPanelViewModule : ViewModule
                     p =>
                         LocalModels.LocalModelManager.Instance.GetMission_MissionModelInstance()
                             .GetElementById(p.MissionTemplateId)
-                            .MissionActivityType == (int)MissionActivityTypeEnum.MissionActivityTopXRank &&
+                            .MissionActivityType == (int)MissionActivityType.MissionActivityTopXRank &&
                         LocalModels.LocalModelManager.Instance.GetMission_MissionModelInstance()
                             .GetElementById(p.MissionTemplateId)
                             .RankingKey == (int)currentMode);
@@ -359,7 +359,7 @@ public class RankingPanelViewModule : ViewModule
                     {
                         var model = LocalModels.LocalModelManager.Instance.GetMission_MissionModelInstance()
                             .GetElementById(p.MissionTemplateId);
-                        return model.MissionActivityType == (int)MissionActivityTypeEnum.MissionActivityTopXRank &&
+                        return model.MissionActivityType == (int)MissionActivityType.MissionActivityTopXRank &&
                                model.RankingKey == (int)currentMode;
                     });
 

@@ -12,7 +12,7 @@ public class RegistLoadTestActionManager : LoadTestActionManager
     public override void OnRegisterAction()
     {
         //无功能
-        RegisterLoadTestAction(LoadTestStep.Init, new DoNoThingLoadTestAction(), 0, LoadTestStep.Login, 0, 1);
+        RegisterLoadTestAction(LoadTestStep.Init, new DoNoThingLoadTestAction(), 0, LoadTestStep.Register, 0, 1);
 
         RegisterLoadTestAction(LoadTestStep.Register, new RegisterLoadTestAction(), 0, LoadTestStep.Unassigned, 0, 1);
     }

@@ -97,7 +97,7 @@ public class RelationShipPanelViewModule : ViewModule
         m_scrollGroupList.ItemCount = GameUtil.getAccountDataModule().RelationInfos.Count;
         m_scrollGroupList.forceRefreshAll();
 
-        m_scrollGroupList.setScrollContentPosition(0f);
+        m_scrollGroupList.setScrollContentPosition(0);
     }
 
     public override void ClearAll()
@@ -117,7 +117,7 @@ public class RelationShipPanelViewModule : ViewModule
     protected void OnCreateListItem(GameObject rootGameObject, out object userData)
     {
         RelationShipItemPanel item = new RelationShipItemPanel();
-        item.CreateWithInstantiated(m_listContentObject, rootGameObject, 0, OnRelationShipItemClicked);
+        item.CreateWithInstantiated(m_listContentObject, rootGameObject, 0, OnRelationShipItemClicked, null);
         userData = item;
     }
 

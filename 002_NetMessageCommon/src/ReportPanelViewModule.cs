@@ -145,9 +145,6 @@ public class ReportPanelViewModule : ViewModule
     public override void OnOpen()
     {
         Singleton<AudioEffectManager>.getSingleton().StopBackgroundMusic();
-        // The competition flag is cleared on every open, so a CompetitionResult must arrive after
-        // this view opens to change what closing does.
-        isEndFromCompetitionGame = false;
         playReportMusic();
         Refresh();
     }
@@ -158,6 +155,9 @@ public class ReportPanelViewModule : ViewModule
     /// </summary>
     public override void OnClose()
     {
+        // The competition flag is cleared on close, so a CompetitionResult that arrives before
+        // the next report opens still counts.
+        isEndFromCompetitionGame = false;
         allGameObjects = null;
         m_objCardInHandGroup = null;
         m_objCardCaptureGroup = null;
@@ -431,7 +431,7 @@ public class ReportPanelViewModule : ViewModule
         }
         else
         {
-            if (GameUtil.getGameDataModule().GameType == NetMessageCommon.GameType.DailyGame)
+            if (GameUtil.getGameDataModule().GameType == NetMessageCommon.GameType.PlayerPlayer)
             {
                 // The first daily win with a positive bonus opens the reward view and returns
                 // before the hall is entered.

@@ -21,17 +21,17 @@ public class SelectCampPanelViewModule : ViewModule
 	
 	public virtual void onButtonWei()
 	{
-        selectCampButton(NetMessageCommon.CampType.CAMP_WEI);
+        selectCampButton(NetMessageCommon.CampType.Wei);
 	}
 	
 	public virtual void onButtonShu()
 	{
-        selectCampButton(NetMessageCommon.CampType.CAMP_SHU);
+        selectCampButton(NetMessageCommon.CampType.Shu);
 	}
 	
 	public virtual void onButtonWu()
 	{
-        selectCampButton(NetMessageCommon.CampType.CAMP_WU);
+        selectCampButton(NetMessageCommon.CampType.Wu);
 	}
 
     public void showSelectCampPanel(int StrategyId)

@@ -109,7 +109,7 @@ internal class SettingPanelViewModule : ViewModule
 	private void toggleButtonStatus()
 	{
 		//bg music switcher
-		float musicVolume = Singleton<AudioEffectManager>.getSingleton().GetAudioEffectVolume(AudioEffectType.AUDIO_BGM);
+		float musicVolume = Singleton<AudioEffectManager>.getSingleton().GetAudioEffectVolume(AudioEffectType.BackgroundMusic);
 		// The OFF button is shown while music is audible, so the visible button is the action a
 		// click performs.
 		if (musicVolume > 0)
@@ -123,7 +123,7 @@ internal class SettingPanelViewModule : ViewModule
 			m_BGMusicBtn_ON.SetActive(true);
 		}
 		//sound effect switcher
-		float soundEffectVolume = Singleton<AudioEffectManager>.getSingleton().GetAudioEffectVolume(AudioEffectType.AUDIO_SFX);
+		float soundEffectVolume = Singleton<AudioEffectManager>.getSingleton().GetAudioEffectVolume(AudioEffectType.DefaultAudioEffect);
 		if (soundEffectVolume > 0)
 		{
 			m_SoundBtn_OFF.SetActive(true);
@@ -209,16 +209,16 @@ internal class SettingPanelViewModule : ViewModule
 	public void onBGMusicBtnClick()
 	{
 		GameUtil.PlaySound("UI/A14_shezhi1", false);
-		float musicVolume = Singleton<AudioEffectManager>.getSingleton().GetAudioEffectVolume(AudioEffectType.AUDIO_BGM);
+		float musicVolume = Singleton<AudioEffectManager>.getSingleton().GetAudioEffectVolume(AudioEffectType.BackgroundMusic);
 		// Flips between fully off (0) and full volume (1); a partial level counts as on and
 		// becomes 0.
 		if (musicVolume > 0)
 		{
-			Singleton<AudioEffectManager>.getSingleton().SetAudioEffectVolume(AudioEffectType.AUDIO_BGM, 0);
+			Singleton<AudioEffectManager>.getSingleton().SetAudioEffectVolume(AudioEffectType.BackgroundMusic, 0);
 		}
 		else
 		{
-			Singleton<AudioEffectManager>.getSingleton().SetAudioEffectVolume(AudioEffectType.AUDIO_BGM, 1);
+			Singleton<AudioEffectManager>.getSingleton().SetAudioEffectVolume(AudioEffectType.BackgroundMusic, 1);
 		}
 		
 		toggleButtonStatus();
@@ -227,7 +227,7 @@ internal class SettingPanelViewModule : ViewModule
 	public void onSoundBtnClick()
 	{
 		GameUtil.PlaySound("UI/A14_shezhi1", false);
-		float soundEffectVolume = Singleton<AudioEffectManager>.getSingleton().GetAudioEffectVolume(AudioEffectType.AUDIO_SFX);
+		float soundEffectVolume = Singleton<AudioEffectManager>.getSingleton().GetAudioEffectVolume(AudioEffectType.DefaultAudioEffect);
 		if (soundEffectVolume > 0)
 		{
 			// Sound uses SetAllAudioEffect while music sets only the BGM type; whether that also

@@ -7,7 +7,7 @@ using Util;
 using System;
 using GameService.ClientServerCommon;
 using UnityEngine.UI;
-using LocalModels.LocalModelManager;
+using LocalModels;
 using LocalModels.LocalModel;
 using LocalModels.Bean;
 using DataModel;
@@ -76,17 +76,19 @@ public class SettlePanelViewModule : ViewModule
         switch (eventId)
         {
             case GameEvent.SSET_GAME_END:
-                // The three dictionaries persist across rounds: keys seen before are overwritten
-                // in place, keys absent from this message keep the previous round's value, so a
-                // key missing now still reads as the last round's figure.
+                // The three dictionaries are refilled from this message only, so a key it lacks
+                // is absent rather than left at the previous round's figure.
                 m_msgGameEnd = eventObject.m_eventData as WCGameEnd;
+                dicBounds.Clear();
+                dicBoundsSum.Clear();
+                dicTotal.Clear();
 
                 foreach (PlayerAttributeKeyValue kvp in m_msgGameEnd.bounds)
                 {
                     if (dicBounds.ContainsKey(kvp.key))
                     {
-                        // This mutates the message object stored on an earlier round rather than
-                        // replacing it, since the first Add keeps a reference to that entry.
+                        // A key repeated within the message keeps the first entry, updated to the
+                        // last value.
                         dicBounds[kvp.key].value = kvp.value;
                     }
                     else
@@ -217,12 +219,12 @@ public class SettlePanelViewModule : ViewModule
             return;
         }
         //玩家本局游戏结束后的总积分
-        long playerTotalScoreAfterEnd = dicTotal[PlayerAttributeKey.PlayerAttributeKey_Score].value;
+        long playerTotalScoreAfterEnd = dicTotal[PlayerAttributeKey.Score].value;
         //本局获得的积分
         long playerScoreBefore;
-        if (dicBounds.ContainsKey(PlayerAttributeKey.PlayerAttributeKey_Score))
+        if (dicBounds.ContainsKey(PlayerAttributeKey.Score))
         {
-            playerScoreBefore = dicBounds[PlayerAttributeKey.PlayerAttributeKey_Score].value;
+            playerScoreBefore = dicBounds[PlayerAttributeKey.Score].value;
         }
         else
         {
@@ -278,7 +280,7 @@ public class SettlePanelViewModule : ViewModule
                 string levelAfterEnd = LocalModelManager.Instance.GetLocalString_ChineseSimpleModelInstance().GetElementById("GradeUpTo").Value;
                 m_HeadFadeInText.text = string.Format(levelAfterEnd, playerPositionIndexAfterEnd);
                 //设置当前位置的头像素材
-                SetFromHeadIcon(playerGradeBeforeEnd.HeadIconId);
+                SetFromHeadIcon(playerGradeAfterEnd.HeadIconId);
                 //设置当前位置在升级线上下的的索引值
                 m_txtLevelFromNum.text = playerPositionIndexAfterEnd.ToString();
                 //设置当前位置在升级线上下的的文本描述
@@ -341,7 +343,7 @@ public class SettlePanelViewModule : ViewModule
                     accountDataModule.CurGradeTemplate.Grade,
                     1,
                     "全服1区",
-                    (int)accountDataModule.PlayerAttribute[PlayerAttributeKey.PlayerAttributeKey_Gold],
+                    (int)accountDataModule.PlayerAttribute[PlayerAttributeKey.Gold],
                     0,
                     "无帮派",
                     "extra");
@@ -363,19 +365,19 @@ public class SettlePanelViewModule : ViewModule
             allGameObjects["PG_TitleBackEffect_Win"].SetActive(true);
             // A win shows the boundsSum totals, while a loss shows the per-round bounds; both keys
             // must be present or indexing throws.
-            UniteSettlePlayerAttributeKey(true, dicBoundsSum[PlayerAttributeKey.PlayerAttributeKey_Gold].value,
-                dicBoundsSum[PlayerAttributeKey.PlayerAttributeKey_Diamond].value);
+            UniteSettlePlayerAttributeKey(true, dicBoundsSum[PlayerAttributeKey.Gold].value,
+                dicBoundsSum[PlayerAttributeKey.Diamond].value);
         }
         else //失败
         {
             allGameObjects["PG_TitleBackImg_Lose"].SetActive(true);
-            UniteSettlePlayerAttributeKey(false, dicBounds[PlayerAttributeKey.PlayerAttributeKey_Gold].value,
-                dicBounds[PlayerAttributeKey.PlayerAttributeKey_Diamond].value);
+            UniteSettlePlayerAttributeKey(false, dicBounds[PlayerAttributeKey.Gold].value,
+                dicBounds[PlayerAttributeKey.Diamond].value);
         }
 
         // Indexed directly, unlike the guarded read above, so a missing score gain throws here.
-        m_objNumPointUp.GetComponent<Text>().text = plusSign(dicBounds[PlayerAttributeKey.PlayerAttributeKey_Score].value);
-        SetValueChangeArraw(m_objValueChangeArrow3.GetComponent<Image>(), dicBounds[PlayerAttributeKey.PlayerAttributeKey_Score].value);
+        m_objNumPointUp.GetComponent<Text>().text = plusSign(dicBounds[PlayerAttributeKey.Score].value);
+        SetValueChangeArraw(m_objValueChangeArrow3.GetComponent<Image>(), dicBounds[PlayerAttributeKey.Score].value);
     }
 
     /// <summary>

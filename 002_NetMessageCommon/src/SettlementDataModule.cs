@@ -236,7 +236,7 @@ public class SettlementDataModule:DataModule
         {
             GameConfig_GameConfig gameConfigTemplate = GameUtil.GetGameConfigTemplate(MsgGameEnd.gameConfigId);
             //只有在竞技赛下才有排名
-            if (gameConfigTemplate.CompetitionType == (int)CompetitionType.COMPETITION_TYPE_OFFLINE)
+            if (gameConfigTemplate.CompetitionType == (int)CompetitionType.Arena)
             {
                 // The hall state is activated before the ranking panel opens. The arena info taken
                 // from the hall data module replaces any value held from WC_ARENA_INFO.

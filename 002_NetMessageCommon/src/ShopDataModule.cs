@@ -16,6 +16,7 @@ using LocalModels;
 using LocalModels.Bean;
 using ServerCommon;
 using ShareHandler;
+using LitJson;
 using UnityEngine.Purchasing;
 
 public class TorreTorCustomParams

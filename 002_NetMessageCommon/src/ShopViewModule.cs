@@ -89,7 +89,7 @@ class ShopViewModule : ViewModule
                     // the tab and item objects are destroyed on close.
                     if (isViewOpen)
                     {
-                        GameUtil.showPromptForSystemMessage(wcBuyItem.failReason);
+                        GameUtil.showPromptForSystemMessage(GameLogic.GameLocalString.GetString("BuyItemSuccess"));
                         Refresh();
                     }
                 }
@@ -389,7 +389,7 @@ class ShopViewModule : ViewModule
         }
         else
         {
-            GameUtil.getShopDataModule().WantToBuyBtnClicked(shelfItem.Id);
+            GameUtil.getShopDataModule().WantToBuyBtnClicked(shelfItem.Id, 0);
         }
     }
 

@@ -13,7 +13,7 @@ public class SystemNotificationPanelViewModule : GameControllerModule.ViewModule
     protected GameObject m_panelRoot;        
     protected Text m_textTitle;
     protected Text m_textContext;
-    private GameControllerModule.ViewModule m_currentShowView;
+    private ViewModule m_currentShowView;
     protected SystemNotification m_currentSystemNotification;
 
     /// <summary>

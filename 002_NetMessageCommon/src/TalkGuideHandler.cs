@@ -32,7 +32,7 @@ public class TalkGuideHandler:IGuideHandler
 	{
         // Stops the guide audio channel before the end event so a following talk step starts in
         // silence.
-        GameUtil.StopSound(AudioEffectType.Guide);
+        GameUtil.StopSound(AudioEffectType.GuideTalk);
 
         GameUtil.DispatchEvent(GuideTalkEndEvent, guideTemplate.Id);
 	}

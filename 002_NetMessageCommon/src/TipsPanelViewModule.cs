@@ -59,7 +59,7 @@ public class TipsPanelViewModule : GameControllerModule.ViewModule
 
         
         // The auto-close timer starts when the view is created, not when a tip is shown, so it
-        // fires 4 seconds after OnCreate whatever later tips arrive.
+        // fires 4 seconds after OnCreate whatever later tips arrive; closing cancels it.
         Invoke("onAutomaticClose", 4);
 
         return m_panelRoot;
@@ -71,6 +71,7 @@ public class TipsPanelViewModule : GameControllerModule.ViewModule
 
     public override void OnClose()
     {
+        CancelInvoke("onAutomaticClose");
     }
 
     public override string OnGetModuleName()

@@ -159,15 +159,15 @@ public class TopBarOfHallViewModule : GameControllerModule.ViewModule
             m_ReturnBtn.SetActive(false);
             SetHeadIcon(false);
             m_HeadIconImage.SetActive(false);
-            m_resourcesTopbarPanel.SetShow(PlayerAttributeKey.Money, false);
+            m_resourcesTopbarPanel.SetShow(PlayerAttributeKey.BattleValue, false);
             m_resourcesTopbarPanel.SetShow(PlayerAttributeKey.Gold, false);
-            m_resourcesTopbarPanel.SetShow(PlayerAttributeKey.VIPPoints, false);
+            m_resourcesTopbarPanel.SetShow(PlayerAttributeKey.Diamond, false);
         }
         else
         {
-            m_resourcesTopbarPanel.SetShow(PlayerAttributeKey.Money, true);
+            m_resourcesTopbarPanel.SetShow(PlayerAttributeKey.BattleValue, true);
             m_resourcesTopbarPanel.SetShow(PlayerAttributeKey.Gold, true);
-            m_resourcesTopbarPanel.SetShow(PlayerAttributeKey.VIPPoints, true);
+            m_resourcesTopbarPanel.SetShow(PlayerAttributeKey.Diamond, true);
         }
 
         string title = Singleton<ViewModuleManager>.getSingleton().GetTopViewModuleNameOfViewModuleOpendStack();

@@ -249,7 +249,10 @@ internal class TorreTorLoginPanel : ILoginPanel
                     // StartReport is called.
                     fiveGameApp.MtaU3DReporter.SetInstallChannel(Singleton<SaleChannelConfig>.getSingleton()
                         .SaleChannel);
-                    fiveGameApp.MtaU3DReporter.StartReport(versionConfig.mtaReportDebug);
+                    if (versionConfig != null)
+                    {
+                        fiveGameApp.MtaU3DReporter.StartReport(versionConfig.mtaReportDebug);
+                    }
 
                     m_mudule.Refresh();
 

@@ -11,6 +11,16 @@ public class TriggerHandlerManager : RegisterAble<TriggerType, ITriggerHandler>
 {
 	private Dictionary<TriggerType, bool> m_turnOnOffDict = new Dictionary<TriggerType, bool>();
 
+	public static TriggerHandlerManager Instance
+	{
+		get { return Singleton<TriggerHandlerManager>.getSingleton(); }
+	}
+
+	public static TriggerHandlerManager getSingleton()
+	{
+		return Singleton<TriggerHandlerManager>.getSingleton();
+	}
+
 	public void Init()
 	{
 		register(TriggerType.TriggerTypeGameStart, new GameStartTriggerHandler());
@@ -28,9 +38,7 @@ public class TriggerHandlerManager : RegisterAble<TriggerType, ITriggerHandler>
 		register(TriggerType.TriggerTypeAfterRecruit, new AfterRecruitTriggerHandler());
 		register(TriggerType.TriggerTypeAttackComplete, new AttackCompleteTriggerHandler());
 		register(TriggerType.TriggerTypeSelectOneCard, new SelectOneCardTriggerHandler());
-		// AskToRecruit reuses the select-one-card handler, so it also requires a matching
-		// PutCardTimes.
-		register(TriggerType.TriggerTypeAskToRecruit, new SelectOneCardTriggerHandler());
+		register(TriggerType.TriggerTypeAskToRecruit, new AskToRecruitTriggerHandler());
 		register(TriggerType.TriggerTypeAfterNeihongRandom2Cards, new AfterNeihongRandom2CardsHandler());
 		register(TriggerType.TriggerTypeBeforeWinSelect, new BeforeWinSelectHandler());
 		register(TriggerType.TriggerTypeAfterEndTurnDiscard, new AfterEndTurnDiscardTriggerHandler());

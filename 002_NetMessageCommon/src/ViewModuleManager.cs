@@ -10,6 +10,16 @@ public class ViewModuleManager: RegisterAble<string, ViewModule>
 {
     public GameObject m_UICanvas;
 
+    public static ViewModuleManager Instance
+    {
+        get { return Singleton<ViewModuleManager>.getSingleton(); }
+    }
+
+    public static ViewModuleManager getSingleton()
+    {
+        return Singleton<ViewModuleManager>.getSingleton();
+    }
+
 
     //记录所有Panel的GameObject
     private Dictionary<string, GameObject> m_panelRoots = new Dictionary<string, GameObject>();
@@ -654,6 +664,7 @@ public class ViewModuleManager: RegisterAble<string, ViewModule>
             GameObject.Destroy(this.m_panelRoots[viewName]);
             this.m_panelRoots.Remove(viewName);
             viewModule.OnClosed();
+            GameUtil.DispatchEvent(GameEvent.AfterCloseSomething, viewModule);
 
             //加入每个界面关闭的时候都进行一次资源卸载，
             //避免界面中存在资源，一直没有释放，切换场景时候资源还被占有而导致无法释放部分新场景所需资源:

@@ -45,6 +45,7 @@ public class WCMessageRegister: MessageRegister
 		Register<NetMessageCommon.WCRequestAddress>(NetMessageCommon.MessageType.WC_REQUEST_ADDRESS);
 		Register<NetMessageCommon.WCChangeAddress>(NetMessageCommon.MessageType.WC_CHANGE_ADDRESS);
 		Register<NetMessageCommon.WCGetAward>(NetMessageCommon.MessageType.WC_GET_AWARD);
+		Register<NetMessageCommon.WCAddRelationInfoRequest>(NetMessageCommon.MessageType.WC_ADD_RELATION_INFO_REQUEST);
         // TestRouter is also registered in CWMessageRegister, so a change to this class affects
         // both lists.
         Register<NetMessageCommon.TestRouter>(NetMessageCommon.MessageType.TEST_ROUTER);

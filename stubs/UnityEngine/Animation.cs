@@ -13,6 +13,8 @@ namespace UnityEngine
         void Advance();
     }
 
+    /// <summary>Serializable so that Instantiate gives the copy its own states (clips shared).</summary>
+    [System.Serializable]
     public sealed class AnimationState
     {
         internal float m_lastEventTime;

@@ -28,6 +28,7 @@ namespace UnityEngine.EventSystems
 
     public class PointerEventData : BaseEventData
     {
+        public Vector2 position { get; set; }
     }
 
     public abstract class UIBehaviour : MonoBehaviour

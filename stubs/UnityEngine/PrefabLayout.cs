@@ -5,8 +5,8 @@
 //     Name: Component Component(field=value,field=value)
 // Component names are simple type names (or full names), looked up first in this stand-in, then
 // in every loaded assembly. field=value sets a field or property of that name (public first, then
-// private fields) from int, float, bool, string, enum, Vector2/Vector3 ("x;y;z") or, for an asset
-// type, the Resources path of the asset. A value with ',' or ')' goes in double quotes. The
+// private fields) from int, float, bool, string, enum, Vector2/Vector3 ("x;y;z"), an array or List
+// (items separated by ';') or, for an asset type, the Resources path of the asset. A value with ',' or ')' goes in double quotes. The
 // pseudo-component GameObject(active=false,layer=5,tag=X) sets the object itself. Blank lines and
 // lines starting with '#' are skipped.
 using System;
@@ -229,6 +229,17 @@ namespace UnityEngine
             if (typeof(Object).IsAssignableFrom(type))
             {
                 return Resources.Load(value, type);
+            }
+            if (type.IsArray || (type.IsGenericType && type.GetGenericTypeDefinition() == typeof(List<>)))
+            {
+                Type element = type.IsArray ? type.GetElementType() : type.GetGenericArguments()[0];
+                string[] parts = value.Length == 0 ? new string[0] : value.Split(';');
+                Array array = Array.CreateInstance(element, parts.Length);
+                for (int i = 0; i < parts.Length; i++)
+                {
+                    array.SetValue(Convert(parts[i], element), i);
+                }
+                return type.IsArray ? (object)array : Activator.CreateInstance(type, new object[] { array });
             }
             return System.Convert.ChangeType(value, type, CultureInfo.InvariantCulture);
         }

@@ -243,9 +243,17 @@ namespace UnityEngine.UI
             set { m_CharacterLimit = value; }
         }
 
+        /// <summary>Unset in a layout, it is the first Text below the field (as wired in the prefab).</summary>
         public Text textComponent
         {
-            get { return m_TextComponent; }
+            get
+            {
+                if (m_TextComponent == null)
+                {
+                    m_TextComponent = gameObject.GetComponentInChildren<Text>();
+                }
+                return m_TextComponent;
+            }
             set { m_TextComponent = value; }
         }
 
@@ -269,6 +277,9 @@ namespace UnityEngine.UI
     public class ScrollRect : UIBehaviour
     {
         public bool vertical { get; set; } = true;
+        public float elasticity { get; set; } = 0.1f;
+        public bool inertia { get; set; } = true;
+        public float verticalNormalizedPosition { get; set; }
     }
 
     public class GridLayoutGroup : UIBehaviour

@@ -56,6 +56,14 @@ namespace NetMessageCommon
         Team = 5,
         [ProtoEnum(Name = "Arena", Value = 6)]
         Arena = 6,
+        [ProtoEnum(Name = "CompetitorReadyTime", Value = 7)]
+        CompetitorReadyTime = 7,
+        [ProtoEnum(Name = "Instant", Value = 8)]
+        Instant = 8,
+        [ProtoEnum(Name = "Hourly", Value = 9)]
+        Hourly = 9,
+        [ProtoEnum(Name = "TrainSpecial", Value = 10)]
+        TrainSpecial = 10,
     }
 
     [ProtoContract(Name = "EffectExecutorType")]
@@ -103,6 +111,14 @@ namespace NetMessageCommon
 		PlayerNpc = 2,
 		[ProtoEnum(Name = "Guide", Value = 3)]
         Guide = 3,
+        [ProtoEnum(Name = "UNION_RESCUE_2", Value = 4)]
+        UNION_RESCUE_2 = 4,
+        [ProtoEnum(Name = "PrivateMatch", Value = 5)]
+        PrivateMatch = 5,
+        [ProtoEnum(Name = "PromotionMatch", Value = 6)]
+        PromotionMatch = 6,
+        [ProtoEnum(Name = "GameType_Match", Value = 7)]
+        GameType_Match = 7,
     }
 
     /// <summary>

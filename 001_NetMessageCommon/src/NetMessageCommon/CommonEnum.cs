@@ -99,6 +99,8 @@ namespace NetMessageCommon
         Wu = 4,
         [ProtoBuf.ProtoEnum(Name = @"Han", Value = 8)]
         Han = 8,
+        [ProtoBuf.ProtoEnum(Name = @"All", Value = 15)]
+        All = 15,
     }
 
     /// <summary>
@@ -169,8 +171,8 @@ namespace NetMessageCommon
     }
 
     /// <summary>
-    /// Keys for per-account action records, numbered 1 to 23 with no gaps; the numbers, not the
-    /// names, are what is sent, so a new key takes 24.
+    /// Keys for per-account action records, numbered 1 to 29 with no gaps; the numbers, not the
+    /// names, are what is sent, so a new key takes 30.
     /// </summary>
     [ProtoBuf.ProtoContract(Name = @"ActionRecordKey")]
     public enum ActionRecordKey
@@ -225,6 +227,18 @@ namespace NetMessageCommon
         PVPWinStreakCount3 = 22,
         [ProtoBuf.ProtoEnum(Name = @"RechargeTimes", Value = 23)]
         RechargeTimes = 23,
+        [ProtoBuf.ProtoEnum(Name = @"LastRecoveryPointAvailableTime", Value = 24)]
+        LastRecoveryPointAvailableTime = 24,
+        [ProtoBuf.ProtoEnum(Name = @"FinishUnlockMainMenuStage", Value = 25)]
+        FinishUnlockMainMenuStage = 25,
+        [ProtoBuf.ProtoEnum(Name = @"SkipFingerPromptStage", Value = 26)]
+        SkipFingerPromptStage = 26,
+        [ProtoBuf.ProtoEnum(Name = @"PAR_VIEW_LIKE_HALL_TIMESTAMP", Value = 27)]
+        PAR_VIEW_LIKE_HALL_TIMESTAMP = 27,
+        [ProtoBuf.ProtoEnum(Name = @"PAR_VIEW_HALL_TIMES", Value = 28)]
+        PAR_VIEW_HALL_TIMES = 28,
+        [ProtoBuf.ProtoEnum(Name = @"Evt_ChangeUsernameOrPassword", Value = 29)]
+        Evt_ChangeUsernameOrPassword = 29,
     }
 
     /// <summary>
@@ -263,12 +277,14 @@ namespace NetMessageCommon
     }
 
     /// <summary>
-    /// Holds a single key at 1; a zero value names no award.
+    /// Keys start at 1; a zero value names no award.
     /// </summary>
     [ProtoBuf.ProtoContract(Name = @"AwardKey")]
     public enum AwardKey
     {
         [ProtoBuf.ProtoEnum(Name = @"RealCardSuit1", Value = 1)]
         RealCardSuit1 = 1,
+        [ProtoBuf.ProtoEnum(Name = @"AddressStatus", Value = 2)]
+        AddressStatus = 2,
     }
 }

@@ -3,7 +3,7 @@
  * guide overlays, socket state, attack and skill animation steps, file loading, chat and
  * relationships, startup, scheme calls, SDK callbacks and ping results. Every member after
  * MIN_VALUE is numbered implicitly, one more than the member before it. The named codes therefore
- * run from 32768 up to 32831, with Explanation last. HttpFileLoadCompleted and
+ * run from 32768 up to 32836, with PassiveSkillAttackTargetEnd last. HttpFileLoadCompleted and
  * LocalFileLoadCompleted share the same summary text but are different codes, 32812 and 32813.
  * The enum sits in the global namespace, beside the EventSystem class that dispatches its codes.
  */
@@ -293,4 +293,24 @@
         PingResult,
         //游戏提示
         Explanation,
+        /// <summary>
+        /// 点击卡牌，输参为卡牌的cardTransferId
+        /// </summary>
+        CardAvatarClick,
+        /// <summary>
+        /// 长按卡牌开始，输参为卡牌的cardTransferId
+        /// </summary>
+        CardAvatarLongClickStart,
+        /// <summary>
+        /// 长按卡牌结束，输参为卡牌的cardTransferId
+        /// </summary>
+        CardAvatarLongClickEnd,
+        /// <summary>
+        /// 普通攻击动画打到目标
+        /// </summary>
+        NormalAttackTargetEnd,
+        /// <summary>
+        /// 被动技能攻击动画打到目标
+        /// </summary>
+        PassiveSkillAttackTargetEnd,
     }

@@ -13,12 +13,12 @@ namespace GameFrameWork
 
         public void OnStart(Guide_Guide guideTemplate)
 		{
-			GameUtil.DispatchEvent((uint)FiveEvent.EventBase.Guide_Start, guideTemplate.Id);
+			GameUtil.DispatchEvent((int)FiveEvent.EventBase.Guide_Start, guideTemplate.Id);
 		}
 		
         public void OnEnd(Guide_Guide guideTemplate)
 		{
-            GameUtil.DispatchEvent((uint)FiveEvent.EventBase.Guide_End, guideTemplate.Id);
+            GameUtil.DispatchEvent((int)FiveEvent.EventBase.Guide_End, guideTemplate.Id);
 		}
 	}
 }

@@ -66,7 +66,7 @@ namespace GameLauncher
         // 需要播放特效，特效路径是effectPath
         public void PlayerEffect(string effectPath)
         {
-            AnimationEventMessageType messageType = AnimationEventMessageType.AnimationEvent_PlayEffect;
+            AnimationEventMessageType messageType = AnimationEventMessageType.PlayEffect;
             AnimationEventParam animationEventParam = GenerateAnimationEventParam(messageType);
             // paramData takes different payloads per message type: a path string here, a name
             // string for local messages and triggers, null for attacks and a float for freezes.
@@ -78,7 +78,7 @@ namespace GameLauncher
         // 需要播放音效，预制体路径是prefabPath
         public void PlayerSound(string prefabPath)
         {
-            AnimationEventMessageType messageType = AnimationEventMessageType.AnimationEvent_PlaySound;
+            AnimationEventMessageType messageType = AnimationEventMessageType.PlaySound;
             AnimationEventParam animationEventParam = GenerateAnimationEventParam(messageType);
             animationEventParam.paramData = prefabPath;
 
@@ -87,7 +87,7 @@ namespace GameLauncher
 
         public void PostLocalMessageType(string localMessageTypeName)
         {
-            AnimationEventMessageType messageType = AnimationEventMessageType.AnimationEvent_LocalMessatge;
+            AnimationEventMessageType messageType = AnimationEventMessageType.PostLocalMessage;
             AnimationEventParam animationEventParam = GenerateAnimationEventParam(messageType);
             animationEventParam.paramData = localMessageTypeName;
 
@@ -96,7 +96,7 @@ namespace GameLauncher
 
         public void PlayNormalAttacked()
         {
-            AnimationEventMessageType messageType = AnimationEventMessageType.AnimationEvent_PlayNormalAttacked;
+            AnimationEventMessageType messageType = AnimationEventMessageType.PlayNormalAttacked;
             AnimationEventParam animationEventParam = GenerateAnimationEventParam(messageType);
             // Attack hit messages carry no payload, so the receiver must not read paramData for
             // this type.
@@ -107,7 +107,7 @@ namespace GameLauncher
 
         public void PlayPassiveSkillAttacked()
         {
-            AnimationEventMessageType messageType = AnimationEventMessageType.AnimationEvent_PlayPassiveSkillAttacked;
+            AnimationEventMessageType messageType = AnimationEventMessageType.PlayPassiveSkillAttacked;
             AnimationEventParam animationEventParam = GenerateAnimationEventParam(messageType);
             animationEventParam.paramData = null;
 
@@ -116,7 +116,7 @@ namespace GameLauncher
 
         public void TriggerEffect(string effectName)
         {
-            AnimationEventMessageType messageType = AnimationEventMessageType.AnimationEvent_TriggerEffect;
+            AnimationEventMessageType messageType = AnimationEventMessageType.TriggerEffect;
             AnimationEventParam animationEventParam = GenerateAnimationEventParam(messageType);
             animationEventParam.paramData = effectName;
 
@@ -125,7 +125,7 @@ namespace GameLauncher
 
         public void FreezeCardMoveXY(float freezeTime)
         {
-            AnimationEventMessageType messageType = AnimationEventMessageType.AnimationEvent_FreezeCardMoveXY;
+            AnimationEventMessageType messageType = AnimationEventMessageType.UnusedAnimationEvent;
             AnimationEventParam animationEventParam = GenerateAnimationEventParam(messageType);
             // A float stored in paramData is boxed, so the receiver has to unbox it as a float,
             // not as a double or an int.

@@ -69,7 +69,6 @@ namespace GameLauncher
             // under the canvas.
             loadingPanel.GetComponent<RectTransform>().anchoredPosition = new Vector2(0, 0);
             loadingPanel.SetActive(true);
-            IPAddress[] addrs = Dns.GetHostAddresses("update.example");       
         }
         void Start()
         {
@@ -182,6 +181,7 @@ namespace GameLauncher
         }
         public void PostAnimationEventMessageToGameApp(AnimationEventMessageType messageType, AnimationEventParam animationEventParam)
         {
+            Singleton<FiveGameApp>.getSingleton().PostAnimationEventMessage(messageType, animationEventParam);
         }
         public void PostComponentEventMessageToGameApp(ComponentEventMessageType messageType, object eventData)
         {

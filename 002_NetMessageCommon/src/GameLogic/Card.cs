@@ -77,6 +77,14 @@ namespace GameLogic
             }
             set
             {
+                // A new id drops the templates built from the old one.
+                if (m_templateId != value)
+                {
+                    m_template = null;
+                    m_originalTemplate = null;
+                    m_strategyTemplate = null;
+                    m_passiveSkillTemplate = null;
+                }
                 m_templateId = value;
             }
         }
@@ -372,9 +380,12 @@ namespace GameLogic
 
             this.CanActionTypes = cardInfo.canActiveTypes;
             // The server's ATK and StrategyCost overwrite the local values, including any effect
-            // of local buffs.
-            this.Template.ATK = cardInfo.ATK;
-            this.Template.StrategyCost = cardInfo.StrategyCost;
+            // of local buffs. A hidden card (-1) has no template to write to.
+            if (cardInfo.cardTemplateId != -1)
+            {
+                this.Template.ATK = cardInfo.ATK;
+                this.Template.StrategyCost = cardInfo.StrategyCost;
+            }
             this.Done = cardInfo.done;
         }
 
@@ -398,16 +409,16 @@ namespace GameLogic
             string c = "black";
             switch (camp)
             {
-                case CampType.FO:
+                case CampType.Wei:
                     c = "#FFFF00";
                     break;
-                case CampType.NO:
+                case CampType.Shu:
                     c = "#00FF00";
                     break;
-                case CampType.MO:
+                case CampType.Wu:
                     c = "#FF0000";
                     break;
-                case CampType.DS:
+                case CampType.Han:
                     c = "#0000FF";
                     break;
             }
@@ -421,7 +432,7 @@ namespace GameLogic
             string c = "black";
             switch (clazz)
             {
-                case ClassType.SR:
+                case ClassType.King:
                     c = "#FF0000";
                     break;
             }

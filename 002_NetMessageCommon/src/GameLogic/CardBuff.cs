@@ -170,9 +170,8 @@ namespace GameLogic
         /// <param name="effectTurns"></param>
         public void Init(Card anchorCard, NetMessageCommon.CardBuffType cardBuffType, int intValue, int effectTurns = -1)
         {
-            // A value of -2 passes this check but behaves like a timed buff: the first UpdateTurn
-            // drops it to -3 and destroys the buff.
-            if (effectTurns < -2)
+            // -1 (a buff without end) is the only negative value allowed.
+            if (effectTurns < -1)
             {
                 throw new Exception(this.ToString());
             }

@@ -335,12 +335,12 @@ namespace GameLogic
 			int needPlayerCount = 0;
 			switch(gameType)
 			{
-				case NetMessageCommon.GameType.Pvp:
+				case NetMessageCommon.GameType.PlayerPlayer:
 				{
 					needPlayerCount = gameConfigTemplate.PlayerCount;
 					break;
 				}
-				case NetMessageCommon.GameType.Happy:
+				case NetMessageCommon.GameType.PlayerNpc:
 				{
 					needPlayerCount = 1;
 					break;
@@ -395,6 +395,7 @@ namespace GameLogic
 			m_gameLogicInterface = gameLogicInterface;
 			m_roomId = roomId;
 			m_gameConfigId = gameConfigId;
+			GameLogicUtil.SetCurServerGameConfigId(gameConfigId);
 			m_tableIndex = tableIndex;
 			m_inviteId = inviteId;//房间号
 			// Seats are created only if SetPlayerCount was called before Init; with the default
@@ -885,7 +886,7 @@ namespace GameLogic
 			GameConfig_GameConfig test = GameLogicUtil.GetCurServerGameConfigTemplate();
 			// Happy mode requires zero gold entry cost, the Happy type and a zero conversion-score
 			// entry; any of them being nonzero means it is not Happy mode.
-			return (test.EntryConditionGold == 0 && test.GameType == (int)NetMessageCommon.GameType.Happy) && (test.EntryConditionConversionScore == 0);
+			return (test.EntryConditionGold == 0 && test.GameType == (int)NetMessageCommon.GameType.PlayerNpc) && (test.EntryConditionConversionScore == 0);
 		}
 		public bool IsGuideGameMode()
 		{
@@ -895,24 +896,24 @@ namespace GameLogic
 		public bool IsPvpGoldGameMode()
 		{
 			GameConfig_GameConfig test = GameLogicUtil.GetCurServerGameConfigTemplate();
-			return (test.EntryConditionGold > 0 && test.GameType == (int)NetMessageCommon.GameType.Pvp);
+			return (test.EntryConditionGold > 0 && test.GameType == (int)NetMessageCommon.GameType.PlayerPlayer);
 		}
 		public bool IsPvpFreeGameMode()
 		{
 			GameConfig_GameConfig test = GameLogicUtil.GetCurServerGameConfigTemplate();
-			return (test.GameType == (int)NetMessageCommon.GameType.Pvp && test.CompetitionType != (int)GameConstant.GameScoreMode.Arena);
+			return (test.GameType == (int)NetMessageCommon.GameType.PlayerPlayer && test.CompetitionType != (int)NetMessageCommon.CompetitionType.Arena);
 		}
 		public bool IsPvpFreeWinGameMode()
 		{
 			GameConfig_GameConfig test = GameLogicUtil.GetCurServerGameConfigTemplate();
 			// Unlike IsPvpFreeGameMode, this ignores the game type, so Happy and Guide configs
 			// that are not Arena also return true.
-			return ( test.CompetitionType != (int)GameConstant.GameScoreMode.Arena);
+			return ( test.CompetitionType != (int)NetMessageCommon.CompetitionType.Arena);
 		}
 		public bool IsPvpArenaGameMode()
 		{
 			GameConfig_GameConfig test = GameLogicUtil.GetCurServerGameConfigTemplate();
-			return (test.CompetitionType == (int)GameConstant.GameScoreMode.Arena);
+			return (test.CompetitionType == (int)NetMessageCommon.CompetitionType.Arena);
 		}
 		
 		public void SetPlayerAttributeKeyUseInGame(NetMessageCommon.PlayerAttributeKey key)
@@ -968,6 +969,7 @@ namespace GameLogic
 				info.gcQuitGameAllow.forbiddenReasonStringId = this.QuitGameAllow.forbiddenReasonStringId;
 			}
 			info.selfSeatIndex = toSeatIndex;
+			info.gameConfigId = this.GameConfigId;
 			//当前的目标对象
 			{
 				info.gcCurTargetPlayer = new NetMessageCommon.GCCurTargetPlayer();

@@ -13,12 +13,23 @@ namespace GameLogic
             return LocalModels.LocalModelManager.Instance.GetGameConfig_GameConfigModelInstance().GetElementById(gameConfigId);
         }
 
+        [ThreadStatic]
+        private static int ms_curServerGameConfigId;
+
         /// <summary>
-        /// Always returns null, so callers must handle a null template.
+        /// Set by Game.Init, so on this thread the current game is the one last initialised.
+        /// </summary>
+        public static void SetCurServerGameConfigId(int gameConfigId)
+        {
+            ms_curServerGameConfigId = gameConfigId;
+        }
+
+        /// <summary>
+        /// The config row of the current game; null when its id has no row.
         /// </summary>
         public static GameConfig_GameConfig GetCurServerGameConfigTemplate()
         {
-            return null;
+            return GetGameConfigTemplate(ms_curServerGameConfigId);
         }
 
         /// <summary>
@@ -33,15 +44,17 @@ namespace GameLogic
             out_KingList.Clear();
             out_OtherCards.Clear();
 
-            // Main camp is the first camp in enum order that has no card in the capture list. ALL
-            // is ruled out, so if every camp is covered the result stays ALL and is logged.
-            CampType MainCampType = CampType.ALL;
+            // Main camp is the first camp in enum order that has no card in the capture list. All
+            // and the unknown camp are ruled out, so if every camp is covered the result stays All
+            // and is logged.
+            CampType MainCampType = CampType.All;
             Dictionary<CampType, bool> campMap = new Dictionary<CampType, bool>();
             foreach (CampType c in Enum.GetValues(typeof(CampType)))
             {
                 campMap.Add(c, true);
             }
-            campMap[CampType.ALL] = false;
+            campMap[CampType.All] = false;
+            campMap[CampType.CampTypeUnknown] = false;
             foreach (Card card in in_CaptureList)
             {
                 campMap[(CampType)card.Template.Camp] = false;
@@ -55,7 +68,7 @@ namespace GameLogic
                 }
             }
 
-            if (MainCampType == CampType.ALL)
+            if (MainCampType == CampType.All)
             {
                 string cardsInfo = "[in_InHandList:";
                 in_InHandList.ForEach(p => { cardsInfo += p.TemplateId.ToString(); });
@@ -67,11 +80,11 @@ namespace GameLogic
 
             // Kings are role cards of the main camp or with no camp, sorted so the highest recruit
             // cost comes first.
-            out_KingList.AddRange(in_InHandList.FindAll(p => (p.Template.Class == (int)CardClass.Role && (p.Template.Camp == (int)MainCampType || p.Template.Camp == (int)CampType.NoCamp))));
+            out_KingList.AddRange(in_InHandList.FindAll(p => (p.Template.Class == (int)ClassType.King && (p.Template.Camp == (int)MainCampType || p.Template.Camp == (int)CampType.Han))));
             out_KingList.Sort((p, q) => { return q.Template.RecuritCost - p.Template.RecuritCost; });
             // Indexes out_KingList[0], so this throws when no king was found. Every card sharing
             // the top king's template id is left out.
-            out_OtherCards.AddRange(in_InHandList.FindAll(p => (p.TemplateId != out_KingList[0].TemplateId && (p.Template.Camp == (int)MainCampType || p.Template.Camp == (int)CampType.NoCamp))));
+            out_OtherCards.AddRange(in_InHandList.FindAll(p => (p.TemplateId != out_KingList[0].TemplateId && (p.Template.Camp == (int)MainCampType || p.Template.Camp == (int)CampType.Han))));
             out_OtherCards.Sort((p, q) => { return q.Template.RecuritCost - p.Template.RecuritCost; });
         }
 

@@ -54,7 +54,7 @@ namespace GameLogic
             int otherLetterCnt = StringUtil.GetOtherLetterCount(inputString);
             int asciiLetterCnt = StringUtil.GetAsciiLetterCount(inputString);
 
-            if (((otherLetterCnt * 2) + asciiLetterCnt) >= limitLenInAscii)
+            if (((otherLetterCnt * 2) + asciiLetterCnt) > limitLenInAscii)
             {
                 // The string was overforwardlimit
                 return true;

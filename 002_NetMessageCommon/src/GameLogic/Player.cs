@@ -101,7 +101,7 @@ namespace GameLogic
         //主动使用的牌
         public Card CardWantToUse { get { return m_cardWantToUse; } set { m_cardWantToUse = value; } }
 
-        CampType m_campSelected = CampType.UnKnown;
+        CampType m_campSelected = CampType.CampTypeUnknown;
         public CampType CampSelected { get { return m_campSelected; } set { m_campSelected = value; } }
         List<Card> m_cardLastRecruit = new List<Card>();
         public List<Card> CardLastRecruit { get { return m_cardLastRecruit; } set { m_cardLastRecruit = value; } }
@@ -298,18 +298,18 @@ namespace GameLogic
         /// </summary>
         public int CountOfCardInHandCaptureforWinNeed(CampType expCampType)
         {
-            List<Card> captureFindCards = m_cardsCapture.FindAll(delegate(Card p) { return ((p.Template.Camp != (int)expCampType) && (p.Template.Camp != (int)CampType.Neutral)); });
+            List<Card> captureFindCards = m_cardsCapture.FindAll(delegate(Card p) { return ((p.Template.Camp != (int)expCampType) && (p.Template.Camp != (int)CampType.Han)); });
             if (captureFindCards.Count == 0)
             {
                 return 0; // 不存在
             }
-            List<Card> findCard = m_cardsInHand.FindAll(delegate(Card p) { return ((p.Template.Camp != (int)expCampType) && (p.Template.Camp != captureFindCards[0].Template.Camp) && (p.Template.Camp != (int)CampType.Neutral)); });
+            List<Card> findCard = m_cardsInHand.FindAll(delegate(Card p) { return ((p.Template.Camp != (int)expCampType) && (p.Template.Camp != captureFindCards[0].Template.Camp) && (p.Template.Camp != (int)CampType.Han)); });
             return findCard.Count;
         }
         // 反击区中除主势力和中立势力外的牌是否只差一种势力
         public bool CheckCaptureInSoonWinState(CampType mainKingCampType)
         {
-            List<Card> captureFindCard = m_cardsCapture.FindAll(delegate(Card p) { return ((p.Template.Camp != (int)mainKingCampType) && (p.Template.Camp != (int)CampType.Neutral)); });
+            List<Card> captureFindCard = m_cardsCapture.FindAll(delegate(Card p) { return ((p.Template.Camp != (int)mainKingCampType) && (p.Template.Camp != (int)CampType.Han)); });
             switch (captureFindCard.Count)
             {
                 case 0:
@@ -326,19 +326,19 @@ namespace GameLogic
         //中立势力置外，剩下两个势力中对键玩家不需要的阵营
         public CampType getNeedCaptureCampTypeInSoonWinState(CampType mainKingCampType)
         {
-            List<Card> captureFindCard = m_cardsCapture.FindAll(delegate(Card p) { return ((p.Template.Camp != (int)mainKingCampType) && (p.Template.Camp != (int)CampType.Neutral)); });
+            List<Card> captureFindCard = m_cardsCapture.FindAll(delegate(Card p) { return ((p.Template.Camp != (int)mainKingCampType) && (p.Template.Camp != (int)CampType.Han)); });
             if (captureFindCard.Count == 0)
-                return CampType.UnKnown;
+                return CampType.CampTypeUnknown;
             else if ((captureFindCard.Count == 2) && (captureFindCard[0].Template.Camp != captureFindCard[1].Template.Camp))
-                return CampType.UnKnown;
-            CampType needCamp = CampType.UnKnown;
+                return CampType.CampTypeUnknown;
+            CampType needCamp = CampType.CampTypeUnknown;
             foreach (CampType e in System.Enum.GetValues(typeof(CampType)))
             {
                 if (e == (CampType)(captureFindCard[0].Template.Camp))
                     continue;
                 if (e == mainKingCampType)
                     continue;
-                if (e == CampType.Neutral)
+                if (e == CampType.Han || e == CampType.All || e == CampType.CampTypeUnknown)
                     continue;
                 needCamp = e;
             }
@@ -347,13 +347,13 @@ namespace GameLogic
 
         public int CountOfCardInCaptureExpCampTypeExpCard(CampType expCampType)
         {
-            List<Card> captureFindCards = m_cardsCapture.FindAll(delegate (Card p) { return ((p.Template.Camp != (int)expCampType) && (p.Template.Camp != (int)CampType.Neutral)); });
+            List<Card> captureFindCards = m_cardsCapture.FindAll(delegate (Card p) { return ((p.Template.Camp != (int)expCampType) && (p.Template.Camp != (int)CampType.Han)); });
             return captureFindCards.Count;
         }
 
         public int CountOfCardInHandExpCampTypeExpCard(CampType expCampType,Card expCard)
         {
-            List<Card> findCard = m_cardsInHand.FindAll(delegate (Card p) { return ((p.Template.Camp != (int)expCampType) && (p.Template.Camp != (int)CampType.Neutral) && (p.TemplateId != expCard.TemplateId)); });
+            List<Card> findCard = m_cardsInHand.FindAll(delegate (Card p) { return ((p.Template.Camp != (int)expCampType) && (p.Template.Camp != (int)CampType.Han) && (p.TemplateId != expCard.TemplateId)); });
             return findCard.Count;
         }
 
@@ -369,12 +369,12 @@ namespace GameLogic
                 return false;
             if (mainCampType == CampType.Wei)
             {
-                if ((capturesInhand[0].Template.Camp == (int)CampType.ShuHan) && (capturesInhand[1].Template.Camp == (int)CampType.Wu))
+                if ((capturesInhand[0].Template.Camp == (int)CampType.Shu) && (capturesInhand[1].Template.Camp == (int)CampType.Wu))
                     return true;
-                else if ((capturesInhand[0].Template.Camp == (int)CampType.Wu) && (capturesInhand[1].Template.Camp == (int)CampType.ShuHan))
+                else if ((capturesInhand[0].Template.Camp == (int)CampType.Wu) && (capturesInhand[1].Template.Camp == (int)CampType.Shu))
                     return true;
             }
-            if (mainCampType == CampType.ShuHan)
+            if (mainCampType == CampType.Shu)
             {
                 if ((capturesInhand[0].Template.Camp == (int)CampType.Wei) && (capturesInhand[1].Template.Camp == (int)CampType.Wu))
                     return true;
@@ -383,9 +383,9 @@ namespace GameLogic
             }
             if (mainCampType == CampType.Wu)
             {
-                if ((capturesInhand[0].Template.Camp == (int)CampType.ShuHan) && (capturesInhand[1].Template.Camp == (int)CampType.Wei))
+                if ((capturesInhand[0].Template.Camp == (int)CampType.Shu) && (capturesInhand[1].Template.Camp == (int)CampType.Wei))
                     return true;
-                else if ((capturesInhand[0].Template.Camp == (int)CampType.Wei) && (capturesInhand[1].Template.Camp == (int)CampType.ShuHan))
+                else if ((capturesInhand[0].Template.Camp == (int)CampType.Wei) && (capturesInhand[1].Template.Camp == (int)CampType.Shu))
                     return true;
             }
             return false;
@@ -890,13 +890,13 @@ namespace GameLogic
                 case (int)CampType.Wei:
                     colorString = "#0a7cdfff"; //blue
                     break;
-                case (int)CampType.ShuHan:
+                case (int)CampType.Shu:
                     colorString = "#f01e1aff"; //red
                     break;
                 case (int)CampType.Wu:
                     colorString = "#13d841ff"; //green
                     break;
-                case (int)CampType.Neutral:
+                case (int)CampType.Han:
                     colorString = "#e08900ff"; //yellow
                     break;
             }
@@ -1008,7 +1008,7 @@ namespace GameLogic
         /// <summary>
         /// Dealer and the three battlefield positions return lists owned by Game and shared by all
         /// players. The others belong to this player, except Rubbish, which comes from Game through
-        /// CardsRubbish. Unlisted positions throw.
+        /// CardsRubbish. None holds no card; unlisted positions throw.
         /// </summary>
         internal List<Card> GetCardsList(CardPositionType position)
         {
@@ -1030,6 +1030,8 @@ namespace GameLogic
                     return m_game.StrategyCard;
                 case CardPositionType.Capture:
                     return this.CardsCapture;
+                case CardPositionType.None:
+                    return new List<Card>();
                 default:
                     throw new GameLogicException();
             }
@@ -1156,8 +1158,8 @@ namespace GameLogic
         }
         /// <summary>
         /// All selected cards must come from one pile, and that pile must differ from the target,
-        /// or it throws. It also throws on an empty selection. Unlike MoveCards, the cards are
-        /// appended at the end of the target.
+        /// or it throws. It also throws on an empty selection. As in MoveCards, the cards go to the
+        /// front of the target.
         /// </summary>
         internal void MoveSelectedCardsTo(CardPositionType targetCardPositionType)
         {
@@ -1189,7 +1191,7 @@ namespace GameLogic
                 {
                     List<Card> cards = GetCardsFromListByTransferId(candListSource, CardsSelected);
 
-                    this.GetCardsList(targetCardPositionType).AddRange(cards);
+                    this.GetCardsList(targetCardPositionType).InsertRange(0, cards);
 
                     m_game.GameLogicInterface.GetCardS2C(
                         this.SeatIndex,
@@ -1202,7 +1204,7 @@ namespace GameLogic
             }
         }
         /// <summary>
-        /// Appends the card at the end of the target. A card not in hand results in an empty move
+        /// Puts the card at the front of the target. A card not in hand results in an empty move
         /// that is still notified.
         /// </summary>
         internal void MoveSelectedOneCardInHandTo(Card cardSelected, CardPositionType cardPositionType)
@@ -1213,7 +1215,7 @@ namespace GameLogic
             cardSelect.Add(cardSelected);
 
             List<Card> cards = GetCardsFromListByTransferId(CardsInHand, cardSelect);//移入牌堆
-            GetCardsList(cardPositionType).AddRange(cards);
+            GetCardsList(cardPositionType).InsertRange(0, cards);
 
             m_game.GameLogicInterface.GetCardS2C(
                 SeatIndex,
@@ -1397,20 +1399,20 @@ namespace GameLogic
         /// </summary>
         public CampType calculateWinCampType(List<Card> out_KingList, List<Card> out_OtherInHandCards)
         {
-            int kingCount = out_KingList.FindAll(delegate(Card p) { return ((p.Template.Camp == (int)CampType.Neutral)); }).Count;
-            int cardCount = out_OtherInHandCards.FindAll(delegate(Card p) { return ((p.Template.Camp == (int)CampType.Neutral)); }).Count;
+            int kingCount = out_KingList.FindAll(delegate(Card p) { return ((p.Template.Camp == (int)CampType.Han)); }).Count;
+            int cardCount = out_OtherInHandCards.FindAll(delegate(Card p) { return ((p.Template.Camp == (int)CampType.Han)); }).Count;
             if ((kingCount > 0) && (cardCount >= 3))
-                return CampType.Neutral;
-            List<Card> cardInhand = out_OtherInHandCards.FindAll(delegate(Card p) { return ((p.Template.Camp != (int)CampType.Neutral)); });
+                return CampType.Han;
+            List<Card> cardInhand = out_OtherInHandCards.FindAll(delegate(Card p) { return ((p.Template.Camp != (int)CampType.Han)); });
             if (cardInhand.Count > 0)
                 return (CampType)cardInhand[0].Template.Camp;
-            return CampType.UnKnown;
+            return CampType.CampTypeUnknown;
         }
 
         //手牌区选择的时候，系统为防止选择了已经完毕的牌，给一个条件过滤器
         internal void AllowActionsForSelectCards(CardPositionType cardpositionType, int actionTypes, int campTypes = (int)(CampType.All),
             StrategyType strategyType = StrategyType.StrategNONE, bool strategyTypeEnable = true,
-            int ATK_min = 0, int ATK_max = int.MaxValue, int allowClassType = (int)(ClassType.King | ClassType.Single), int strategyCost_min = 0, int strategyCost_max = 9, int selectCardByCardActionTypes=(int)(ActionType.Attack | ActionType.Passive | ActionType.Strategy))
+            int ATK_min = 0, int ATK_max = int.MaxValue, int allowClassType = (int)(ClassType.King | ClassType.General), int strategyCost_min = 0, int strategyCost_max = 9, int selectCardByCardActionTypes=(int)(ActionType.Attack | ActionType.Passive | ActionType.Strategy))
         {
             AllowCardPositionType = cardpositionType;
             AllowSelectCardsActionTypes = actionTypes;
@@ -1567,7 +1569,7 @@ namespace GameLogic
         /// </summary>
         internal void RandomDecideSelectCardsAndActionMatchAllowActionsExpCampType(CampType mainCampType)
         {
-            List<Card> allowCard = CardsMatchAllowActionsForSelectCards.FindAll(delegate (Card p) { return ((p.Template.Camp != (int)mainCampType) && (p.Template.Camp != (int)CampType.Neutral)); });
+            List<Card> allowCard = CardsMatchAllowActionsForSelectCards.FindAll(delegate (Card p) { return ((p.Template.Camp != (int)mainCampType) && (p.Template.Camp != (int)CampType.Han)); });
             if (allowCard.Count == 0)
                 allowCard = CardsMatchAllowActionsForSelectCards;
 
@@ -1585,10 +1587,10 @@ namespace GameLogic
         internal void RandomSelectCardsInHandNeedForZhengSu(CampType mainCampType)
         {
             List<Card> handCards = new List<Card>();
-            List<Card> captures = m_cardsCapture.FindAll(delegate (Card p) { return ((p.Template.Camp != (int)mainCampType) && (p.Template.Camp != (int)CampType.Neutral)); });
+            List<Card> captures = m_cardsCapture.FindAll(delegate (Card p) { return ((p.Template.Camp != (int)mainCampType) && (p.Template.Camp != (int)CampType.Han)); });
             if (captures.Count > 0)
             {
-                handCards = CardsMatchAllowActionsForSelectCards.FindAll(delegate (Card p) { return ((p.Template.Camp != (int)mainCampType) && (p.Template.Camp != (int)CampType.Neutral) && (p.Template.Camp != captures[0].Template.Camp)); });
+                handCards = CardsMatchAllowActionsForSelectCards.FindAll(delegate (Card p) { return ((p.Template.Camp != (int)mainCampType) && (p.Template.Camp != (int)CampType.Han) && (p.Template.Camp != captures[0].Template.Camp)); });
                 if (handCards.Count == 0)  //集中度光环buff开启时，再可选择的牌只剩一张主键势力时
                     handCards = CardsMatchAllowActionsForSelectCards;
             }
@@ -1609,7 +1611,7 @@ namespace GameLogic
         }
         internal void RandomDecideSelectCardsAndActionMatchAllowActionsExpCampTypeLowestCost(CampType mainCampType)
         {
-            List<Card> handCards = CardsMatchAllowActionsForSelectCards.FindAll(delegate(Card p) { return ((p.Template.Camp != (int)mainCampType) && (p.Template.Camp != (int)CampType.Neutral)); });
+            List<Card> handCards = CardsMatchAllowActionsForSelectCards.FindAll(delegate(Card p) { return ((p.Template.Camp != (int)mainCampType) && (p.Template.Camp != (int)CampType.Han)); });
             if (handCards.Count == 0)
                 handCards = CardsMatchAllowActionsForSelectCards;
 
@@ -1631,7 +1633,7 @@ namespace GameLogic
         internal void RandomDecideSelectCardsAndActionMatchAllowActionsExpCampTypeBiggestAtk(CampType mainCampType)
         {
             bool atkIsAPriority = true;
-            List<Card> handCards = CardsMatchAllowActionsForSelectCards.FindAll(delegate (Card p) { return ((p.Template.Camp != (int)mainCampType) && (p.Template.Camp != (int)CampType.Neutral)); });
+            List<Card> handCards = CardsMatchAllowActionsForSelectCards.FindAll(delegate (Card p) { return ((p.Template.Camp != (int)mainCampType) && (p.Template.Camp != (int)CampType.Han)); });
             if (handCards.Count == 0)
             {
                 handCards = CardsMatchAllowActionsForSelectCards;
@@ -1670,19 +1672,19 @@ namespace GameLogic
         {
             CampTypeCostSum[] temp = new CampTypeCostSum[4];
             temp[0] = new CampTypeCostSum(0, CampType.Wei);
-            temp[1] = new CampTypeCostSum(0, CampType.ShuHan);
+            temp[1] = new CampTypeCostSum(0, CampType.Shu);
             temp[2] = new CampTypeCostSum(0, CampType.Wu);
-            temp[3] = new CampTypeCostSum(0, CampType.Neutral);
+            temp[3] = new CampTypeCostSum(0, CampType.Han);
             List<Card> cardsInHand = cardList;
             foreach (Card card in cardsInHand)
             {
                 if (card.Template.Camp == (int)CampType.Wei)
                     temp[0].costSum += card.Template.RecuritCost;
-                if (card.Template.Camp == (int)CampType.ShuHan)
+                if (card.Template.Camp == (int)CampType.Shu)
                     temp[1].costSum += card.Template.RecuritCost;
                 if (card.Template.Camp == (int)CampType.Wu)
                     temp[2].costSum += card.Template.RecuritCost;
-                if (card.Template.Camp == (int)CampType.Neutral)
+                if (card.Template.Camp == (int)CampType.Han)
                     temp[3].costSum += card.Template.RecuritCost;
             }
             List<CampTypeCostSum> sortList = new List<CampTypeCostSum>(temp);
@@ -1705,15 +1707,15 @@ namespace GameLogic
 
             // handCards stays empty when mainCampType is known but no needed capture exists. The
             // [0] access after sorting then throws.
-            if (mainCampType != CampType.UnKnown) //只有两个势力存在时
+            if (mainCampType != CampType.CampTypeUnknown) //只有两个势力存在时
             {
-                List<Card> needCaptures = m_cardsCapture.FindAll(delegate (Card p) { return ((p.Template.Camp != (int)mainCampType) && (p.Template.Camp != (int)CampType.Neutral)); });
+                List<Card> needCaptures = m_cardsCapture.FindAll(delegate (Card p) { return ((p.Template.Camp != (int)mainCampType) && (p.Template.Camp != (int)CampType.Han)); });
                 if (needCaptures.Count > 0) //有反击区
                 {
-                    handCards = CardsMatchAllowActionsForSelectCards.FindAll(delegate (Card p) { return ((p.Template.Camp != (int)mainCampType) && (p.Template.Camp != (int)CampType.Neutral) && (p.Template.Camp == needCaptures[0].Template.Camp)); });
+                    handCards = CardsMatchAllowActionsForSelectCards.FindAll(delegate (Card p) { return ((p.Template.Camp != (int)mainCampType) && (p.Template.Camp != (int)CampType.Han) && (p.Template.Camp == needCaptures[0].Template.Camp)); });
                     if (handCards.Count == 0)    //没有反击牌手牌有三种势力时，先弃牌换取反击牌
                     {
-                        handCards = CardsMatchAllowActionsForSelectCards.FindAll(delegate (Card p) { return ((p.Template.Camp != (int)mainCampType) && (p.Template.Camp != (int)CampType.Neutral) && (p.Template.Camp != needCaptures[0].Template.Camp)); });
+                        handCards = CardsMatchAllowActionsForSelectCards.FindAll(delegate (Card p) { return ((p.Template.Camp != (int)mainCampType) && (p.Template.Camp != (int)CampType.Han) && (p.Template.Camp != needCaptures[0].Template.Camp)); });
                         if (handCards.Count > 1)//若有一张不满足反击条件的牌，就只剩这一张能弃
                         {
                             
@@ -1749,11 +1751,11 @@ namespace GameLogic
         internal void RandomSelectCardsForDiscardForHighAi(CampType mainCampType)
         {
             List<Card> handCards;
-            if (mainCampType != CampType.UnKnown)//只有两种势力时
+            if (mainCampType != CampType.CampTypeUnknown)//只有两种势力时
             {
-                handCards = CardsMatchAllowActionsForSelectCards.FindAll(delegate (Card p) { return ((p.Template.Camp != (int)mainCampType) && (p.Template.Camp != (int)CampType.Neutral)); });
+                handCards = CardsMatchAllowActionsForSelectCards.FindAll(delegate (Card p) { return ((p.Template.Camp != (int)mainCampType) && (p.Template.Camp != (int)CampType.Han)); });
                 if (handCards.Count <= 0)
-                    handCards = CardsMatchAllowActionsForSelectCards.FindAll(delegate (Card p) { return ((p.Template.Camp == (int)mainCampType) || (p.Template.Camp == (int)CampType.Neutral)); });
+                    handCards = CardsMatchAllowActionsForSelectCards.FindAll(delegate (Card p) { return ((p.Template.Camp == (int)mainCampType) || (p.Template.Camp == (int)CampType.Han)); });
                 else
                 {
                     CampType cmpType = checkLowestCostCampTypeInHand(handCards);
@@ -1803,9 +1805,9 @@ namespace GameLogic
             {
                 if (e == mainCampType)
                     continue;
-                if (e == CampType.Neutral)
+                if (e == CampType.Han)
                     continue;
-                if (e == CampType.UnKnown)
+                if (e == CampType.CampTypeUnknown)
                     continue;
                 otherCamp.Add(e);
             }
@@ -1845,7 +1847,7 @@ namespace GameLogic
                     break;
 
                 case 1:
-                    ret = CampType.ShuHan;
+                    ret = CampType.Shu;
                     break;
                 case 2:
                     ret = CampType.Wu;
@@ -1867,7 +1869,7 @@ namespace GameLogic
             {
                 if (card.Template.Camp == (int)CampType.Wei)
                     tempBuff[0] += card.Template.RecuritCost;
-                if (card.Template.Camp == (int)CampType.ShuHan)
+                if (card.Template.Camp == (int)CampType.Shu)
                     tempBuff[1] += card.Template.RecuritCost;
                 if (card.Template.Camp == (int)CampType.Wu)
                     tempBuff[2] += card.Template.RecuritCost;
@@ -1889,7 +1891,7 @@ namespace GameLogic
                 case 0:
                     return CampType.Wei;
                 case 1:
-                    return CampType.ShuHan;
+                    return CampType.Shu;
                 case 2:
                     return CampType.Wu;
                 default:
@@ -1905,7 +1907,7 @@ namespace GameLogic
                 case CampType.Wei:
                     campString = "魏";
                     break;
-                case CampType.ShuHan:
+                case CampType.Shu:
                     campString = "蜀";
                     break;
                 case CampType.Wu:
@@ -1947,7 +1949,7 @@ namespace GameLogic
             {
                 return;
             }
-            List<Card> cardsMatchAllowActionsByCamp = CardsMatchAllowActionsForSelectCards.FindAll(delegate(Card p) { return p.Template.Camp == (int)CampType.Neutral; });
+            List<Card> cardsMatchAllowActionsByCamp = CardsMatchAllowActionsForSelectCards.FindAll(delegate(Card p) { return p.Template.Camp == (int)CampType.Han; });
             Card card;
             if (cardsMatchAllowActionsByCamp.Count > 0)
             {
@@ -1974,7 +1976,7 @@ namespace GameLogic
             {
                 return false;
             }
-            List<Card> neutralCapture = CardsMatchAllowActionsForSelectCards.FindAll(delegate (Card p) { return p.Template.Camp == (int)CampType.Neutral; });
+            List<Card> neutralCapture = CardsMatchAllowActionsForSelectCards.FindAll(delegate (Card p) { return p.Template.Camp == (int)CampType.Han; });
             Card card;
             if (neutralCapture.Count > 0)
             {
@@ -1985,13 +1987,13 @@ namespace GameLogic
             }
 
             List<Card> weiCapture = CardsMatchAllowActionsForSelectCards.FindAll(delegate (Card p) { return p.Template.Camp == (int)CampType.Wei; });
-            List<Card> shuCapture = CardsMatchAllowActionsForSelectCards.FindAll(delegate (Card p) { return p.Template.Camp == (int)CampType.ShuHan; });
+            List<Card> shuCapture = CardsMatchAllowActionsForSelectCards.FindAll(delegate (Card p) { return p.Template.Camp == (int)CampType.Shu; });
             List<Card> wuCapture = CardsMatchAllowActionsForSelectCards.FindAll(delegate (Card p) { return p.Template.Camp == (int)CampType.Wu; });
             int maxNum = weiCapture.Count > shuCapture.Count ? weiCapture.Count : shuCapture.Count;
 
             // Example: Wei 2, ShuHan 2, Wu 2 gives ShuHan, because neither comparison is strictly
             // greater.
-            int maxCampType = (weiCapture.Count > shuCapture.Count) ? (int)CampType.Wei : (int)CampType.ShuHan;
+            int maxCampType = (weiCapture.Count > shuCapture.Count) ? (int)CampType.Wei : (int)CampType.Shu;
             maxCampType = wuCapture.Count > maxNum ? (int)CampType.Wu : maxCampType;
             maxNum = wuCapture.Count > maxNum ? wuCapture.Count : maxNum;
             if (maxNum > 1) //优先反击自己有多的势力
@@ -2002,7 +2004,7 @@ namespace GameLogic
                     case (int)CampType.Wei:
                         maxNumCapture = weiCapture;
                         break;
-                    case (int)CampType.ShuHan:
+                    case (int)CampType.Shu:
                         maxNumCapture = shuCapture;
                         break;
                     case (int)CampType.Wu:
@@ -2016,7 +2018,7 @@ namespace GameLogic
             }
             else
             {
-                if (mainCampType == CampType.UnKnown) //都只有一张时随机
+                if (mainCampType == CampType.CampTypeUnknown) //都只有一张时随机
                 {
                     int random = RandomUtil.Random(0, CardsMatchAllowActionsForSelectCards.Count - 1);
                     card = CardsMatchAllowActionsForSelectCards[random];
@@ -2130,7 +2132,7 @@ namespace GameLogic
             {
                 return false;
             }
-            List<Card> needCaptures = GetCardsList(CardPositionType.Capture).FindAll(delegate (Card p) { return ((p.Template.Camp != (int)mainCampType) && (p.Template.Camp != (int)CampType.Neutral)); });
+            List<Card> needCaptures = GetCardsList(CardPositionType.Capture).FindAll(delegate (Card p) { return ((p.Template.Camp != (int)mainCampType) && (p.Template.Camp != (int)CampType.Han)); });
             int needExceptType = 0;
             if(needCaptures.Count <= 0)
             {
@@ -2142,7 +2144,7 @@ namespace GameLogic
             { 
                 needExceptType = needCaptures[0].Template.Camp;
             }
-            List<Card> allowCard = CardsMatchAllowActionsForSelectCards.FindAll(delegate (Card p) { return ((p.Template.Camp != needExceptType) && (p.Template.Camp != (int)CampType.Neutral) && (p.Template.Camp != (int)mainCampType)); });
+            List<Card> allowCard = CardsMatchAllowActionsForSelectCards.FindAll(delegate (Card p) { return ((p.Template.Camp != needExceptType) && (p.Template.Camp != (int)CampType.Han) && (p.Template.Camp != (int)mainCampType)); });
             if(allowCard.Count == 0)
                 allowCard = CardsMatchAllowActionsForSelectCards;
 
@@ -2603,9 +2605,9 @@ namespace GameLogic
             }
             if (CardsCapture[0].Template.Camp == CardsCapture[1].Template.Camp)
                 return false;
-            if (CardsCapture[0].Template.Camp == (int)CampType.Neutral)
+            if (CardsCapture[0].Template.Camp == (int)CampType.Han)
                 return false;
-            if (CardsCapture[1].Template.Camp == (int)CampType.Neutral)
+            if (CardsCapture[1].Template.Camp == (int)CampType.Han)
                 return false;
             if (CardsInHand.Count < 4)
                 return false;
@@ -2614,7 +2616,7 @@ namespace GameLogic
             // carrying the other non-faction values.
             foreach (CampType e in System.Enum.GetValues(typeof(CampType)))
             {
-                if (e == CampType.Neutral)
+                if (e == CampType.Han)
                     continue;
                 int numOfCamp = 0;
                 // The Neutral count is tallied but plays no part in the result.
@@ -2622,10 +2624,10 @@ namespace GameLogic
                 bool hasKing = false;
                 for (int i = 0; i < CardsInHand.Count; i++)
                 {
-                    if (CardsInHand[i].Template.Camp == (int)e || CardsInHand[i].Template.Camp == (int)CampType.Neutral)
+                    if (CardsInHand[i].Template.Camp == (int)e || CardsInHand[i].Template.Camp == (int)CampType.Han)
                     {
                         numOfCamp++;
-                        if (CardsInHand[i].Template.Camp == (int)CampType.Neutral)
+                        if (CardsInHand[i].Template.Camp == (int)CampType.Han)
                             numOf868++;
                         if (CardsInHand[i].Template.Class == (int)ClassType.King)
                         {

@@ -8,6 +8,16 @@ namespace ServerCommon
 	public class VersionListConfig
 	{
 		public static readonly string ConfigFileName = "VersionListConfig.xml";
+
+		public static VersionListConfig Instance
+		{
+			get{ return Singleton<VersionListConfig>.getSingleton(); }
+		}
+
+		public static VersionListConfig getSingleton()
+		{
+			return Singleton<VersionListConfig>.getSingleton();
+		}
 		private static string m_configFilePath;
 		public string ConfigFilePath
 		{

@@ -41,13 +41,13 @@ namespace ViewModules.ViewCommon
             sprite = (Sprite)ResourcesManager.Load("InScene/Number/NumberInScene0:" + template.ATK, typeof(Sprite), false);
             m_objAttackNum.GetComponent<Image>().sprite = sprite;
 
-            if ( template.Class == (int)eClass.ePlayer )
+            if ( template.Class == (int)NetMessageCommon.ClassType.King )
             {
                 sprite = (Sprite)Resources.Load("InScene/ClassBoard/King", typeof(Sprite));
                 m_objClassBoard.GetComponent<Image>().sprite = sprite;
             }
             // The class board only shows for ePlayer; other classes hide it.
-            m_objClassBoard.SetActive(template.Class == (int)eClass.ePlayer);
+            m_objClassBoard.SetActive(template.Class == (int)NetMessageCommon.ClassType.King);
 
             // Passive skill takes priority over strategy when both IDs are positive.
             if (template.PassiveSkillId > 0)
@@ -57,12 +57,8 @@ namespace ViewModules.ViewCommon
             else if (template.StrategyId > 0)
             {
                 var info = Singleton<TPFrameManager>.getSingleton().GetTPFrameInfoBySourceResourceName(TPFrameName.StrategyBoardInScene, template.StrategyId.ToString());
-                // If no strategy frame is found, path keeps the face path from above, so the board
-                // shows the card face sprite.
-                if(info != null )
-                {
-                    path = info.texturePath + ":" + card.Template.StrategyId;
-                }
+                // If no strategy frame is found, the board is hidden.
+                path = info != null ? info.texturePath + ":" + card.Template.StrategyId : string.Empty;
             }
             else
             {

@@ -66,8 +66,8 @@ namespace ViewModules.ViewCommon {
         }
 
         /// <summary>
-        /// These lists back findCardGameObject; SetHandCards and the other setters append to them
-        /// but never clear them, only ClearHandCards empties the hand list.
+        /// These lists back findCardGameObject; each setter empties its list with the old buttons
+        /// before refilling it.
         /// </summary>
         private List<RepeatViewItem> m_handCardItemList = new List<RepeatViewItem>();
         private List<RepeatViewItem> m_waitingRecruitCardItemList = new List<RepeatViewItem>();
@@ -81,6 +81,7 @@ namespace ViewModules.ViewCommon {
         /// </summary>
         public void SetHandCards(List<Card> cardList, bool canClickCards) {
             GameUtil.DestoryAllChildren(m_handCardGroup);
+            m_handCardItemList.Clear();
             var childTemplate = ResourcesManager.Load("UI/Component/RepeatViewItemButton", typeof(GameObject));
 
             for (int i = 0; i < cardList.Count; ++i) {
@@ -134,6 +135,7 @@ namespace ViewModules.ViewCommon {
         }
         public void SetWaitingRecruitCards(List<Card> cardList) {
             GameUtil.DestoryAllChildren(m_waitingRecruitCardGroup);
+            m_waitingRecruitCardItemList.Clear();
             var childTemplate = ResourcesManager.Load("UI/Component/RepeatViewItemButton", typeof(GameObject));
             for (int i = 0; i < cardList.Count; ++i) {
                 RepeatViewItemButton item = new RepeatViewItemButton();
@@ -146,6 +148,7 @@ namespace ViewModules.ViewCommon {
 
         public void SetCaptureCards(List<Card> cardList, bool isSelfPlayer, bool AllowOpponentCaptureClick) {
             GameUtil.DestoryAllChildren(m_captureCardGroup);
+            m_captureCardItemList.Clear();
             var childTemplate = ResourcesManager.Load("UI/Component/RepeatViewItemButton", typeof(GameObject));
             for (int i = 0; i < cardList.Count; ++i) {
                 RepeatViewItemButton item = new RepeatViewItemButton();

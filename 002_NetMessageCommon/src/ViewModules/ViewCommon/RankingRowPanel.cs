@@ -17,7 +17,7 @@ namespace ViewModules.ViewCommon {
         private Text m_value4;
         private Text m_value5;
 
-        private RankingKey currentShowType = RankingKey.RK_SCORE;
+        private RankingKey currentShowType = RankingKey.Score;
         private AccountInfoForPublish accountinfo;
         private bool selfUserId;
 
@@ -45,16 +45,16 @@ namespace ViewModules.ViewCommon {
             m_value3.text = accountinfo.nickName;
 
             switch (currentShowType) {
-                case RankingKey.RK_SCORE:
-                    GameService.ClientServerCommon.TemplateUtil.GradeTemplate gt = RankingTemplateUtil.FindGradeTemplate(accountinfo.score);
+                case RankingKey.Score:
+                    LocalModels.Bean.Ranking_Score gt = RankingTemplateUtil.FindGradeTemplate(accountinfo.score);
                     m_value4.text = gt.Title;
                     m_value5.text = accountinfo.score.ToString();
                     break;
-                case RankingKey.RK_GOLD:
+                case RankingKey.Gold:
                     m_value4.text = accountinfo.gold.ToString();
                     m_value5.text = accountinfo.diamond.ToString();
                     break;
-                case RankingKey.RK_WINTIMES:
+                case RankingKey.BattleWin:
                     var totalCount = accountinfo.drawCount + accountinfo.winCount + accountinfo.lostCount;
                     // A player with no games gets a 0 rate instead of dividing by zero.
                     var winRate = totalCount == 0 ? 0 : accountinfo.winCount / (float)totalCount;

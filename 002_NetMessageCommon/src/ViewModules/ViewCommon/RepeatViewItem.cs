@@ -42,7 +42,7 @@ namespace ViewModules.ViewCommon
                 return m_data;
             }
         }
-        public virtual void Create(GameObject parentGameObject, UnityEngine.Object objPrefab, int index, OnClick clickedHandler, object data)
+        public virtual void Create(GameObject parentGameObject, UnityEngine.Object objPrefab, int index, OnClick clickedHandler = null, object data = null)
         {
             GameObject gameObjectInstantiated = (GameObject)GameObject.Instantiate(objPrefab);
             gameObjectInstantiated.transform.SetParent(parentGameObject.transform, false);

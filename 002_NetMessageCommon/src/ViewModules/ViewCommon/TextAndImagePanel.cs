@@ -128,11 +128,11 @@ namespace ViewModules.ViewCommon
 				{
 					info.isImage = true;
 					// Only the coin and diamond keys map to icons; for example, a
-					// PlayerAttributeKey tag holding PA_PlayerCoin becomes the path
-					// PlayerAttributeKeyIcon/PA_PlayerCoin. Any other key or tag throws, which
+					// PlayerAttributeKey tag holding Gold becomes the path
+					// PlayerAttributeKeyIcon/Gold. Any other key or tag throws, which
 					// leaves only the segments parsed before it in the list.
-					if (p.contextBetweenTag == NetMessageCommon.PlayerAttributeKey.PA_PlayerCoin.ToString()
-						|| p.contextBetweenTag == NetMessageCommon.PlayerAttributeKey.PA_PlayerDiamond.ToString())
+					if (p.contextBetweenTag == NetMessageCommon.PlayerAttributeKey.Gold.ToString()
+						|| p.contextBetweenTag == NetMessageCommon.PlayerAttributeKey.Diamond.ToString())
 						{
 							// 根据名称替换对应图片
 							info.context = "PlayerAttributeKeyIcon/" + p.contextBetweenTag;

@@ -72,7 +72,7 @@ namespace ViewModules.ViewCommon {
             {
                 m_objGetRewardButton.SetActive(true);
             }
-            else if (info.MissionStatusType == NetMessageCommon.MissionStatusType.GotReward)
+            else if (info.MissionStatusType == NetMessageCommon.MissionStatusType.Rewarded)
             {
                 m_objHasGotRewardButton.SetActive(true);
             }

@@ -19,7 +19,7 @@ namespace GameService.ClientServerCommon.TemplateUtil
                 foreach (int itemTemplateId in shopPackageTemplate.ItemId)
                 {
                     Item_Item itemTemplate = LocalModelManager.Instance.GetItem_ItemModelInstance().GetElementById(itemTemplateId);
-                    if (itemTemplate.ItemType == (int)ItemType.CardPiece && itemTemplate.EffectParams[0] == cardTemplateId)
+                    if (itemTemplate.ItemType == (int)ItemType.FragmentType && itemTemplate.EffectParams[0] == cardTemplateId)
                     {
                         Shop_Shelf shelfTemplate = LocalModelManager.Instance.GetShop_ShelfModelInstance().GetAllElements().Find(p => p.SalePackageId == shopPackageTemplate.Id);
                         return shelfTemplate;

@@ -1,5 +1,6 @@
 /*
- * Carries a list of GameConfigRunTimeInfo entries as one protobuf message, under tag 2 alone.
+ * Reply to CWRoomList: the run-time state of each room (game config), and whether it was
+ * broadcast to every player rather than asked for.
  */
 using System;
 using ProtoBuf;
@@ -8,11 +9,19 @@ using System.Collections.Generic;
 namespace NetMessageCommon 
 {
 	
-	[Serializable, ProtoContract(Name=@"CWImportCommon")]
-	public class CWImportCommon : IExtensible
+	[Serializable, ProtoContract(Name=@"PCRoomList")]
+	public class PCRoomList : IExtensible
 	{
 		private IExtension extensionObject;
 	
+		private bool _boardcast;
+		[ProtoMember(1, IsRequired = true, Name=@"boardcast", DataFormat = ProtoBuf.DataFormat.Default)]
+		public bool boardcast
+		{
+			get { return _boardcast; }
+			set { _boardcast = value; }
+		}
+
 		/// <summary>
 		/// Getter-only, so deserializing appends into this same list; an empty list writes nothing
 		/// to the wire.

@@ -1,0 +1,56 @@
+// Stands in for the game's hall (world) server: the room list and the player's position.
+using System;
+using LocalModels;
+using LocalModels.Bean;
+using NetMessageCommon;
+
+namespace GameServer
+{
+    public partial class GameServerService
+    {
+        private void RegisterHallHandlers()
+        {
+        }
+
+        /// <summary>
+        /// One run-time entry per game config the data tables hold, open to enter.
+        /// </summary>
+        private void OnRoomList(PlayerNetContext context, CWRoomList msg)
+        {
+            PCRoomList reply = new PCRoomList();
+            reply.boardcast = false;
+            foreach (GameConfig_GameConfig config in LocalModelManager.Instance.GetGameConfig_GameConfigModelInstance().GetAllElements())
+            {
+                GameConfigRunTimeInfo info = new GameConfigRunTimeInfo();
+                info.gameConfigId = config.Id;
+                info.enableEnter = true;
+                info.wantToMatchPlayerCount = CountMatching(config.Id);
+                reply.gameConfigRunTimeInfos.Add(info);
+            }
+            Send(context, reply);
+            SendCurPosition(context.Account);
+        }
+
+        protected virtual int CountMatching(int gameConfigId)
+        {
+            return 0;
+        }
+
+        public void SendCurPosition(Account account)
+        {
+            WCCurPosition position = new WCCurPosition();
+            position.userId = account.UserId;
+            position.targetPosition = CurPosition(account);
+            Send(account.Context, position);
+        }
+
+        protected virtual AccountPosition CurPosition(Account account)
+        {
+            return new AccountPosition();
+        }
+
+        protected virtual void OnTick(DateTime now)
+        {
+        }
+    }
+}
