@@ -5,8 +5,7 @@ using System.Collections.Generic;
 using ViewModules.ViewCommon;
 
 /// <summary>
-/// 欢乐场（无入场金币的人机局）结束后的奖励弹窗：显示最近一次 WC_GAME_END 掉落的物品，
-/// 关闭后结算流程继续下一个界面。
+/// 欢乐场（无入场金币的人机局）结束后的奖励弹窗：显示最近一次 WC_GAME_END 掉落的物品。
 /// </summary>
 class HappyGameAwardPanelViewModule : ViewModule
 {
@@ -86,7 +85,5 @@ class HappyGameAwardPanelViewModule : ViewModule
     {
         GameUtil.PlaySound("UI/U02_anniu");
         CloseThisViewModule();
-
-        Singleton<DataModuleManager>.getSingleton().getDataModule<SettlementDataModule>(DataModuleName.SettlementDataModule).ShowNext();
     }
 }

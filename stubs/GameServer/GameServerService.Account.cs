@@ -75,6 +75,12 @@ namespace GameServer
             account.Info.nickName = nickName;
             account.Info.isVisitor = isVisitor;
             account.Info.saleChannel = saleChannel;
+            foreach (ActionRecordKey key in Enum.GetValues(typeof(ActionRecordKey)))
+            {
+                ActionRecordKeyValue record = new ActionRecordKeyValue();
+                record.key = key;
+                account.Info.actionRecordKeyValues.Add(record);
+            }
             account.SetAttribute(PlayerAttributeKey.Gold, START_GOLD);
             account.SetAttribute(PlayerAttributeKey.Diamond, START_DIAMOND);
             m_accounts[userName] = account;

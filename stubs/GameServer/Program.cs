@@ -26,7 +26,7 @@ namespace GameServer
                         return 2;
                 }
             }
-            using (HttpFolder http = new HttpFolder(www, httpPort))
+            using (HttpFolder http = new HttpFolder(www, httpPort, port))
             using (GameServerService service = new GameServerService())
             {
                 service.Start(port);

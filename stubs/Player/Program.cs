@@ -8,7 +8,9 @@
 //     show              prints the active panels under UICanvas with their active Text values
 //     quit              ends (so does the end of the input, or Application.Quit)
 // Arguments: --persistent DIR (default ./persistent), --streaming DIR (default
-// <program>/StreamingAssets), --resources DIR (default <program>/Resources), --fps N (default 30).
+// <program>/StreamingAssets), --resources DIR (default <program>/Resources), --fps N (default 30),
+// --http-port N (default 8080): the game config it writes into the persistent folder points every
+// download at 127.0.0.1 on that port, where stubs/GameServer serves them.
 // The log goes to standard output.
 using System;
 using System.Collections.Concurrent;
@@ -22,7 +24,7 @@ using UnityEngine.UI;
 
 namespace Player
 {
-    internal static class Program
+    public static class Program
     {
         // The layer objects that ViewModuleManager.setUICanvas finds by name, in its order.
         private static readonly string[] s_layerNames =
@@ -34,6 +36,7 @@ namespace Player
         private static int Main(string[] args)
         {
             int fps = 30;
+            int httpPort = 8080;
             string persistent = Path.GetFullPath("persistent");
             for (int i = 0; i < args.Length; i++)
             {
@@ -47,6 +50,12 @@ namespace Player
                     case "--persistent": persistent = Path.GetFullPath(value); break;
                     case "--streaming": PlayerLoopStandIn.StreamingAssetsPath = Path.GetFullPath(value); break;
                     case "--resources": PlayerLoopStandIn.ResourcesRoot = Path.GetFullPath(value); break;
+                    case "--http-port":
+                        if (!int.TryParse(value, out httpPort))
+                        {
+                            return Usage();
+                        }
+                        break;
                     case "--fps":
                         if (!int.TryParse(value, out fps) || fps <= 0)
                         {
@@ -57,8 +66,7 @@ namespace Player
                 }
                 i++;
             }
-            Directory.CreateDirectory(persistent);
-            PlayerLoopStandIn.PersistentDataPath = persistent;
+            Setup(persistent, httpPort);
             PlayerLoopStandIn.DeltaTime = 1f / fps;
 
             BuildScene();
@@ -118,11 +126,27 @@ namespace Player
 
         private static int Usage()
         {
-            Console.Error.WriteLine("usage: Player [--persistent DIR] [--streaming DIR] [--resources DIR] [--fps N]");
+            Console.Error.WriteLine("usage: Player [--persistent DIR] [--streaming DIR] [--resources DIR] [--fps N] [--http-port N]");
             return 2;
         }
 
-        private static void BuildScene()
+        /// <summary>Sets the persistent folder and writes the local game config that points at 127.0.0.1.</summary>
+        public static void Setup(string persistent, int httpPort)
+        {
+            Directory.CreateDirectory(persistent);
+            PlayerLoopStandIn.PersistentDataPath = persistent;
+            string url = "http://127.0.0.1:" + httpPort + "/";
+            File.WriteAllText(Path.Combine(persistent, "gameconfig.xml"),
+                "<?xml version=\"1.0\" encoding=\"utf-8\"?>\n<GameConfig>\n"
+                + "  <GameConfigUrl>" + url + "gameconfig.xml</GameConfigUrl>\n"
+                + "  <VersionListConfigUrl>" + url + "VersionListConfig.xml</VersionListConfigUrl>\n"
+                + "  <ServerListUrl>" + url + "ServerListConfig.xml</ServerListUrl>\n"
+                + "  <ServerListUrlDev>" + url + "ServerListConfig.xml</ServerListUrlDev>\n"
+                + "  <ServerListUrlDebug>" + url + "ServerListConfig.xml</ServerListUrlDebug>\n"
+                + "  <LogLevel>Info</LogLevel>\n  <TestEnabled>true</TestEnabled>\n</GameConfig>\n");
+        }
+
+        public static void BuildScene()
         {
             GameObject camera = new GameObject("Main Camera");
             camera.tag = "MainCamera";
@@ -167,7 +191,7 @@ namespace Player
         }
 
         /// <summary>Runs one typed line; false to end.</summary>
-        private static bool Execute(string line, ref int framesToRun)
+        public static bool Execute(string line, ref int framesToRun)
         {
             string[] parts = line.Split(new char[] { ' ' }, 2, StringSplitOptions.RemoveEmptyEntries);
             if (parts.Length == 0)

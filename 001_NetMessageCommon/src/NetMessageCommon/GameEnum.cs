@@ -3,7 +3,8 @@
  * code loops over an enum with Enum.GetValues or sizes an array by it, the values are the ones it
  * needs: ActionType is a bit mask with NotGiven = 0, GameStatus and ButtonType run from 0 without
  * gaps, StrategyType values are Strategy_Strategy ids (the three passive strategies are the ids
- * Player.ShowOrDiscardCurrentStrategyCard does not play).
+ * Player.ShowOrDiscardCurrentStrategyCard does not play). CardPositionType's 0 is Dealer, the
+ * zone a card avatar starts in; None is only a marker for no zone.
  */
 namespace NetMessageCommon
 {
@@ -74,24 +75,24 @@ namespace NetMessageCommon
     [ProtoBuf.ProtoContract(Name = @"CardPositionType")]
     public enum CardPositionType
     {
-        [ProtoBuf.ProtoEnum(Name = @"None", Value = 0)]
-        None = 0,
-        [ProtoBuf.ProtoEnum(Name = @"Dealer", Value = 1)]
-        Dealer = 1,
-        [ProtoBuf.ProtoEnum(Name = @"WaitRecruit", Value = 2)]
-        WaitRecruit = 2,
-        [ProtoBuf.ProtoEnum(Name = @"InHand", Value = 3)]
-        InHand = 3,
-        [ProtoBuf.ProtoEnum(Name = @"Rubbish", Value = 4)]
-        Rubbish = 4,
-        [ProtoBuf.ProtoEnum(Name = @"BattleFieldAttacker", Value = 5)]
-        BattleFieldAttacker = 5,
-        [ProtoBuf.ProtoEnum(Name = @"BattleFieldOpponent", Value = 6)]
-        BattleFieldOpponent = 6,
-        [ProtoBuf.ProtoEnum(Name = @"BattleFieldStrategy", Value = 7)]
-        BattleFieldStrategy = 7,
-        [ProtoBuf.ProtoEnum(Name = @"Capture", Value = 8)]
-        Capture = 8,
+        [ProtoBuf.ProtoEnum(Name = @"Dealer", Value = 0)]
+        Dealer = 0,
+        [ProtoBuf.ProtoEnum(Name = @"WaitRecruit", Value = 1)]
+        WaitRecruit = 1,
+        [ProtoBuf.ProtoEnum(Name = @"InHand", Value = 2)]
+        InHand = 2,
+        [ProtoBuf.ProtoEnum(Name = @"Rubbish", Value = 3)]
+        Rubbish = 3,
+        [ProtoBuf.ProtoEnum(Name = @"BattleFieldAttacker", Value = 4)]
+        BattleFieldAttacker = 4,
+        [ProtoBuf.ProtoEnum(Name = @"BattleFieldOpponent", Value = 5)]
+        BattleFieldOpponent = 5,
+        [ProtoBuf.ProtoEnum(Name = @"BattleFieldStrategy", Value = 6)]
+        BattleFieldStrategy = 6,
+        [ProtoBuf.ProtoEnum(Name = @"Capture", Value = 7)]
+        Capture = 7,
+        [ProtoBuf.ProtoEnum(Name = @"None", Value = 8)]
+        None = 8,
     }
 
     [ProtoBuf.ProtoContract(Name = @"EGameTrustType")]
