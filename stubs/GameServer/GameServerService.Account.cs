@@ -60,8 +60,8 @@ namespace GameServer
                     OnTokenLogin(socketInfo, (CPTokenLogin)msg);
                     break;
                 default:
-                    Log("first message is no login: " + messageType);
-                    socketInfo.WantToClose("first message is no login");
+                    // As the library does for a session not yet authed: anything before the login is dropped.
+                    Log("dropped before login: " + messageType);
                     break;
             }
         }

@@ -117,7 +117,7 @@ namespace GameServer
                 Log("unknown message " + netMessage.MessageId);
                 return;
             }
-            if (netMessage.MessageId == MessageType.NET_HEART_BEAT)
+            if (netMessage.MessageId == MessageType.NET_HEART_BEAT && socketInfo.NetContext != null)
             {
                 NetHeartBeatFeedback feedback = new NetHeartBeatFeedback();
                 feedback.requestTimeStamp = ((NetHeartBeat)msg).timeStamp;

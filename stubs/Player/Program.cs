@@ -10,7 +10,8 @@
 // Arguments: --persistent DIR (default ./persistent), --streaming DIR (default
 // <program>/StreamingAssets), --resources DIR (default <program>/Resources), --fps N (default 30),
 // --http-port N (default 8080): the game config it writes into the persistent folder points every
-// download at 127.0.0.1 on that port, where stubs/GameServer serves them.
+// download at 127.0.0.1 on that port, where stubs/GameServer serves them; --platform NAME (a
+// RuntimePlatform, default WindowsPlayer; WindowsEditor shows the settings' log-out button).
 // The log goes to standard output.
 using System;
 using System.Collections.Concurrent;
@@ -55,6 +56,14 @@ namespace Player
                         {
                             return Usage();
                         }
+                        break;
+                    case "--platform":
+                        RuntimePlatform platform;
+                        if (!Enum.TryParse(value, out platform))
+                        {
+                            return Usage();
+                        }
+                        PlayerLoopStandIn.Platform = platform;
                         break;
                     case "--fps":
                         if (!int.TryParse(value, out fps) || fps <= 0)
@@ -126,7 +135,7 @@ namespace Player
 
         private static int Usage()
         {
-            Console.Error.WriteLine("usage: Player [--persistent DIR] [--streaming DIR] [--resources DIR] [--fps N] [--http-port N]");
+            Console.Error.WriteLine("usage: Player [--persistent DIR] [--streaming DIR] [--resources DIR] [--fps N] [--http-port N] [--platform NAME]");
             return 2;
         }
 

@@ -130,7 +130,8 @@ namespace UnityEngine
     {
         private AnimationEvent[] m_events = new AnimationEvent[0];
 
-        public float length { get; internal set; }
+        /// <summary>A blank clip (missing art) lasts one second, so what waits for it can be seen.</summary>
+        public float length { get; internal set; } = 1f;
         public WrapMode wrapMode { get; set; }
 
         public AnimationEvent[] events

@@ -23,6 +23,8 @@ namespace NetMessageCommon.Tests
             Server.Start(port);
             Http = new HttpFolder(Path.Combine(AppContext.BaseDirectory, "www"), httpPort, port);
             PlayerLoopStandIn.Reset();
+            // As in the editor, where the settings panel offers logging out.
+            PlayerLoopStandIn.Platform = RuntimePlatform.WindowsEditor;
             Player.Program.Setup(Persistent, httpPort);
             Player.Program.BuildScene();
         }

@@ -258,8 +258,9 @@ namespace ServerCommon
                 || SocketConstant.SocketModuleType == ServerCommon.SocketModuleType.Select)
             {
                 // Without data Receive on a non-blocking socket would throw; skipping here avoids
-                // that.
-                if (socketInfo.socket.Available == 0)
+                // that. A socket that is readable with nothing to read was shut down by the peer, and
+                // goes on to the Receive below, which reads 0.
+                if (socketInfo.socket.Available == 0 && !socketInfo.socket.Poll(0, SelectMode.SelectRead))
                     return null;
 
                 DateTime mtRecvTime = TimeUtil.NowDateTime();
