@@ -44,7 +44,18 @@ namespace GameServer
             On<CPRegister>(MessageType.CP_REGISTER, (context, msg) => { });
             On<CPTokenLogin>(MessageType.CP_TOKEN_LOGIN, (context, msg) => { });
             RegisterHallHandlers();
+            RegisterGameHandlers();
+            RegisterSocialHandlers();
+            RegisterShopHandlers();
         }
+
+        // The game (matching, the table), the social jobs (chat, friends, ranking, mail, missions)
+        // and the shop jobs each register their handlers in a file of their own.
+        partial void RegisterGameHandlers();
+
+        partial void RegisterSocialHandlers();
+
+        partial void RegisterShopHandlers();
 
         private void OnAuth(ServerCommon.SocketInfo socketInfo, MessageType messageType, object msg)
         {
