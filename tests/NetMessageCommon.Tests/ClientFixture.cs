@@ -67,6 +67,58 @@ namespace NetMessageCommon.Tests
             }
         }
 
+        public static string NewName(string prefix)
+        {
+            return prefix + Guid.NewGuid().ToString("N").Substring(0, 8);
+        }
+
+        public void Register(string userName, string password)
+        {
+            Do("click PG_ButtonRigist");
+            Assert.True(RunUntil(() => ClientFixture.Active("PG_RegisterButton")));
+            Do("type PG_UserNameInputField " + userName);
+            Do("type PG_PasswordInputField " + password);
+            Do("type PG_NickNameInputField N" + userName);
+            Do("click PG_RegisterButton");
+        }
+
+        public void LogIn(string userName, string password)
+        {
+            Do("type PG_InputFieldUserName " + userName);
+            Do("type PG_InputFieldPassword " + password);
+            Do("click PG_ButtonLogin");
+        }
+
+        public bool InHall(string userName)
+        {
+            return GameUtil.getAccountDataModule().UserName == userName && ClientFixture.Active("PG_UpSettingBtn");
+        }
+
+        public void LogOut()
+        {
+            Do("click PG_UpSettingBtn");
+            Assert.True(RunUntil(() => ClientFixture.Active("PG_Logout")));
+            Do("click PG_Logout");
+            Assert.True(RunUntil(() => ClientFixture.Active("PG_ButtonLogin")));
+        }
+
+        public static string PromptText()
+        {
+            GameObject prompt = GameObject.Find("PromptPanel(Clone)");
+            return prompt == null ? null : prompt.transform.Find("PG_TextMessage").GetComponent<Text>().text;
+        }
+
+        /// <summary>A fresh account, logged in to the hall.</summary>
+        public string RegisterAndLogIn(string prefix)
+        {
+            string name = NewName(prefix);
+            Register(name, "pw");
+            Assert.True(RunUntil(() => Server.FindAccount(name) != null && Active("PG_ButtonLogin")));
+            LogIn(name, "pw");
+            Assert.True(RunUntil(() => InHall(name)));
+            return name;
+        }
+
         public void Dispose()
         {
             PlayerLoopStandIn.Reset();
