@@ -164,7 +164,7 @@ namespace NetMessageCommon.Tests
                 serverContext.RecordSendNetMessage(new NetMessage(MessageType.SERVER_EXCEPTION_NOTIFY, Numbered("lost1")));
                 serverContext.RecordSendNetMessage(new NetMessage(MessageType.SERVER_EXCEPTION_NOTIFY, Numbered("lost2")));
                 client.Connector.SetFirstAuthNetMessage("dave", new TestRouter { userName = "dave", userId = 1, testContent = "resume" });
-                client.Context.SocketInfo.SetFailed();
+                serverContext.SocketInfo.SetFailed();
 
                 List<string> received = new List<string>();
                 Assert.True(LoopbackClient.WaitFor(() =>

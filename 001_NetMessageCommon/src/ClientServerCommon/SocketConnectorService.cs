@@ -667,17 +667,19 @@ namespace ClientServerCommon
         }
 
         /// <summary>
-        /// Called when authentication finishes. The connector leaves the waiting list before the
-        /// bind, so it is gone from that list even if the bind fails. On success the context
-        /// returned by Bind, which may differ from netContextNew on a reconnect, is the one marked
-        /// as authenticated.
+        /// Called when authentication finishes. The connector leaves the waiting list once the
+        /// bind is done, whether it succeeded or not: until then OnRun, which sees the old context
+        /// still on its failed socket, must find the mark waiting and not connect it again. On
+        /// success the context returned by Bind, which may differ from netContextNew on a
+        /// reconnect, is the one marked as authenticated.
         /// </summary>
         public bool RebindThenConnectCompleted(NetContextSocketConnector netContextNew, bool isReconnect)
         {
             NetContext netContextBind = null;
 
+            bool bound = NetContextManager.Bind(netContextNew, netContextNew.SocketInfo, false, isReconnect, out netContextBind);
             WaitAuthingNetContextList.Remove(netContextNew);
-            if (NetContextManager.Bind(netContextNew, netContextNew.SocketInfo, false, isReconnect, out netContextBind))
+            if (bound)
             {
                 LogUtilServer.All.Info("RebindThenConnectCompleted. netContextNew = [" + netContextNew.Flag + "] ,netContextBind = [" + netContextBind.Flag + "] + isReconnect = " + isReconnect);
 

@@ -281,6 +281,10 @@ namespace ServerCommon
             }
             else if (SocketConstant.SocketModuleType == ServerCommon.SocketModuleType.AsyncEvent)
             {
+                // The IOCP controller hands the token over just after the accept has added the
+                // socket; until then nothing can have arrived.
+                if (socketInfo.AsyncUserTokenRef == null)
+                    return null;
                 // Locked so the IOCP callback cannot append between copy and Clear, which would
                 // lose those bytes.
                 lock (socketInfo.AsyncUserTokenRef.ReceiveBuffer)
