@@ -141,6 +141,21 @@ namespace NetMessageCommon.Tests
         }
 
         [Fact]
+        public void WinningHandIsShownAsItsKingAndTheCardsOfItsCamp()
+        {
+            List<Card> captures = new List<Card> { NewCard(10003), NewCard(10037) };   // 魏, 吴
+            List<Card> hand = new List<Card> { NewCard(10019), NewCard(10017), NewCard(10049), NewCard(10021), NewCard(10038) };
+            List<Card> kings = new List<Card>();
+            List<Card> others = new List<Card>();
+            // As the report panel rebuilds the winning hand at game end.
+            typeof(Card).Assembly.GetType("GameLogic.GameLogicUtil").GetMethod("CalculateWinCardCompose")
+                .Invoke(null, new object[] { captures, hand, kings, others });
+
+            Assert.Equal(10017, Assert.Single(kings).TemplateId);
+            Assert.Equal(new HashSet<int> { 10019, 10021, 10049 }, new HashSet<int>(others.ConvertAll(p => p.TemplateId)));
+        }
+
+        [Fact]
         public void ShuffledDeckHoldsEveryCardOnceUnderItsFormerIndex()
         {
             List<Card> deck = new List<Card>();
