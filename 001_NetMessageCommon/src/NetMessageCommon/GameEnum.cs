@@ -225,8 +225,10 @@ namespace NetMessageCommon
         ShopTypeFood = 2,
         [ProtoBuf.ProtoEnum(Name = @"PrivateCardShopType", Value = 3)]
         PrivateCardShopType = 3,
-        [ProtoBuf.ProtoEnum(Name = @"COMPLEX_PLAYER_ATTRIBUTE", Value = 4)]
-        COMPLEX_PLAYER_ATTRIBUTE = 4,
+        // A sale package's type shares these numbers: 1 is the real-money package (ShopItemPanel
+        // prices type 1 from ProductPrice, as ShopDataModule does for this member), 3 a private card.
+        [ProtoBuf.ProtoEnum(Name = @"COMPLEX_PLAYER_ATTRIBUTE", Value = 1)]
+        COMPLEX_PLAYER_ATTRIBUTE = 1,
         [ProtoBuf.ProtoEnum(Name = @"GIVE", Value = 5)]
         GIVE = 5,
     }

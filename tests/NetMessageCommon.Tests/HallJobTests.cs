@@ -1,0 +1,238 @@
+using System;
+using System.Collections.Generic;
+using GameServer;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+namespace NetMessageCommon.Tests
+{
+    [Collection("Client")]
+    public class HallJobTests
+    {
+        private readonly ClientFixture m_client;
+
+        public HallJobTests(ClientFixture client)
+        {
+            m_client = client;
+            Assert.True(m_client.RunUntil(() => Singleton<FiveGameApp>.getSingleton().ClientInitCompleted && ClientFixture.Active("PG_ButtonLogin"), 1200));
+        }
+
+        /// <summary>A fresh account (past the newcomer's guide, which would otherwise take the hall over after a while).</summary>
+        private Account RegisterAccount(string prefix)
+        {
+            // Each connect waits until the last socket is closed and settled: a connect made while
+            // the old one is still closing is at times never answered.
+            Assert.True(m_client.RunUntil(() => !GameUtil.GetSocketClient().HasConnectServer()));
+            m_client.Do("frames 30");
+            string name = ClientFixture.NewName(prefix);
+            m_client.Register(name, "pw");
+            Assert.True(m_client.RunUntil(() => m_client.Server.FindAccount(name) != null && ClientFixture.Active("PG_ButtonLogin")
+                && !GameUtil.GetSocketClient().HasConnectServer()));
+            Account account = m_client.Server.FindAccount(name);
+            account.Info.actionRecordKeyValues.Find(p => p.key == ActionRecordKey.FinishUnlockMainMenuStage).value = 1;
+            return account;
+        }
+
+        private void LogIn(Account account)
+        {
+            m_client.Do("frames 30");
+            m_client.LogIn(account.Info.userName, "pw");
+            Assert.True(m_client.RunUntil(() => m_client.InHall(account.Info.userName)));
+        }
+
+        /// <summary>A fresh account, its server state set up before it logs in to the hall.</summary>
+        private Account RegisterThenLogIn(string prefix, Action<Account> setUp)
+        {
+            Account account = RegisterAccount(prefix);
+            setUp(account);
+            LogIn(account);
+            return account;
+        }
+
+        private static Text Child(string parent, int index, string name)
+        {
+            return GameObject.Find(parent).transform.GetChild(index).Find(name).GetComponent<Text>();
+        }
+
+        private bool Prompted(string key)
+        {
+            string text = GameUtil.GetLocalString(key);
+            return m_client.RunUntil(() => ClientFixture.PromptText() == text);
+        }
+
+        /// <summary>The top bar's back button closes the pushed panel; the hall's own bar comes back.</summary>
+        private void Return()
+        {
+            m_client.Do("click PG_ReturnBtn");
+            Assert.True(m_client.RunUntil(() => ClientFixture.Active("PG_UpSettingBtn")));
+        }
+
+        /// <summary>Opens the shop on the tab of that index (a tap on its button, as "click" gives one by name).</summary>
+        private void OpenShopTab(int index)
+        {
+            m_client.Do("click PG_ShopBtn");
+            Assert.True(m_client.RunUntil(() => ClientFixture.Active("PG_TabBtnGroup") && GameObject.Find("PG_TabBtnGroup").transform.childCount == 3));
+            GameObject.Find("PG_TabBtnGroup").transform.GetChild(index).GetComponent<Button>().onClick.Invoke();
+            m_client.Do("frames 2");
+            Assert.True(m_client.RunUntil(() => ClientFixture.Active("ShopItemPanel(Clone)")));
+        }
+
+        private void ConfirmBuy(string buyButton)
+        {
+            m_client.Do("click " + buyButton);
+            Assert.True(m_client.RunUntil(() => ClientFixture.Active("PG_ButtonOk")));
+            m_client.Do("click PG_ButtonOk");
+        }
+
+        [Fact]
+        public void ChatRecordIsSentAndReceivedInTheWorldGroup()
+        {
+            Account account = RegisterThenLogIn("chat", a => a.SetAttribute(PlayerAttributeKey.Score, 10000));
+            m_client.Do("click PG_ChatBtn");
+            Assert.True(m_client.RunUntil(() => ClientFixture.Active("ChatGroupItemPanel(Clone)")));
+            m_client.Do("click ChatGroupItemPanel(Clone)");
+            Assert.True(m_client.RunUntil(() => ClientFixture.Active("PG_SendButton")));
+            m_client.Do("type PG_InputField hello world");
+            m_client.Do("click PG_SendButton");
+
+            Transform rows = GameObject.Find("PG_RecordList").transform.Find("PG_ListContent");
+            Assert.True(m_client.RunUntil(() => rows.childCount > 0 && rows.GetChild(rows.childCount - 1).Find("PG_SelfNickMessageImage/PG_SelfMessageText").GetComponent<Text>().text == "hello world"));
+            Assert.Equal(account.Info.nickName, rows.GetChild(rows.childCount - 1).Find("PG_SelfNickNameText").GetComponent<Text>().text);
+            ChatRecordInfo record = GameUtil.getChatDataModule().GroupChatRecordInfos[GameServerService.WORLD_CHAT_GROUP_INDEX].Find(p => p.MessageText == "hello world");
+            Assert.Equal(account.UserId, record.SendUserId);
+            m_client.Do("click PG_CloseButton");
+            m_client.LogOut();
+        }
+
+        [Fact]
+        public void FriendRequestAcceptedMakesBothFriends()
+        {
+            Account target = RegisterAccount("fta");
+            Account requester = RegisterThenLogIn("frq", a => { });
+            GameUtil.DispatchEvent(EventID.OnOpenOtherAccountInfoViewModuleRequest, target.UserId);
+            Assert.True(m_client.RunUntil(() => ClientFixture.Text("PG_NickNameText") == target.Info.nickName));
+            m_client.Do("click PG_AddRelationButton");
+            Assert.True(m_client.RunUntil(() => target.Relations.Exists(p => p.RelationUserId == requester.UserId)));
+            m_client.LogOut();
+
+            LogIn(target);
+            m_client.Do("click PG_ChatBtn");
+            m_client.Do("click PG_RelationShipButton");
+            Assert.True(m_client.RunUntil(() => ClientFixture.Active("PG_AgreeButton")));
+            m_client.Do("click PG_AgreeButton");
+
+            Assert.True(m_client.RunUntil(() => GameUtil.getAccountDataModule().IsFriend(requester.UserId)));
+            Assert.Equal(RelationType.Add, requester.Relations.Find(p => p.RelationUserId == target.UserId).RelationType);
+            m_client.Do("click PG_CloseButton");
+            m_client.LogOut();
+        }
+
+        [Fact]
+        public void RankingPanelShowsTheGoldPageAndOwnRank()
+        {
+            for (int i = 0; i < 6; i++)
+            {
+                RegisterAccount("rko");
+            }
+            Account account = RegisterThenLogIn("rank", a => a.SetAttribute(PlayerAttributeKey.Gold, 1000000000L));
+            m_client.Do("click PG_HeroBtn");
+            Assert.True(m_client.RunUntil(() => ClientFixture.Active("PG_Tab_Gold")));
+            m_client.Do("click PG_Tab_Gold");
+
+            Assert.True(m_client.RunUntil(() => GameUtil.getAccountDataModule().SortedAccountList.Count >= 7 && GameUtil.getAccountDataModule().GetRank(RankingKey.Gold) == 1));
+            Assert.Equal("1", Child("PG_ListContainer", 0, "PG_Value1").text);
+            Assert.Equal(account.Info.nickName, Child("PG_ListContainer", 0, "PG_Value3").text);
+            Assert.Equal("1000000000", Child("PG_ListContainer", 0, "PG_Value4").text);
+            m_client.Do("click PG_NextButton");
+            Assert.True(m_client.RunUntil(() => Child("PG_ListContainer", 0, "PG_Value1").text == "7"));
+            AccountInfoForPublish seventh = GameUtil.getAccountDataModule().SortedAccountList[6];
+            Assert.Equal(seventh.nickName, Child("PG_ListContainer", 0, "PG_Value3").text);
+            Assert.True(seventh.gold <= GameUtil.getAccountDataModule().SortedAccountList[5].gold);
+            Return();
+            m_client.LogOut();
+        }
+
+        [Fact]
+        public void MailItemsAreTakenIntoTheAccount()
+        {
+            List<ItemInfo> items = new List<ItemInfo>();
+            items.Add(new ItemInfo { ItemTemplateId = 1, PileCount = 250 });
+            Account account = RegisterThenLogIn("mail", a => m_client.Server.AddMail(a, null, "gift", "for you", items));
+            m_client.Do("click PG_MailBtn");
+            Assert.True(m_client.RunUntil(() => ClientFixture.Active("MailTitleListPanel(Clone)")));
+            m_client.Do("click MailTitleListPanel(Clone)");
+            Assert.True(m_client.RunUntil(() => ClientFixture.Active("PG_GetItems_Btn") && account.Mails[0].HasRead));
+            m_client.Do("click PG_GetItems_Btn");
+
+            Assert.True(m_client.RunUntil(() => GameUtil.getAccountDataModule().PlayerAttribute[PlayerAttributeKey.Gold] == GameServerService.START_GOLD + 250));
+            Assert.True(account.Mails[0].HasGotItems);
+            Assert.True(GameUtil.getAccountDataModule().MailInfos[0].HasGotItems);
+            m_client.Do("click PG_CloseBtn");
+            m_client.LogOut();
+        }
+
+        [Fact]
+        public void SevenDayLoginRewardIsTakenOnce()
+        {
+            Account account = RegisterThenLogIn("mis", a =>
+            {
+                a.Info.actionRecordKeyValues.Find(p => p.key == ActionRecordKey.AccumulativeLoginDay).value = 1;
+                m_client.Server.UpdateMissions(a);
+            });
+            m_client.Do("click PG_Activitybtn");
+            Assert.True(m_client.RunUntil(() => ClientFixture.Active("PG_GetAwardBtn")));
+            m_client.Do("click PG_GetAwardBtn");
+
+            Assert.True(Prompted("ReceiveSuccess"));
+            Assert.True(m_client.RunUntil(() => GameUtil.getAccountDataModule().PlayerAttribute[PlayerAttributeKey.Gold] == GameServerService.START_GOLD + 100));
+            Assert.Equal(MissionStatusType.Rewarded, GameUtil.getAccountDataModule().MissionInfos.Find(p => p.MissionTemplateId == 1001).MissionStatusType);
+            GameUtil.getAccountDataModule().SendGetMissionReward(1001);
+            Assert.True(Prompted("ReceiveFailed"));
+            Assert.Equal(GameServerService.START_GOLD + 100, account.GetAttribute(PlayerAttributeKey.Gold));
+            Return();
+            m_client.LogOut();
+        }
+
+        [Fact]
+        public void GoldIsBoughtWithDiamondsAtTheShelfPrice()
+        {
+            Account account = RegisterThenLogIn("buy", a => { });
+            OpenShopTab(0);
+            ConfirmBuy("PG_Bean_Buy_Btn");
+
+            Assert.True(Prompted("BuyItemSuccess"));
+            Assert.True(m_client.RunUntil(() => GameUtil.getAccountDataModule().PlayerAttribute[PlayerAttributeKey.Diamond] == GameServerService.START_DIAMOND - 10));
+            Assert.Equal(GameServerService.START_GOLD + 100, account.GetAttribute(PlayerAttributeKey.Gold));
+            Return();
+            m_client.LogOut();
+        }
+
+        [Fact]
+        public void UnpaidRealMoneyPurchaseShowsTheFailure()
+        {
+            Account account = RegisterThenLogIn("iap", a => { });
+            OpenShopTab(1);
+            ConfirmBuy("PG_RMB_Buy_Btn");
+            Assert.True(Prompted("IapFailedUnpaid"));
+            Assert.Equal(GameServerService.START_DIAMOND, account.GetAttribute(PlayerAttributeKey.Diamond));
+            Return();
+            m_client.LogOut();
+        }
+
+        [Fact]
+        public void UnknownCdKeyIsRefused()
+        {
+            Account account = RegisterThenLogIn("cdk", a => { });
+            m_client.Do("click PG_Exchangebtn");
+            Assert.True(m_client.RunUntil(() => ClientFixture.Active("PG_CdKeyInput")));
+            m_client.Do("type PG_CdKeyInput NOSUCHKEY1");
+            m_client.Do("click PG_OKBtn");
+
+            Assert.True(Prompted("CdKeyFailedUnknown"));
+            Assert.Equal(GameServerService.START_GOLD, account.GetAttribute(PlayerAttributeKey.Gold));
+            m_client.Do("click PG_CloseBtn");
+            m_client.LogOut();
+        }
+    }
+}
