@@ -4,6 +4,7 @@
  * switches the game reads and starts the load test: simulated players, each with its own
  * SocketClient and data modules, playing the chosen game config.
  */
+using System;
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -35,17 +36,35 @@ public class DebugGUI : MonoBehaviour
     }
 
     /// <summary>
-    /// Starts count simulated players named LoadTestUtil.UserNamePrefix + index, all playing
-    /// gameConfigId, driven by loadTestActionManager.
+    /// The tabs this GUI has, in the order they are shown.
     /// </summary>
-    public void StartLoadTest(LoadTestActionManager loadTestActionManager, int count, int gameConfigId)
+    private static readonly DebugGuiPanelType[] ms_panelTypes = { DebugGuiPanelType.LoadTestPanel, DebugGuiPanelType.OtherPanel };
+
+    /// <summary>
+    /// The load tests to choose from: register, chat, competition.
+    /// </summary>
+    private static readonly string[] ms_loadTestActionManagerNames = { "Regist", "Chat", "Competition" };
+    private int m_loadTestActionManagerIndex = 2;
+    private string m_loadTestCount = LoadTestUtil.TestCount.ToString();
+    private string m_loadTestFirstUserName = LoadTestUtil.UserNamePrefix + 0;
+    private string m_loadTestGameConfigId = "1201";
+
+    /// <summary>
+    /// Starts count simulated players, all playing gameConfigId, driven by loadTestActionManager.
+    /// They are named on from firstUserName: LT0 gives LT0, LT1, LT2 ...
+    /// </summary>
+    public void StartLoadTest(LoadTestActionManager loadTestActionManager, int count, string firstUserName, int gameConfigId)
     {
+        string userNamePrefix = firstUserName.TrimEnd('0', '1', '2', '3', '4', '5', '6', '7', '8', '9');
+        int firstUserIndex = 0;
+        int.TryParse(firstUserName.Substring(userNamePrefix.Length), out firstUserIndex);
+
         LoadTestController loadTestController = LoadTestController.Instance;
         loadTestController.Init(loadTestActionManager);
         List<LoadTestUnit> units = new List<LoadTestUnit>();
         for (int i = 0; i < count; i++)
         {
-            LoadTestUnit unit = loadTestController.LoadTestUnitManager.NewOne(LoadTestUtil.UserNamePrefix + i);
+            LoadTestUnit unit = loadTestController.LoadTestUnitManager.NewOne(userNamePrefix + (firstUserIndex + i));
             unit.Init();
             unit.SetGameConfigId(gameConfigId);
             units.Add(unit);
@@ -58,27 +77,79 @@ public class DebugGUI : MonoBehaviour
         }
     }
 
+    private LoadTestActionManager NewLoadTestActionManager(int index)
+    {
+        switch (index)
+        {
+            case 0:
+                return new RegistLoadTestActionManager();
+            case 1:
+                return new ChatLoadTestActionManager();
+            default:
+                return new CompetitionLoadTestActionManager();
+        }
+    }
+
     void OnGUI()
     {
         if (!GameSetting.Instance.OpenDebugGUI)
         {
             return;
         }
-        GUI.Label(new Rect(10, 10, 600, 20), "[DebugGUI] " + m_curPanelType);
+        m_curPanelType = ms_panelTypes[GUI.Toolbar(new Rect(10, 10, 600, 30), Array.IndexOf(ms_panelTypes, m_curPanelType), Array.ConvertAll(ms_panelTypes, p => p.ToString()))];
         switch (m_curPanelType)
         {
             case DebugGuiPanelType.LoadTestPanel:
                 {
-                    LoadTestUnitManager loadTestUnitManager = LoadTestController.Instance.LoadTestUnitManager;
-                    int units = loadTestUnitManager == null ? 0 : loadTestUnitManager.GetAll().Count;
-                    GUI.Label(new Rect(10, 30, 600, 20), "Running = " + LoadTestController.Instance.Running + " units = " + units);
+                    OnLoadTestPanelGUI();
                     break;
                 }
             case DebugGuiPanelType.OtherPanel:
                 {
-                    GUI.Label(new Rect(10, 30, 600, 20), "LastResult = " + LastResult);
+                    m_turnOnOffSocketDisconnect = GUI.Toggle(new Rect(10, 50, 600, 30), m_turnOnOffSocketDisconnect, "NoReconnect");
+                    m_turnOnGamePanelViewModule = GUI.Toggle(new Rect(10, 90, 600, 30), m_turnOnGamePanelViewModule, "GamePanelDebug");
+                    GUI.Label(new Rect(10, 130, 600, 200), "LastResult = " + LastResult);
                     break;
                 }
+        }
+    }
+
+    /// <summary>
+    /// Before a run: the test, the unit count, the first user name and the game config, then Start.
+    /// While it runs: the units on each step, then each unit.
+    /// </summary>
+    private void OnLoadTestPanelGUI()
+    {
+        LoadTestController loadTestController = LoadTestController.Instance;
+        if (!loadTestController.Running)
+        {
+            m_loadTestActionManagerIndex = GUI.Toolbar(new Rect(10, 50, 600, 30), m_loadTestActionManagerIndex, ms_loadTestActionManagerNames);
+            GUI.SetNextControlName("Count");
+            m_loadTestCount = GUI.TextField(new Rect(10, 90, 300, 30), m_loadTestCount);
+            GUI.SetNextControlName("FirstUserName");
+            m_loadTestFirstUserName = GUI.TextField(new Rect(10, 130, 300, 30), m_loadTestFirstUserName);
+            GUI.SetNextControlName("GameConfigId");
+            m_loadTestGameConfigId = GUI.TextField(new Rect(10, 170, 300, 30), m_loadTestGameConfigId);
+            if (GUI.Button(new Rect(10, 210, 300, 30), "Start"))
+            {
+                int count;
+                int gameConfigId;
+                if (!int.TryParse(m_loadTestCount, out count) || !int.TryParse(m_loadTestGameConfigId, out gameConfigId) || string.IsNullOrEmpty(m_loadTestFirstUserName))
+                {
+                    LogUtil.Warning("LoadTest not started: Count and GameConfigId must be numbers, FirstUserName not empty.");
+                    return;
+                }
+                StartLoadTest(NewLoadTestActionManager(m_loadTestActionManagerIndex), count, m_loadTestFirstUserName, gameConfigId);
+            }
+            return;
+        }
+        LoadTestReporter loadTestReporter = new LoadTestReporter();
+        GUI.Label(new Rect(10, 50, 600, 400), loadTestController.LoadTestActionManager.GetType().Name + " " + loadTestReporter.AllLoadTestSummary());
+        float y = 450;
+        foreach (LoadTestUnit unit in loadTestController.LoadTestUnitManager.GetAll())
+        {
+            GUI.Label(new Rect(10, y, 600, 20), unit.Id + " " + loadTestReporter.LoadTestUnitStatistic(unit.Id) + " ExcuteDoActionCount = " + unit.ExcuteDoActionCount);
+            y += 20;
         }
     }
 }

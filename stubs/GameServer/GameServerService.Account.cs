@@ -47,15 +47,18 @@ namespace GameServer
             RegisterGameHandlers();
             RegisterSocialHandlers();
             RegisterShopHandlers();
+            RegisterGmHandlers();
         }
 
-        // The game (matching, the table), the social jobs (chat, friends, ranking, mail, missions)
-        // and the shop jobs each register their handlers in a file of their own.
+        // The game (matching, the table), the social jobs (chat, friends, ranking, mail, missions),
+        // the shop jobs and the GM commands each register their handlers in a file of their own.
         partial void RegisterGameHandlers();
 
         partial void RegisterSocialHandlers();
 
         partial void RegisterShopHandlers();
+
+        partial void RegisterGmHandlers();
 
         private void OnAuth(ServerCommon.SocketInfo socketInfo, MessageType messageType, object msg)
         {

@@ -5,13 +5,20 @@
 //     click NAME        pointer down, up and click on the active object of that name (Button, Toggle...)
 //     type NAME TEXT    sets the text of that object's InputField, then ends the edit
 //     frames N          runs N frames (at the steady rate) before the next line is read
-//     show              prints the active panels under UICanvas with their active Text values
+//     hold NAME SECONDS pointer down on that object, frames for SECONDS of game time, then up and
+//                       click (a long press, as LongPressedButton wants)
+//     gui TEXT          presses the button, toggle or toolbar item with that text in an OnGUI pass
+//                       (the debug GUI; one gui or guitype line a pass, in order)
+//     guitype NAME TEXT types TEXT into the GUI text field of that control name in an OnGUI pass
+//     show              prints the active panels under UICanvas with their active Text values,
+//                       then what the last OnGUI pass drew
 //     quit              ends (so does the end of the input, or Application.Quit)
 // Arguments: --persistent DIR (default ./persistent), --streaming DIR (default
 // <program>/StreamingAssets), --resources DIR (default <program>/Resources), --fps N (default 30),
 // --http-port N (default 8080): the game config it writes into the persistent folder points every
 // download at 127.0.0.1 on that port, where stubs/GameServer serves them; --platform NAME (a
-// RuntimePlatform, default WindowsPlayer; WindowsEditor shows the settings' log-out button).
+// RuntimePlatform, default WindowsPlayer; WindowsEditor shows the settings' log-out button);
+// --log-level NAME (the client's LogLevel, default Info; Debug also logs each load-test unit's steps).
 // The log goes to standard output.
 using System;
 using System.Collections.Concurrent;
@@ -38,6 +45,7 @@ namespace Player
         {
             int fps = 30;
             int httpPort = 8080;
+            string logLevel = "Info";
             string persistent = Path.GetFullPath("persistent");
             for (int i = 0; i < args.Length; i++)
             {
@@ -57,6 +65,7 @@ namespace Player
                             return Usage();
                         }
                         break;
+                    case "--log-level": logLevel = value; break;
                     case "--platform":
                         RuntimePlatform platform;
                         if (!Enum.TryParse(value, out platform))
@@ -75,7 +84,7 @@ namespace Player
                 }
                 i++;
             }
-            Setup(persistent, httpPort);
+            Setup(persistent, httpPort, logLevel);
             PlayerLoopStandIn.DeltaTime = 1f / fps;
 
             BuildScene();
@@ -135,12 +144,12 @@ namespace Player
 
         private static int Usage()
         {
-            Console.Error.WriteLine("usage: Player [--persistent DIR] [--streaming DIR] [--resources DIR] [--fps N] [--http-port N] [--platform NAME]");
+            Console.Error.WriteLine("usage: Player [--persistent DIR] [--streaming DIR] [--resources DIR] [--fps N] [--http-port N] [--platform NAME] [--log-level NAME]");
             return 2;
         }
 
         /// <summary>Sets the persistent folder and writes the local game config that points at 127.0.0.1.</summary>
-        public static void Setup(string persistent, int httpPort)
+        public static void Setup(string persistent, int httpPort, string logLevel = "Info")
         {
             Directory.CreateDirectory(persistent);
             PlayerLoopStandIn.PersistentDataPath = persistent;
@@ -152,7 +161,7 @@ namespace Player
                 + "  <ServerListUrl>" + url + "ServerListConfig.xml</ServerListUrl>\n"
                 + "  <ServerListUrlDev>" + url + "ServerListConfig.xml</ServerListUrlDev>\n"
                 + "  <ServerListUrlDebug>" + url + "ServerListConfig.xml</ServerListUrlDebug>\n"
-                + "  <LogLevel>Info</LogLevel>\n  <TestEnabled>true</TestEnabled>\n</GameConfig>\n");
+                + "  <LogLevel>" + logLevel + "</LogLevel>\n  <TestEnabled>true</TestEnabled>\n</GameConfig>\n");
         }
 
         public static void BuildScene()
@@ -229,8 +238,25 @@ namespace Player
                     string[] nameAndText = rest.Split(new char[] { ' ' }, 2);
                     TypeText(nameAndText[0], nameAndText.Length > 1 ? nameAndText[1] : string.Empty);
                     break;
+                case "hold":
+                    string[] nameAndSeconds = rest.Split(new char[] { ' ' }, 2);
+                    float seconds;
+                    if (nameAndSeconds.Length < 2 || !float.TryParse(nameAndSeconds[1], out seconds))
+                    {
+                        Console.WriteLine("[player] hold NAME SECONDS: SECONDS must be a number");
+                        break;
+                    }
+                    Hold(nameAndSeconds[0], seconds);
+                    break;
+                case "gui":
+                    GUIStandIn.Press(rest);
+                    break;
+                case "guitype":
+                    string[] controlAndText = rest.Split(new char[] { ' ' }, 2);
+                    GUIStandIn.Type(controlAndText[0], controlAndText.Length > 1 ? controlAndText[1] : string.Empty);
+                    break;
                 default:
-                    Console.WriteLine("[player] commands: click NAME | type NAME TEXT | frames N | show | quit");
+                    Console.WriteLine("[player] commands: click NAME | type NAME TEXT | hold NAME SECONDS | gui TEXT | guitype NAME TEXT | frames N | show | quit");
                     break;
             }
             return true;
@@ -263,6 +289,33 @@ namespace Player
             foreach (IPointerDownHandler handler in go.GetComponents<IPointerDownHandler>())
             {
                 Send(handler, () => handler.OnPointerDown(eventData));
+            }
+            foreach (IPointerUpHandler handler in go.GetComponents<IPointerUpHandler>())
+            {
+                Send(handler, () => handler.OnPointerUp(eventData));
+            }
+            foreach (IPointerClickHandler handler in go.GetComponents<IPointerClickHandler>())
+            {
+                Send(handler, () => handler.OnPointerClick(eventData));
+            }
+        }
+
+        /// <summary>Pointer down, the frames of that long a press, then pointer up and click.</summary>
+        private static void Hold(string name, float seconds)
+        {
+            GameObject go = FindActive(name);
+            if (go == null)
+            {
+                return;
+            }
+            PointerEventData eventData = new PointerEventData();
+            foreach (IPointerDownHandler handler in go.GetComponents<IPointerDownHandler>())
+            {
+                Send(handler, () => handler.OnPointerDown(eventData));
+            }
+            for (float held = 0f; held <= seconds; held += PlayerLoopStandIn.DeltaTime)
+            {
+                PlayerLoopStandIn.RunFrame();
             }
             foreach (IPointerUpHandler handler in go.GetComponents<IPointerUpHandler>())
             {
@@ -315,7 +368,7 @@ namespace Player
             }
         }
 
-        /// <summary>Each active panel under UICanvas (in its layer, or straight under the canvas) with its active Text values.</summary>
+        /// <summary>Each active panel under UICanvas (in its layer, or straight under the canvas) with its active Text values, then the GUI's last pass.</summary>
         private static void Show()
         {
             GameObject canvas = GameObject.Find("UICanvas");
@@ -341,6 +394,13 @@ namespace Player
                     {
                         ShowPanel(child.gameObject.name + "/" + panel.gameObject.name, panel);
                     }
+                }
+            }
+            foreach (string drawn in GUIStandIn.Drawn)
+            {
+                foreach (string line in drawn.Split('\n'))
+                {
+                    Console.WriteLine("[gui] " + line);
                 }
             }
         }

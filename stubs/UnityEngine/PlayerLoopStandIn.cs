@@ -78,7 +78,9 @@ namespace UnityEngine
                 Call(p.Advance);
             }
             Broadcast("LateUpdate");
+            GUIStandIn.BeginPass();
             Broadcast("OnGUI");
+            GUIStandIn.EndPass();
             ProcessDestroys();
         }
 
@@ -101,6 +103,7 @@ namespace UnityEngine
             Resources.ClearCache();
             s_fixedTimeAccumulated = 0f;
             QuitRequested = false;
+            GUIStandIn.Reset();
             Time.Reset();
         }
 

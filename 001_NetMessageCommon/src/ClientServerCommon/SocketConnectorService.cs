@@ -171,7 +171,11 @@ namespace ClientServerCommon
         /// </summary>
         public void AddConnect(string netContextMark, string domain, int port, bool needAutoReconnect, object firstMessage)
         {
-            NetContext findOne = WaitAuthingNetContextList.Find(p => p.GetNetContextMark().Equals(netContextMark));
+            NetContext findOne;
+            lock (WaitAuthingNetContextList)
+            {
+                findOne = WaitAuthingNetContextList.Find(p => p.GetNetContextMark().Equals(netContextMark));
+            }
             if (findOne != null)
             {
                 LogUtilServer.All.Info("Has in WaitAuthingNetContextList. " + findOne.Flag);
@@ -189,7 +193,10 @@ namespace ClientServerCommon
                     netContext.AddAuthingMessageType(addInfo);
                 }
 
-                WaitAuthingNetContextList.Add(netContext);
+                lock (WaitAuthingNetContextList)
+                {
+                    WaitAuthingNetContextList.Add(netContext);
+                }
 
                 LogUtilServer.All.Info("AddConnect. " + netContextMark + " domain = " + domain + " port = " + port + " needAutoReconnect = " + needAutoReconnect);
             }
@@ -398,7 +405,10 @@ namespace ClientServerCommon
                 netContext.SetNeedAutoReconnect(false);
                 netContext.SocketInfo.WantToClose("SocketConnectorService.Disconnect(). " + netContext.Flag);
                 NetContextManager.WantToRemoveNetContext(netContext, "SocketConnectorService.Disconnect(). " + netContext.Flag);
-                WaitAuthingNetContextList.Remove(netContext);
+                lock (WaitAuthingNetContextList)
+                {
+                    WaitAuthingNetContextList.Remove(netContext);
+                }
             }
             else
             {
@@ -470,7 +480,10 @@ namespace ClientServerCommon
                 return netContext;
             }
 
-            netContext = WaitAuthingNetContextList.Find(p => p.GetNetContextMark().Equals(netContextMark)) as NetContextSocketConnector;
+            lock (WaitAuthingNetContextList)
+            {
+                netContext = WaitAuthingNetContextList.Find(p => p.GetNetContextMark().Equals(netContextMark)) as NetContextSocketConnector;
+            }
             if (netContext != null)
             {
                 return netContext;
@@ -571,7 +584,14 @@ namespace ClientServerCommon
         /// </summary>
         public override void OnRun()
         {
-            foreach (var item in WaitAuthingNetContextList)
+            // The list is shared with the threads that add, bind and disconnect connectors (a
+            // load test adds several at once), so a copy is walked.
+            NetContext[] waitAuthingNetContexts;
+            lock (WaitAuthingNetContextList)
+            {
+                waitAuthingNetContexts = WaitAuthingNetContextList.ToArray();
+            }
+            foreach (var item in waitAuthingNetContexts)
             {
                 NetContextSocketConnector netContext = (NetContextSocketConnector)item;
 
@@ -586,7 +606,10 @@ namespace ClientServerCommon
 
             // Done after the connect loop, so connectors that fail there without auto-reconnect
             // are dropped in the same tick.
-            WaitAuthingNetContextList.RemoveAll(p => p.NetContextStatus == NetContextStatus.WaitRemove);
+            lock (WaitAuthingNetContextList)
+            {
+                WaitAuthingNetContextList.RemoveAll(p => p.NetContextStatus == NetContextStatus.WaitRemove);
+            }
 
             foreach (var item in NetContextManager.NetContextMap)
             {
@@ -676,7 +699,10 @@ namespace ClientServerCommon
         {
             NetContext netContextBind = null;
 
-            WaitAuthingNetContextList.Remove(netContextNew);
+            lock (WaitAuthingNetContextList)
+            {
+                WaitAuthingNetContextList.Remove(netContextNew);
+            }
             if (NetContextManager.Bind(netContextNew, netContextNew.SocketInfo, false, isReconnect, out netContextBind))
             {
                 LogUtilServer.All.Info("RebindThenConnectCompleted. netContextNew = [" + netContextNew.Flag + "] ,netContextBind = [" + netContextBind.Flag + "] + isReconnect = " + isReconnect);
