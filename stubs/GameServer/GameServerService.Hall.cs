@@ -44,9 +44,25 @@ namespace GameServer
             Send(account.Context, position);
         }
 
+        /// <summary>
+        /// The seat of the game the account sits at; not in use when it sits at none.
+        /// </summary>
         protected virtual AccountPosition CurPosition(Account account)
         {
-            return new AccountPosition();
+            ServerGame game = FindGame(account);
+            AccountPosition position = new AccountPosition();
+            position.roomServerId = ConstantUtil.IntInvalid;
+            position.tableIndex = ConstantUtil.IntInvalid;
+            position.seatIndex = ConstantUtil.IntInvalid;
+            if (game != null)
+            {
+                position.inUse = true;
+                position.roomServerId = 1;
+                position.tableIndex = game.TableIndex;
+                position.seatIndex = game.SeatOf(account);
+                position.targetGameGuid = game.Guid;
+            }
+            return position;
         }
 
         protected virtual void OnTick(DateTime now)

@@ -35,7 +35,7 @@ namespace GameLogic
 		public int RoomId { get { return m_roomId; } }
 		public int TableIndex { get { return m_tableIndex; } }
 		public int PlayerCount { get { return m_playerCount; } }
-		private NetMessageCommon.PlayerAttributeKey m_playerAttributeKeyUseInGame;
+		private NetMessageCommon.PlayerAttributeKey m_playerAttributeKeyUseInGame = NetMessageCommon.PlayerAttributeKey.Gold;
 
 		public void SetPlayerCount(int playerCount)
 		{

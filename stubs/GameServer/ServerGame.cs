@@ -1,0 +1,288 @@
+// Stands in for one table of the game server: GameLogic's Game with the accounts in its seats (a
+// seat without an account is the stand-in opponent) and the plain flow the stand-in runs on it.
+using System;
+using System.Collections.Generic;
+using GameLogic;
+using LocalModels;
+using LocalModels.Bean;
+using NetMessageCommon;
+
+namespace GameServer
+{
+    public class ServerGame
+    {
+        public static readonly int HandCount = GameConstant.MAX_CARD_COUNT_IN_HAND;
+
+        public readonly Game Game = new Game();
+        public readonly Account[] Seats;
+        public readonly GameConfig_GameConfig Config;
+        public readonly string Guid = System.Guid.NewGuid().ToString();
+        public readonly int TableIndex;
+        public bool Started;
+        private readonly GameServerService m_service;
+
+        public ServerGame(GameServerService service, GameConfig_GameConfig config, int tableIndex, int inviteId)
+        {
+            m_service = service;
+            Config = config;
+            TableIndex = tableIndex;
+            Seats = new Account[Math.Max(2, config.PlayerCount)];
+            Game.SetPlayerCount(Seats.Length);
+            Game.Init(new ServerGameBridge(this), 1, tableIndex, config.Id, inviteId);
+            Game.QuitGameAllow = new GCQuitGameAllow();
+            Game.QuitGameAllow.allow = true;
+            foreach (Player player in Game.PlayerList)
+            {
+                player.EnableWinCheck = true;
+            }
+        }
+
+        public IEnumerable<int> HumanSeats()
+        {
+            for (int i = 0; i < Seats.Length; i++)
+            {
+                if (Seats[i] != null)
+                {
+                    yield return i;
+                }
+            }
+        }
+
+        public int SeatOf(Account account)
+        {
+            return Array.IndexOf(Seats, account);
+        }
+
+        public void SendTo(int seatIndex, object msg)
+        {
+            if (Seats[seatIndex] != null)
+            {
+                m_service.Send(Seats[seatIndex].Context, msg);
+            }
+        }
+
+        public void SendToAll(object msg)
+        {
+            foreach (int seat in HumanSeats())
+            {
+                SendTo(seat, msg);
+            }
+        }
+
+        /// <summary>
+        /// The deck of the 52 cards shuffled by GameLogic's transfer and dealer, sent face down,
+        /// then each seat's hand dealt from it.
+        /// </summary>
+        public void Start()
+        {
+            Started = true;
+            GameLogicUtil.SetCurServerGameConfigId(Game.GameConfigId);
+            Game.StartGame("all clients ready");
+            // The start and the deal go between the cache marks, as a reconnect's replay does:
+            // the first mark takes the client to the table.
+            SendToAll(CacheMark(true));
+            GCGameStart start = new GCGameStart();
+            start.gameType = (GameType)Config.GameType;
+            start.gameConfigId = Config.Id;
+            start.gameGuid = Guid;
+            SendToAll(start);
+            for (int i = 0; i < Seats.Length; i++)
+            {
+                Game.PlayerList[i].SetNickName(Seats[i] != null ? Seats[i].Info.nickName : "NPC" + i);
+            }
+
+            List<Card> cards = new List<Card>();
+            foreach (Card_Card row in LocalModelManager.Instance.GetCard_CardModelInstance().GetAllElements())
+            {
+                Card card = new Card();
+                card.TemplateId = row.Id;
+                cards.Add(card);
+            }
+            Game.CardTransfer.Init(cards);
+            Game.CardDealer.Init(Game);
+            GCGameDealerComplete dealer = new GCGameDealerComplete();
+            foreach (Card card in Game.CardDealer.CardList)
+            {
+                CommonCardInfo info = Game.ConvertCard2CommonCardInfo(card);
+                info.cardTemplateId = -1;
+                dealer.dealerCardList.Add(info);
+            }
+            SendToAll(dealer);
+            foreach (Player player in Game.PlayerList)
+            {
+                player.MoveCards(CardPositionType.Dealer, CardPositionType.InHand, HandCount);
+            }
+            SendToAll(CacheMark(false));
+            StartTurn(0);
+        }
+
+        public GCSyncCachedMessage CacheMark(bool flag)
+        {
+            GCSyncCachedMessage mark = new GCSyncCachedMessage();
+            mark.flag = flag;
+            mark.playerCount = Seats.Length;
+            return mark;
+        }
+
+        /// <summary>
+        /// The seat draws a card and gains a point of energy; a person is offered its hand to attack
+        /// or discard with, the stand-in opponent (or a seat on trust AI) acts at once.
+        /// </summary>
+        public void StartTurn(int seatIndex)
+        {
+            GameLogicUtil.SetCurServerGameConfigId(Game.GameConfigId);
+            Game.CurPlayerIndex = seatIndex;
+            if (seatIndex == 0)
+            {
+                GCRoundNumber round = new GCRoundNumber();
+                round.roundNumber = Game.RoundNumber;
+                SendToAll(round);
+            }
+            GCCurPlayer cur = new GCCurPlayer();
+            cur.curSeatIndex = seatIndex;
+            cur.turnNextPlayer = true;
+            SendToAll(cur);
+
+            Player player = Game.PlayerList[seatIndex];
+            if (Game.CardDealer.remainCount() == 0)
+            {
+                Game.RefillCardDealer();
+            }
+            if (Game.CardDealer.remainCount() == 0)
+            {
+                End(null, false);
+                return;
+            }
+            player.MoveCards(CardPositionType.Dealer, CardPositionType.InHand, 1);
+            if (player.Energy < GameConstant.MAX_PLAY_ENERGY_LIMIT)
+            {
+                player.ChangeEnergy(1, true);
+            }
+            player.CheckActiveCardsInHand();
+            if (Seats[seatIndex] == null || player.TrustAiRunning)
+            {
+                ActByAi(player);
+                return;
+            }
+            player.AllowActionsForSelectCards(CardPositionType.InHand, (int)(ActionType.Attack | ActionType.Discard));
+            player.ShowButton(ButtonType.ButtonTypeEndTurn, true);
+            player.StartMyTurnCountDownTimer();
+        }
+
+        /// <summary>
+        /// GameLogic's pickers choose: the costliest card it can attack with, else a card to discard
+        /// when the hand is over its limit, else it passes.
+        /// </summary>
+        public void ActByAi(Player player)
+        {
+            player.AllowActionsForSelectCards(CardPositionType.InHand, (int)ActionType.Attack);
+            if (player.CheckHasCardsMatchAllowActionsForSelectCards())
+            {
+                player.AtkBiggestSelectCardsAndActionMatchAllowActionsForSelectCards();
+                Act(player, player.RandomSelectCardsMatchAllowActionsForSelectCards[0].TransferId, ActionType.Attack);
+                return;
+            }
+            player.AllowActionsForSelectCards(CardPositionType.InHand, (int)ActionType.Discard);
+            if (player.CardsInHand.Count > HandCount && player.CheckHasCardsMatchAllowActionsForSelectCards())
+            {
+                player.RandomDecideSelectCardsAndActionMatchAllowActionsForSelectCards();
+                Act(player, player.RandomSelectCardsMatchAllowActionsForSelectCards[0].TransferId, ActionType.Discard);
+                return;
+            }
+            EndTurn(player);
+        }
+
+        /// <summary>
+        /// One card action of the seat whose turn it is; false when the card or action isn't offered.
+        /// </summary>
+        public bool Act(Player player, int cardTransferId, ActionType actionType)
+        {
+            Card card = player.CardsInHand.Find(p => p.TransferId == cardTransferId);
+            if (!player.IsMyTurn() || card == null || (actionType != ActionType.Attack && actionType != ActionType.Discard)
+                || (card.CanActionTypes & (int)actionType) == 0)
+            {
+                return false;
+            }
+            GameLogicUtil.SetCurServerGameConfigId(Game.GameConfigId);
+            player.AllowSelectCards = false;
+            player.ShowButton(ButtonType.ButtonTypeEndTurn, false);
+            if (actionType == ActionType.Discard)
+            {
+                player.MoveOneCard(CardPositionType.InHand, CardPositionType.Rubbish, card);
+            }
+            else
+            {
+                Attack(player, card);
+            }
+            if (player.IsWin())
+            {
+                End(player, false);
+                return true;
+            }
+            EndTurn(player);
+            return true;
+        }
+
+        /// <summary>
+        /// The attacker pays the card's cost and lays it down; the defender answers with the card
+        /// GameLogic's picker finds biggest. A higher ATK wins: the attacker's card becomes its
+        /// capture (while it has room) and the defence is discarded; otherwise the attack is
+        /// discarded and the defence goes back to hand.
+        /// </summary>
+        private void Attack(Player attacker, Card card)
+        {
+            attacker.ChangeEnergy(-card.Template.AttackCost, false);
+            attacker.MoveOneCard(CardPositionType.InHand, CardPositionType.BattleFieldAttacker, card);
+            Player defender = attacker.NextPlayer;
+            Card defence = null;
+            defender.AllowActionsForSelectCards(CardPositionType.InHand, (int)ActionType.OnlySelect);
+            if (defender.CheckHasCardsMatchAllowActionsForSelectCards())
+            {
+                defender.AtkBiggestSelectCardsAndActionMatchAllowActionsForSelectCards();
+                defence = defender.RandomSelectCardsMatchAllowActionsForSelectCards[0];
+                defender.MoveOneCard(CardPositionType.InHand, CardPositionType.BattleFieldOpponent, defence);
+            }
+            defender.AllowSelectCards = false;
+            if (defence == null || card.Template.ATK > defence.Template.ATK)
+            {
+                attacker.MoveOneCard(CardPositionType.BattleFieldAttacker,
+                    attacker.CardsCapture.Count < GameConstant.MAX_CARD_COUNT_IN_CAPTURE ? CardPositionType.Capture : CardPositionType.Rubbish, card);
+                if (defence != null)
+                {
+                    defender.MoveOneCard(CardPositionType.BattleFieldOpponent, CardPositionType.Rubbish, defence);
+                }
+            }
+            else
+            {
+                attacker.MoveOneCard(CardPositionType.BattleFieldAttacker, CardPositionType.Rubbish, card);
+                defender.MoveOneCard(CardPositionType.BattleFieldOpponent, CardPositionType.InHand, defence);
+            }
+        }
+
+        public void EndTurn(Player player)
+        {
+            if (Game.CurGameStatus != GameStatus.GS_Play || !player.IsMyTurn())
+            {
+                return;
+            }
+            player.AllowSelectCards = false;
+            player.StopCountdownTimer();
+            // A round ends when the turn comes back to the first seat.
+            if (player.NextPlayer.SeatIndex == 0)
+            {
+                Game.RoundNumber += 1;
+            }
+            StartTurn(player.NextPlayer.SeatIndex);
+        }
+
+        /// <summary>
+        /// Ends the game with that winner (null: a draw) and hands it to the service to settle.
+        /// </summary>
+        public void End(Player winner, bool abort)
+        {
+            Game.WinPlayer = winner;
+            Game.EndGame(winner == null, abort ? "quit" : "end");
+            m_service.SettleGame(this, abort);
+        }
+    }
+}

@@ -1,0 +1,128 @@
+// Stands in for the game server's side of GameLogicBridge: the rule code's ...S2C calls become the
+// GC messages the client mirrors, sent to the seat they name (a stand-in opponent has no client).
+// The turn's state machine calls (Start.., OpponentEnd..) stay the base class's no-ops: the
+// stand-in's own flow drives the turns.
+using System;
+using System.Collections.Generic;
+using GameLogic;
+using NetMessageCommon;
+
+namespace GameServer
+{
+    public class ServerGameBridge : GameLogicBridge
+    {
+        private readonly ServerGame m_game;
+
+        public ServerGameBridge(ServerGame game)
+        {
+            m_game = game;
+        }
+
+        public override void GetCardS2C(int seatIndex, List<Card> cards, int remainInDealer, CardPositionType positionFrom, CardPositionType positionTo)
+        {
+            foreach (int toSeat in m_game.HumanSeats())
+            {
+                GCMoveCards msg = new GCMoveCards();
+                msg.seatIndex = seatIndex;
+                msg.remainInDealer = remainInDealer;
+                msg.positionFrom = positionFrom;
+                msg.positionTo = positionTo;
+                foreach (Card card in cards)
+                {
+                    CommonCardInfo info = m_game.Game.ConvertCard2CommonCardInfo(card);
+                    // Another seat's hand and the deck stay face down.
+                    if (positionTo == CardPositionType.Dealer || (positionTo == CardPositionType.InHand && toSeat != seatIndex))
+                    {
+                        info.cardTemplateId = -1;
+                    }
+                    msg.cardInfoList.Add(info);
+                }
+                m_game.SendTo(toSeat, msg);
+            }
+        }
+
+        public override void GCSyncCardsInfoS2C(int seatIndex, CardPositionType cardPositionType, bool broadcast)
+        {
+            foreach (int toSeat in m_game.HumanSeats())
+            {
+                if (!broadcast && toSeat != seatIndex)
+                {
+                    continue;
+                }
+                GCSyncCardsInfo msg = new GCSyncCardsInfo();
+                msg.seatIndex = seatIndex;
+                msg.position = cardPositionType;
+                foreach (Card card in m_game.Game.PlayerList[seatIndex].GetCardsList(cardPositionType))
+                {
+                    CommonCardInfo info = m_game.Game.ConvertCard2CommonCardInfo(card);
+                    if (cardPositionType == CardPositionType.InHand && toSeat != seatIndex)
+                    {
+                        info.cardTemplateId = -1;
+                    }
+                    msg.cardList.Add(info);
+                }
+                m_game.SendTo(toSeat, msg);
+            }
+        }
+
+        public override void AllowActionsForSelectCardsS2C(int seatIndex, CardPositionType cardPositionType, int actionTypes, int campTypes, StrategyType strategyType, bool strategyTypeEnable, int atkMin, int atkMax, int allowClassType, int strategyCostMin, int strategyCostMax, int selectCardByCardActionTypes)
+        {
+            GCAllowActionsForSelectCards msg = new GCAllowActionsForSelectCards();
+            msg.cardPositionType = cardPositionType;
+            msg.actionTypes = actionTypes;
+            msg.campTypes = campTypes;
+            msg.strategyType = strategyType;
+            msg.strategyTypeEnable = strategyTypeEnable;
+            msg.ATK_min = atkMin;
+            msg.ATK_max = atkMax;
+            msg.classTypes = allowClassType;
+            msg.strategyCost_min = strategyCostMin;
+            msg.strategyCost_max = strategyCostMax;
+            msg.selectCardByCardActionTypes = selectCardByCardActionTypes;
+            m_game.Game.PlayerList[seatIndex].LastGCAllowActionsForSelectCards = msg;
+            // Only the seat whose turn it is picks by hand; a defence is picked for its seat.
+            if (seatIndex == m_game.Game.CurPlayerIndex)
+            {
+                m_game.SendTo(seatIndex, msg);
+            }
+        }
+
+        public override void GCShowButtonS2C(int seatIndex, ButtonType buttonType, bool show)
+        {
+            GCShowButton msg = new GCShowButton();
+            msg.type = buttonType;
+            msg.show = show;
+            m_game.SendTo(seatIndex, msg);
+        }
+
+        public override void GCEnergyChangeS2C(int seatIndex, long value, long changeValue, bool showEffect)
+        {
+            GCAttributeChange msg = new GCAttributeChange();
+            msg.seatIndex = seatIndex;
+            msg.key = PlayerAttributeKey.Energy;
+            msg.value = value;
+            msg.changeValue = changeValue;
+            msg.showEffect = showEffect;
+            m_game.SendToAll(msg);
+        }
+
+        public override void GCNickNameS2C(int seatIndex, string nickName)
+        {
+            GCNickName msg = new GCNickName();
+            msg.seatIndex = seatIndex;
+            msg.nickName = nickName;
+            m_game.SendToAll(msg);
+        }
+
+        public override void GCSyncCountdownTime(int seatIndex, CountdownTimer countdownTimer)
+        {
+            GCSyncCountdownTime msg = new GCSyncCountdownTime();
+            msg.seatIndex = seatIndex;
+            msg.timeSetting = countdownTimer.TimeSetting;
+            msg.remainTime = countdownTimer.RemainTime;
+            msg.isRunning = countdownTimer.IsRunning;
+            msg.playCounter = countdownTimer.PlayCounter;
+            m_game.SendToAll(msg);
+        }
+    }
+}
