@@ -184,6 +184,8 @@ namespace GameServer
             Send(context, reply);
             Log("token login " + msg.userName + " ok, reconnect = " + msg.isClientReconnect);
             SendLoginSyncs(account);
+            // A player back from a dropped connection is pointed at the seat it left.
+            SendCurPosition(account);
         }
 
         private void Attach(PlayerNetContext context, Account account)

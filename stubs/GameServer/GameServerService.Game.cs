@@ -243,8 +243,8 @@ namespace GameServer
                 end.boundsSum.Add(KeyValue(key, account.GetAttribute(key)));
                 end.gameResultInfo = result;
                 Send(account.Context, end);
+                // The position is left to the next room list: the reports still read our seat.
                 SyncAccount(account);
-                SendCurPosition(account);
             }
         }
 

@@ -106,5 +106,24 @@ namespace NetMessageCommon.Tests
             Assert.Equal(-10, end.bounds[0].value);
             m_client.LogOut();
         }
+
+        [Fact]
+        public void ReconnectMidGameRebuildsTheTableFromTheServersSnapshot()
+        {
+            string name = m_client.RegisterAndLogIn("back");
+            ServerGame game = StartPractice(name);
+            Account account = m_client.Server.FindAccount(name);
+            Game before = ClientGame;
+
+            account.Context.SocketInfo.SetFailed();
+            Assert.True(m_client.RunUntil(() => ClientGame != before && ClientGame.CurGameStatus == GameStatus.GS_Play && Self.AllowSelectCards, 1500));
+            Assert.Equal(1101, GameUtil.getGameDataModule().GameConfigId);
+            Assert.Equal(game.Game.RoundNumber, ClientGame.RoundNumber);
+            Assert.Equal(Templates(game.Game.PlayerList[0].CardsInHand), Templates(Self.CardsInHand));
+            Assert.Equal(game.Game.PlayerList[1].CardsInHand.Count, ClientGame.PlayerList[1].CardsInHand.Count);
+            Assert.Equal(game.Game.CardDealer.remainCount(), GameUtil.getGameDataModule().CardDealerCount);
+            QuitToHall(name);
+            m_client.LogOut();
+        }
     }
 }
