@@ -239,8 +239,15 @@ namespace GameServer
                 end.gameType = result.gameType;
                 end.gameConfigId = game.Config.Id;
                 end.gameResultStatus = result.gameResultPlayerInfos[seat].gameResultStatus;
-                end.bounds.Add(KeyValue(key, changes[seat]));
-                end.boundsSum.Add(KeyValue(key, account.GetAttribute(key)));
+                // The settle panel reads gold, diamond and score: the game's change, the same as
+                // the change summed (there are no other rewards here), and the totals after it.
+                foreach (PlayerAttributeKey shown in new[] { PlayerAttributeKey.Gold, PlayerAttributeKey.Diamond, PlayerAttributeKey.Score })
+                {
+                    long change = shown == key ? changes[seat] : 0;
+                    end.bounds.Add(KeyValue(shown, change));
+                    end.boundsSum.Add(KeyValue(shown, change));
+                    end.totalMaybe.Add(KeyValue(shown, account.GetAttribute(shown)));
+                }
                 end.gameResultInfo = result;
                 Send(account.Context, end);
                 // The position is left to the next room list: the reports still read our seat.

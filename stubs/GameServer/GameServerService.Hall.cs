@@ -51,9 +51,6 @@ namespace GameServer
         {
             ServerGame game = FindGame(account);
             AccountPosition position = new AccountPosition();
-            position.roomServerId = ConstantUtil.IntInvalid;
-            position.tableIndex = ConstantUtil.IntInvalid;
-            position.seatIndex = ConstantUtil.IntInvalid;
             if (game != null)
             {
                 position.inUse = true;

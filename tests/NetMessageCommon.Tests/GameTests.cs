@@ -125,5 +125,61 @@ namespace NetMessageCommon.Tests
             QuitToHall(name);
             m_client.LogOut();
         }
+
+        /// <summary>
+        /// Stacks the server's deal so that seat 0 holds captures of Shu and Wu and, beside the
+        /// card it keeps to play, a Wei king with three Wei cards.
+        /// </summary>
+        private static void StackWinningHand(ServerGame game, Card keep)
+        {
+            GameLogic.Player player = game.Game.PlayerList[0];
+            List<List<Card>> zones = new List<List<Card>> { game.Game.CardDealer.CardList, game.Game.PlayerList[1].CardsInHand, player.CardsInHand };
+            Card shu = zones[0].First(p => p.Template.Camp == (int)CampType.Shu);
+            Card wu = zones[0].First(p => p.Template.Camp == (int)CampType.Wu);
+            Card king = zones.SelectMany(p => p).First(p => p.Template.Camp == (int)CampType.Wei && p.Template.Class == (int)ClassType.King && p != keep);
+            List<Card> wei = zones.SelectMany(p => p).Where(p => p.Template.Camp == (int)CampType.Wei && p != king && p != keep).Take(3).ToList();
+            List<Card> moved = new List<Card> { shu, wu, king }.Concat(wei).ToList();
+            List<Card> returned = player.CardsInHand.Where(p => p != keep && !moved.Contains(p)).ToList();
+            foreach (List<Card> zone in zones)
+            {
+                zone.RemoveAll(p => moved.Contains(p) || returned.Contains(p));
+            }
+            zones[0].AddRange(returned);
+            player.CardsCapture.AddRange(new[] { shu, wu });
+            player.CardsInHand.AddRange(new[] { king }.Concat(wei));
+        }
+
+        [Fact]
+        public void WinningPlayEndsTheGameThroughTheReportsBackToTheHall()
+        {
+            string name = m_client.RegisterAndLogIn("win");
+            Account account = m_client.Server.FindAccount(name);
+            account.SetAttribute(PlayerAttributeKey.Gold, 100);
+            ServerGame game = StartPractice(name);
+            Card keep = Self.CardsInHand[0];
+            StackWinningHand(game, game.Game.PlayerList[0].CardsInHand.First(p => p.TransferId == keep.TransferId));
+
+            GameUtil.SelectOneCard2Server(keep.TransferId, ActionType.Discard);
+            Assert.True(m_client.RunUntil(() => ClientGame.CurGameStatus == GameStatus.GS_End && ClientFixture.Active("ReportPanel(Clone)"), 1500));
+            Assert.Equal(110, account.GetAttribute(PlayerAttributeKey.Gold));
+            WCGameEnd end = Singleton<DataModuleManager>.getSingleton().getDataModule<SettlementDataModule>(DataModuleName.SettlementDataModule).MsgGameEnd;
+            Assert.Equal(0, end.winnerSeatIndex);
+            Assert.Equal(GameResultStatus.GRS_Win, end.gameResultStatus);
+            // The reports one after another, each closed, until the hall is back.
+            List<string> seen = new List<string>();
+            for (int i = 0; i < 10 && !m_client.InHall(name); i++)
+            {
+                string panel = new[] { "GuessRewardsPanel(Clone)", "SettlePanel(Clone)", "StreakWinReportPanel(Clone)", "ReportPanel(Clone)" }.FirstOrDefault(ClientFixture.Active);
+                if (panel != null)
+                {
+                    seen.Add(panel);
+                    m_client.Do("click " + (panel == "SettlePanel(Clone)" ? "PG_ReturnButton" : "PG_CloseButton"));
+                }
+                m_client.RunUntil(() => m_client.InHall(name), 100);
+            }
+            Assert.True(m_client.InHall(name));
+            Assert.Equal(new[] { "ReportPanel(Clone)", "SettlePanel(Clone)" }, seen);
+            m_client.LogOut();
+        }
     }
 }
