@@ -1,0 +1,185 @@
+using System.Collections.Generic;
+using System.Linq;
+using GameLogic;
+using GameServer;
+using Xunit;
+
+namespace NetMessageCommon.Tests
+{
+    [Collection("Client")]
+    public class GameTests
+    {
+        private readonly ClientFixture m_client;
+
+        public GameTests(ClientFixture client)
+        {
+            m_client = client;
+            Assert.True(m_client.RunUntil(() => Singleton<FiveGameApp>.getSingleton().ClientInitCompleted && ClientFixture.Active("PG_ButtonLogin"), 1200));
+        }
+
+        private static Game ClientGame
+        {
+            get { return GameUtil.getGameDataModule().Game; }
+        }
+
+        private static GameLogic.Player Self
+        {
+            get { return GameUtil.getGameDataModule().getSelf(); }
+        }
+
+        private static int[] Templates(List<Card> cards)
+        {
+            return cards.Select(p => p.TemplateId).ToArray();
+        }
+
+        /// <summary>Practice from the hall: matched, seated at the table, dealt, and our turn offered.</summary>
+        private ServerGame StartPractice(string name)
+        {
+            Assert.True(m_client.RunUntil(() => GameUtil.getHallDataModule().GameConfigRunTimeInfos.Count > 0));
+            m_client.Do("click PG_MainBtn_Practice");
+            Account account = m_client.Server.FindAccount(name);
+            Assert.True(m_client.RunUntil(() => m_client.Server.FindGame(account) != null && m_client.Server.FindGame(account).Started
+                && ClientGame != null && ClientGame.CurGameStatus == GameStatus.GS_Play && Self.AllowSelectCards, 1500));
+            return m_client.Server.FindGame(account);
+        }
+
+        /// <summary>Quits by the in-battle settings and waits for the game's end to bring the hall back.</summary>
+        private void QuitToHall(string name)
+        {
+            m_client.Do("click PG_SettingButton");
+            Assert.True(m_client.RunUntil(() => ClientFixture.Active("PG_QuitGameBtn")));
+            m_client.Do("click PG_QuitGameBtn");
+            Assert.True(m_client.RunUntil(() => ClientFixture.Active("PG_ButtonOk")));
+            m_client.Do("click PG_ButtonOk");
+            Assert.True(m_client.RunUntil(() => ClientGame.CurGameStatus == GameStatus.GS_End && m_client.InHall(name), 1500));
+        }
+
+        [Fact]
+        public void MatchedPracticeStartsAtTheTableAndTheClientMirrorsTheDeal()
+        {
+            string name = m_client.RegisterAndLogIn("game");
+            ServerGame game = StartPractice(name);
+
+            Assert.Equal(1101, GameUtil.getGameDataModule().GameConfigId);
+            Assert.Equal(0, Self.SeatIndex);
+            Assert.True(ClientFixture.Active("PG_EndTurnButtonMyTurnMyAction"));
+            Assert.Equal(Templates(game.Game.PlayerList[0].CardsInHand), Templates(Self.CardsInHand));
+            Assert.All(ClientGame.PlayerList[1].CardsInHand, p => Assert.Equal(-1, p.TemplateId));
+            Assert.Equal(game.Game.CardDealer.remainCount(), GameUtil.getGameDataModule().CardDealerCount);
+            QuitToHall(name);
+            m_client.LogOut();
+        }
+
+        [Fact]
+        public void DiscardIsAnsweredAndTheTurnComesBackMirrored()
+        {
+            string name = m_client.RegisterAndLogIn("disc");
+            ServerGame game = StartPractice(name);
+            Card card = Self.CardsInHand[0];
+
+            GameUtil.SelectOneCard2Server(card.TransferId, ActionType.Discard);
+            Assert.True(m_client.RunUntil(() => ClientGame.RoundNumber == 2 && Self.AllowSelectCards, 1500));
+            Assert.Equal(0, game.Game.CurPlayerIndex);
+            Assert.Contains(game.Game.CardsRubbish, p => p.TransferId == card.TransferId);
+            Assert.Contains(ClientGame.CardsRubbish, p => p.TransferId == card.TransferId);
+            Assert.DoesNotContain(Self.CardsInHand, p => p.TransferId == card.TransferId);
+            Assert.Equal(Templates(game.Game.PlayerList[0].CardsInHand), Templates(Self.CardsInHand));
+            QuitToHall(name);
+            m_client.LogOut();
+        }
+
+        [Fact]
+        public void QuittingEndsTheGameWithTheSettlementAppliedToTheAccount()
+        {
+            string name = m_client.RegisterAndLogIn("quit");
+            Account account = m_client.Server.FindAccount(name);
+            account.SetAttribute(PlayerAttributeKey.Gold, 100);
+            StartPractice(name);
+
+            QuitToHall(name);
+            Assert.True(m_client.RunUntil(() => GameUtil.getAccountDataModule().PlayerAttribute[PlayerAttributeKey.Gold] == 90));
+            Assert.Null(m_client.Server.FindGame(account));
+            Assert.Equal(90, account.GetAttribute(PlayerAttributeKey.Gold));
+            WCGameEnd end = Singleton<DataModuleManager>.getSingleton().getDataModule<SettlementDataModule>(DataModuleName.SettlementDataModule).MsgGameEnd;
+            Assert.Equal(1, end.winnerSeatIndex);
+            Assert.Equal(GameResultStatus.GRS_Lose, end.gameResultStatus);
+            Assert.Equal(-10, end.bounds[0].value);
+            m_client.LogOut();
+        }
+
+        [Fact]
+        public void ReconnectMidGameRebuildsTheTableFromTheServersSnapshot()
+        {
+            string name = m_client.RegisterAndLogIn("back");
+            ServerGame game = StartPractice(name);
+            Account account = m_client.Server.FindAccount(name);
+            Game before = ClientGame;
+
+            account.Context.SocketInfo.SetFailed();
+            Assert.True(m_client.RunUntil(() => ClientGame != before && ClientGame.CurGameStatus == GameStatus.GS_Play && Self.AllowSelectCards, 1500));
+            Assert.Equal(1101, GameUtil.getGameDataModule().GameConfigId);
+            Assert.Equal(game.Game.RoundNumber, ClientGame.RoundNumber);
+            Assert.Equal(Templates(game.Game.PlayerList[0].CardsInHand), Templates(Self.CardsInHand));
+            Assert.Equal(game.Game.PlayerList[1].CardsInHand.Count, ClientGame.PlayerList[1].CardsInHand.Count);
+            Assert.Equal(game.Game.CardDealer.remainCount(), GameUtil.getGameDataModule().CardDealerCount);
+            QuitToHall(name);
+            m_client.LogOut();
+        }
+
+        /// <summary>
+        /// Stacks the server's deal so that seat 0 holds captures of Shu and Wu and, beside the
+        /// card it keeps to play, a Wei king with three Wei cards.
+        /// </summary>
+        private static void StackWinningHand(ServerGame game, Card keep)
+        {
+            GameLogic.Player player = game.Game.PlayerList[0];
+            List<List<Card>> zones = new List<List<Card>> { game.Game.CardDealer.CardList, game.Game.PlayerList[1].CardsInHand, player.CardsInHand };
+            Card shu = zones[0].First(p => p.Template.Camp == (int)CampType.Shu);
+            Card wu = zones[0].First(p => p.Template.Camp == (int)CampType.Wu);
+            Card king = zones.SelectMany(p => p).First(p => p.Template.Camp == (int)CampType.Wei && p.Template.Class == (int)ClassType.King && p != keep);
+            List<Card> wei = zones.SelectMany(p => p).Where(p => p.Template.Camp == (int)CampType.Wei && p != king && p != keep).Take(3).ToList();
+            List<Card> moved = new List<Card> { shu, wu, king }.Concat(wei).ToList();
+            List<Card> returned = player.CardsInHand.Where(p => p != keep && !moved.Contains(p)).ToList();
+            foreach (List<Card> zone in zones)
+            {
+                zone.RemoveAll(p => moved.Contains(p) || returned.Contains(p));
+            }
+            zones[0].AddRange(returned);
+            player.CardsCapture.AddRange(new[] { shu, wu });
+            player.CardsInHand.AddRange(new[] { king }.Concat(wei));
+        }
+
+        [Fact]
+        public void WinningPlayEndsTheGameThroughTheReportsBackToTheHall()
+        {
+            string name = m_client.RegisterAndLogIn("win");
+            Account account = m_client.Server.FindAccount(name);
+            account.SetAttribute(PlayerAttributeKey.Gold, 100);
+            ServerGame game = StartPractice(name);
+            Card keep = Self.CardsInHand[0];
+            StackWinningHand(game, game.Game.PlayerList[0].CardsInHand.First(p => p.TransferId == keep.TransferId));
+
+            GameUtil.SelectOneCard2Server(keep.TransferId, ActionType.Discard);
+            Assert.True(m_client.RunUntil(() => ClientGame.CurGameStatus == GameStatus.GS_End && ClientFixture.Active("ReportPanel(Clone)"), 1500));
+            Assert.Equal(110, account.GetAttribute(PlayerAttributeKey.Gold));
+            WCGameEnd end = Singleton<DataModuleManager>.getSingleton().getDataModule<SettlementDataModule>(DataModuleName.SettlementDataModule).MsgGameEnd;
+            Assert.Equal(0, end.winnerSeatIndex);
+            Assert.Equal(GameResultStatus.GRS_Win, end.gameResultStatus);
+            // The reports one after another, each closed, until the hall is back.
+            List<string> seen = new List<string>();
+            for (int i = 0; i < 10 && !m_client.InHall(name); i++)
+            {
+                string panel = new[] { "GuessRewardsPanel(Clone)", "SettlePanel(Clone)", "StreakWinReportPanel(Clone)", "ReportPanel(Clone)" }.FirstOrDefault(ClientFixture.Active);
+                if (panel != null)
+                {
+                    seen.Add(panel);
+                    m_client.Do("click " + (panel == "SettlePanel(Clone)" ? "PG_ReturnButton" : "PG_CloseButton"));
+                }
+                m_client.RunUntil(() => m_client.InHall(name), 100);
+            }
+            Assert.True(m_client.InHall(name));
+            Assert.Equal(new[] { "ReportPanel(Clone)", "SettlePanel(Clone)" }, seen);
+            m_client.LogOut();
+        }
+    }
+}
