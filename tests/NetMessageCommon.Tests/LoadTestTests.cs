@@ -80,5 +80,35 @@ namespace NetMessageCommon.Tests
                 EndRun(units);
             }
         }
+
+        [Fact]
+        public void CompetitionRunOfTwoUnitsPlaysAndComesBackToMatching()
+        {
+            string first = ClientFixture.NewName("LT") + "x0";
+            List<LoadTestUnit> units = StartRun("Regist", 2, first);
+            try
+            {
+                Assert.True(RunUnits(units, () => units.All(u => m_client.Server.FindAccount(u.UserName) != null && !u.SocketClient.HasConnected()), 2000));
+            }
+            finally
+            {
+                EndRun(units);
+            }
+
+            units = StartRun("Competition", 2, first);
+            try
+            {
+                LoadTestActionManager manager = LoadTestController.Instance.LoadTestActionManager;
+                Assert.IsType<CompetitionLoadTestActionManager>(manager);
+                // Each unit plays a game, ends it, asks rankings and shop items, and matches again.
+                Assert.True(RunUnits(units, () => manager.GetByKey(LoadTestStep.MatchGame).ExecuteCount >= 4, 6000));
+                Assert.Equal(2, manager.GetByKey(LoadTestStep.RequestShopItems).ExecuteCount);
+                Assert.Equal(1, m_client.Server.FindAccount(units[1].UserName).GetAttribute(PlayerAttributeKey.EnergyCurrent));
+            }
+            finally
+            {
+                EndRun(units);
+            }
+        }
     }
 }
