@@ -75,7 +75,10 @@ namespace GameServer
                     {
                         Log("error: " + ex);
                     }
-                    socketInfo.CheckNetContextWaitSendMessage();
+                    lock (m_stateLock)
+                    {
+                        socketInfo.CheckNetContextWaitSendMessage();
+                    }
                     socketInfo.UnOccupied();
                 }
                 lock (m_stateLock)
@@ -170,9 +173,17 @@ namespace GameServer
 
         /// <summary>
         /// Serialises with the sender register of the channel whose family the message is, and
-        /// queues it on the session.
+        /// queues it on the session. Under the state lock, so any thread may push.
         /// </summary>
         public void Send(PlayerNetContext context, object msg)
+        {
+            lock (m_stateLock)
+            {
+                SendLocked(context, msg);
+            }
+        }
+
+        private void SendLocked(PlayerNetContext context, object msg)
         {
             if (context == null)
             {

@@ -18,6 +18,9 @@ namespace NetMessageCommon.Tests
 
         public ClientFixture()
         {
+            // The sockets' completions run on the thread pool; tests that wait on frames must not
+            // starve it.
+            ThreadPool.SetMinThreads(64, 64);
             int port = LoopbackServer.FreePort();
             int httpPort = LoopbackServer.FreePort();
             Server.Start(port);
@@ -41,7 +44,7 @@ namespace NetMessageCommon.Tests
         }
 
         /// <summary>Runs frames, giving the sockets real time, until the condition holds.</summary>
-        public bool RunUntil(Func<bool> condition, int maxFrames = 600)
+        public bool RunUntil(Func<bool> condition, int maxFrames = 2000)
         {
             for (int i = 0; i < maxFrames; i++)
             {

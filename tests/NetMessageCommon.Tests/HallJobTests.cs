@@ -141,8 +141,8 @@ namespace NetMessageCommon.Tests
             m_client.Do("click PG_Tab_Gold");
 
             Assert.True(m_client.RunUntil(() => GameUtil.getAccountDataModule().SortedAccountList.Count >= 7 && GameUtil.getAccountDataModule().GetRank(RankingKey.Gold) == 1));
+            Assert.True(m_client.RunUntil(() => Child("PG_ListContainer", 0, "PG_Value3").text == account.Info.nickName));
             Assert.Equal("1", Child("PG_ListContainer", 0, "PG_Value1").text);
-            Assert.Equal(account.Info.nickName, Child("PG_ListContainer", 0, "PG_Value3").text);
             Assert.Equal("1000000000", Child("PG_ListContainer", 0, "PG_Value4").text);
             m_client.Do("click PG_NextButton");
             Assert.True(m_client.RunUntil(() => Child("PG_ListContainer", 0, "PG_Value1").text == "7"));

@@ -103,7 +103,7 @@ namespace NetMessageCommon.Tests
                 // Each unit plays a game, ends it, asks rankings and shop items, and matches again.
                 Assert.True(RunUnits(units, () => manager.GetByKey(LoadTestStep.MatchGame).ExecuteCount >= 4, 6000));
                 Assert.Equal(2, manager.GetByKey(LoadTestStep.RequestShopItems).ExecuteCount);
-                Assert.Equal(1, m_client.Server.FindAccount(units[1].UserName).GetAttribute(PlayerAttributeKey.EnergyCurrent));
+                Assert.True(RunUnits(units, () => m_client.Server.FindAccount(units[1].UserName).GetAttribute(PlayerAttributeKey.EnergyCurrent) == 1, 2000));
             }
             finally
             {

@@ -682,12 +682,19 @@ namespace IOCP.Server
             //释放一个信号量
             _maxAcceptedClients.Release();
 
+            // The SocketInfo is told of the failure and lets go of the token before the token goes
+            // back to the pool: the next accept may take it at once, and the bytes it then receives
+            // belong to the new connection alone.
+            userToken.SocketInfoRef.SetFailed();
+            userToken.SocketInfoRef.SetAsyncUserToken(null);
+            lock (userToken.ReceiveBuffer)
+            {
+                userToken.ReceiveBuffer.Clear();
+            }
+
             // The token becomes available to the next accept or connect, and the semaphore release
             // just above lets a waiting StartAccept go on.
             m_userTokenPool.Push(userToken);
-
-            // SocketInfo is told of the failure last, after the token is already back in the pool.
-            userToken.SocketInfoRef.SetFailed();
         }
 
 
