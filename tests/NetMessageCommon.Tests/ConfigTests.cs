@@ -57,6 +57,7 @@ namespace NetMessageCommon.Tests
             finally
             {
                 GameConfig.Instance.loadGameConfig();
+                Directory.Delete(Path.GetDirectoryName(path), true);
             }
             Assert.StartsWith("http://127.0.0.1:", GameConfig.Instance.VersionListConfigUrl);
         }
