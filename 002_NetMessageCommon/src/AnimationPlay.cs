@@ -102,7 +102,7 @@ public class AnimationPlay : MonoBehaviour {
 				GameObject effectObject = (Instantiate(playInfo.Effect,transform.position,transform.rotation)) as GameObject;
 				if(effectObject!=null && playInfo.FollowPoint)
 				{
-					effectObject.transform.SetParent(playInfo.EffectPlayPoint);
+					effectObject.transform.SetParent(transform);
 				}
 			}
 		}

@@ -289,6 +289,8 @@ public class GameDataModule : DataModule
                     var gcSyncAllGameInfo = eventObject.m_eventData as GCSyncAllGameInfo;
                     m_gameConfigId = gcSyncAllGameInfo.gameConfigId;
                     setSelfSeatIndex(gcSyncAllGameInfo.selfSeatIndex);
+                    // A resync skips GC_GAME_SERVER_READY, so the guide triggers follow the snapshot's config.
+                    TriggerHandlerManager.getSingleton().TurnOnOffAll(GameUtil.GetGameConfigTemplate(m_gameConfigId).GameType == (int)NetMessageCommon.GameType.Guide);
                     // Resync replays the snapshot as ordinary events so the same handlers rebuild
                     // state; deal-end goes first so later handlers see the deal as complete.
                     SocketClient.DispatchEvent((int)EventId.GC_DEAL_END, gcSyncAllGameInfo.gcGameDealerComplete, SocketClient.SpecificEventSystem);

@@ -185,7 +185,10 @@ namespace GameServer
             Log("token login " + msg.userName + " ok, reconnect = " + msg.isClientReconnect);
             SendLoginSyncs(account);
             // A player back from a dropped connection is pointed at the seat it left.
-            SendCurPosition(account);
+            if (FindGame(account) != null)
+            {
+                SendCurPosition(account);
+            }
         }
 
         private void Attach(PlayerNetContext context, Account account)

@@ -31,9 +31,20 @@ namespace GameServer
             SendCurPosition(context.Account);
         }
 
+        /// <summary>
+        /// The players seated at a table of that config whose game hasn't begun.
+        /// </summary>
         protected virtual int CountMatching(int gameConfigId)
         {
-            return 0;
+            int count = 0;
+            foreach (ServerGame game in m_games.Values)
+            {
+                if (game.Config.Id == gameConfigId && !game.Started)
+                {
+                    count++;
+                }
+            }
+            return count;
         }
 
         public void SendCurPosition(Account account)

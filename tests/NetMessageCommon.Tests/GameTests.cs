@@ -32,6 +32,21 @@ namespace NetMessageCommon.Tests
             return cards.Select(p => p.TemplateId).ToArray();
         }
 
+        /// <summary>
+        /// A fresh account in the hall, as ClientFixture.RegisterAndLogIn, but logging in only once
+        /// the register connection has had its frames to close.
+        /// </summary>
+        private string RegisterAndLogIn(string prefix)
+        {
+            string name = ClientFixture.NewName(prefix);
+            m_client.Register(name, "pw");
+            Assert.True(m_client.RunUntil(() => m_client.Server.FindAccount(name) != null && ClientFixture.Active("PG_ButtonLogin")));
+            m_client.Do("frames 30");
+            m_client.LogIn(name, "pw");
+            Assert.True(m_client.RunUntil(() => m_client.InHall(name)));
+            return name;
+        }
+
         /// <summary>Practice from the hall: matched, seated at the table, dealt, and our turn offered.</summary>
         private ServerGame StartPractice(string name)
         {
@@ -57,7 +72,7 @@ namespace NetMessageCommon.Tests
         [Fact]
         public void MatchedPracticeStartsAtTheTableAndTheClientMirrorsTheDeal()
         {
-            string name = m_client.RegisterAndLogIn("game");
+            string name = RegisterAndLogIn("game");
             ServerGame game = StartPractice(name);
 
             Assert.Equal(1101, GameUtil.getGameDataModule().GameConfigId);
@@ -73,7 +88,7 @@ namespace NetMessageCommon.Tests
         [Fact]
         public void DiscardIsAnsweredAndTheTurnComesBackMirrored()
         {
-            string name = m_client.RegisterAndLogIn("disc");
+            string name = RegisterAndLogIn("disc");
             ServerGame game = StartPractice(name);
             Card card = Self.CardsInHand[0];
 
@@ -91,7 +106,7 @@ namespace NetMessageCommon.Tests
         [Fact]
         public void QuittingEndsTheGameWithTheSettlementAppliedToTheAccount()
         {
-            string name = m_client.RegisterAndLogIn("quit");
+            string name = RegisterAndLogIn("quit");
             Account account = m_client.Server.FindAccount(name);
             account.SetAttribute(PlayerAttributeKey.Gold, 100);
             StartPractice(name);
@@ -110,7 +125,7 @@ namespace NetMessageCommon.Tests
         [Fact]
         public void ReconnectMidGameRebuildsTheTableFromTheServersSnapshot()
         {
-            string name = m_client.RegisterAndLogIn("back");
+            string name = RegisterAndLogIn("back");
             ServerGame game = StartPractice(name);
             Account account = m_client.Server.FindAccount(name);
             Game before = ClientGame;
@@ -152,7 +167,7 @@ namespace NetMessageCommon.Tests
         [Fact]
         public void WinningPlayEndsTheGameThroughTheReportsBackToTheHall()
         {
-            string name = m_client.RegisterAndLogIn("win");
+            string name = RegisterAndLogIn("win");
             Account account = m_client.Server.FindAccount(name);
             account.SetAttribute(PlayerAttributeKey.Gold, 100);
             ServerGame game = StartPractice(name);
