@@ -56,6 +56,32 @@ public class RandomUtil
     }
 
     /// <summary>
+    /// One item drawn by weight; with no positive weight the first item (or default when empty).
+    /// </summary>
+    public static T RandomByWeight<T>(List<T> items, Func<T, int> weight)
+    {
+        int totalWeight = 0;
+        foreach (T item in items)
+        {
+            totalWeight += weight(item);
+        }
+        if (totalWeight <= 0)
+        {
+            return items.Count > 0 ? items[0] : default(T);
+        }
+        int hit = Random(0, totalWeight - 1);
+        foreach (T item in items)
+        {
+            if (hit < weight(item))
+            {
+                return item;
+            }
+            hit -= weight(item);
+        }
+        return default(T);
+    }
+
+    /// <summary>
     /// Appends all originalIds to resultIds in random order, leaving originalIds unchanged.
     /// </summary>
     public static void AddByRandomOrder(List<int> originalIds, List<int> resultIds)

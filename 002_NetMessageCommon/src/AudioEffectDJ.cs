@@ -86,25 +86,6 @@ public class AudioEffectDJ : MonoBehaviour
 
     private Sound_Sound PickFromGroup()
     {
-        List<Sound_Sound> group = m_musics.FindAll(p => p.Group == m_group);
-        int totalWeight = 0;
-        foreach (Sound_Sound sound in group)
-        {
-            totalWeight += sound.RandomWeight;
-        }
-        if (totalWeight <= 0)
-        {
-            return group.Count > 0 ? group[0] : null;
-        }
-        int hit = RandomUtil.Random(0, totalWeight - 1);
-        foreach (Sound_Sound sound in group)
-        {
-            if (hit < sound.RandomWeight)
-            {
-                return sound;
-            }
-            hit -= sound.RandomWeight;
-        }
-        return null;
+        return RandomUtil.RandomByWeight(m_musics.FindAll(p => p.Group == m_group), p => p.RandomWeight);
     }
 }

@@ -107,25 +107,6 @@ public class SceneEffect : MonoBehaviour
 
     private SceneEffect_SceneEffect PickFromGroup()
     {
-        List<SceneEffect_SceneEffect> group = m_sceneEffects.FindAll(p => p.Group == m_group);
-        int totalWeight = 0;
-        foreach (SceneEffect_SceneEffect sceneEffect in group)
-        {
-            totalWeight += sceneEffect.RandomWeight;
-        }
-        if (totalWeight <= 0)
-        {
-            return group.Count > 0 ? group[0] : null;
-        }
-        int hit = RandomUtil.Random(0, totalWeight - 1);
-        foreach (SceneEffect_SceneEffect sceneEffect in group)
-        {
-            if (hit < sceneEffect.RandomWeight)
-            {
-                return sceneEffect;
-            }
-            hit -= sceneEffect.RandomWeight;
-        }
-        return null;
+        return RandomUtil.RandomByWeight(m_sceneEffects.FindAll(p => p.Group == m_group), p => p.RandomWeight);
     }
 }
