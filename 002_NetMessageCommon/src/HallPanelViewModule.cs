@@ -108,6 +108,7 @@ public class HallPanelViewModule : ViewModule
                     GameUtil.DispatchEvent(EventID.ON_HALL_BUTTON_INVISIBLE, false);
                     GameUtil.DispatchEvent(EventID.ON_HALL_TOP_INVISIBLE, true);
                     ViewModuleManager.getSingleton().getViewModule<MatchGamePanelViewModule>(ViewModuleName.MatchGamePanelViewModule).ReprotMatchGame("success");     //上报服务器比赛开始
+                    ViewModuleManager.getSingleton().closeView(ViewModuleName.MatchGamePanelViewModule);
                 }
                 else
                 {	// 客户端首次看到的匹配界面之后,有个'点击继续'.

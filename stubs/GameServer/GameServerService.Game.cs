@@ -61,8 +61,9 @@ namespace GameServer
         }
 
         /// <summary>
-        /// Seats the player at a new table of that config (the other seats are stand-in opponents)
-        /// and points its position at the seat; a player already seated is pointed back at its seat.
+        /// Seats the player at a new table of that config, whose other seats the stand-in opponents
+        /// take once the config's delay has passed (the tick makes the match); a player whose match
+        /// is made is pointed back at its seat.
         /// </summary>
         private void OnMatchGame(PlayerNetContext context, CWMatchGame msg)
         {
@@ -84,9 +85,38 @@ namespace GameServer
             info.failReason = game != null ? "" : (config == null ? "MatchGameFailedNoGameConfig" : "MatchGameFailedNotEnoughGold");
             info.guid = game != null ? game.Guid : "";
             Send(context, info);
-            if (game != null)
+            if (game != null && game.Matched)
             {
                 SendCurPosition(account);
+            }
+            else if (game != null)
+            {
+                SendMatchProgressing(game, 1);
+            }
+        }
+
+        /// <summary>
+        /// The stand-in opponents have joined: each person at the table is told and pointed at its seat.
+        /// </summary>
+        private void MakeMatch(ServerGame game)
+        {
+            game.Matched = true;
+            SendMatchProgressing(game, game.Seats.Length);
+            foreach (int seat in game.HumanSeats())
+            {
+                SendCurPosition(game.Seats[seat]);
+            }
+        }
+
+        private void SendMatchProgressing(ServerGame game, int signedUpPlayerCount)
+        {
+            foreach (int seat in game.HumanSeats())
+            {
+                WCMatchGameProgressing progressing = new WCMatchGameProgressing();
+                progressing.userId = game.Seats[seat].UserId;
+                progressing.gameConfigId = game.Config.Id;
+                progressing.signedUpPlayerCount = signedUpPlayerCount;
+                Send(game.Seats[seat].Context, progressing);
             }
         }
 
@@ -95,10 +125,10 @@ namespace GameServer
             ServerGame game = FindGame(context.Account);
             WCCancelMatchGame reply = new WCCancelMatchGame();
             reply.userId = context.Account.UserId;
-            // A table whose game has begun can't be left by cancelling.
-            reply.cancelled = game == null || !game.Started;
+            // A table whose match is made can't be left by cancelling.
+            reply.cancelled = game == null || !game.Matched;
             reply.failReason = reply.cancelled ? "" : "CancelMatchGameFailedGameStarted";
-            if (game != null && !game.Started)
+            if (game != null && !game.Matched)
             {
                 reply.gameConfigId = game.Config.Id;
                 m_games.Remove(context.Account.UserId);
@@ -119,7 +149,7 @@ namespace GameServer
         private void OnEnterRoom(PlayerNetContext context, CGEnterRoom msg)
         {
             ServerGame game = FindGame(context.Account);
-            if (game == null)
+            if (game == null || !game.Matched)
             {
                 SendCurPosition(context.Account);
                 return;
@@ -140,6 +170,12 @@ namespace GameServer
 
         private void SetTrustAi(ServerGame game, Player player, bool trust)
         {
+            // The countdown stops before the trust goes out: the client reads a countdown with time
+            // left as its seat given back.
+            if (trust && player.IsMyTurn())
+            {
+                player.StopCountdownTimer();
+            }
             player.SetTrustAiRunning(trust);
             GCTrustAi msg = new GCTrustAi();
             msg.seatIndex = player.SeatIndex;
@@ -147,7 +183,6 @@ namespace GameServer
             game.SendToAll(msg);
             if (trust && player.IsMyTurn())
             {
-                player.StopCountdownTimer();
                 game.ActByAi(player);
             }
         }
@@ -162,10 +197,15 @@ namespace GameServer
             {
                 if (player.SeatIndex == msg.seatIndex && player.CountdownTimer.PlayCounter == msg.playCounter && player.IsMyTurn())
                 {
-                    player.TimeoutCount += 1;
-                    SetTrustAi(game, player, true);
+                    TimeOut(game, player);
                 }
             });
+        }
+
+        private void TimeOut(ServerGame game, Player player)
+        {
+            player.TimeoutCount += 1;
+            SetTrustAi(game, player, true);
         }
 
         /// <summary>

@@ -1,5 +1,6 @@
 // Stands in for the game's hall (world) server: the room list and the player's position.
 using System;
+using System.Collections.Generic;
 using LocalModels;
 using LocalModels.Bean;
 using NetMessageCommon;
@@ -32,14 +33,14 @@ namespace GameServer
         }
 
         /// <summary>
-        /// The players seated at a table of that config whose game hasn't begun.
+        /// The players waiting at a table of that config for their match.
         /// </summary>
         protected virtual int CountMatching(int gameConfigId)
         {
             int count = 0;
             foreach (ServerGame game in m_games.Values)
             {
-                if (game.Config.Id == gameConfigId && !game.Started)
+                if (game.Config.Id == gameConfigId && !game.Matched)
                 {
                     count++;
                 }
@@ -62,7 +63,7 @@ namespace GameServer
         {
             ServerGame game = FindGame(account);
             AccountPosition position = new AccountPosition();
-            if (game != null)
+            if (game != null && game.Matched)
             {
                 position.inUse = true;
                 position.roomServerId = 1;
@@ -73,8 +74,42 @@ namespace GameServer
             return position;
         }
 
+        /// <summary>
+        /// On each table the match is made once the stand-in opponents' delay has passed, the AI
+        /// whose pause has passed takes its seat's turn, and a person whose countdown has run out
+        /// on the server is timed out as its own timeout would.
+        /// </summary>
         protected virtual void OnTick(DateTime now)
         {
+            foreach (ServerGame game in new HashSet<ServerGame>(m_games.Values))
+            {
+                if (!game.Matched && now >= game.NpcJoinsAt)
+                {
+                    MakeMatch(game);
+                }
+                if (game.Game.CurGameStatus != GameStatus.GS_Play)
+                {
+                    continue;
+                }
+                GameLogic.Player player = game.Game.PlayerList[game.Game.CurPlayerIndex];
+                player.CountdownTimer.Update(0);
+                try
+                {
+                    if (now >= game.AiActsAt)
+                    {
+                        game.AiActsAt = DateTime.MaxValue;
+                        game.ActByAi(player);
+                    }
+                    else if (player.CountdownTimer.IsRunning && player.CountdownTimer.RemainTimeOnServer <= 0)
+                    {
+                        TimeOut(game, player);
+                    }
+                }
+                catch (Exception ex)
+                {
+                    Log("error: " + ex);
+                }
+            }
         }
     }
 }

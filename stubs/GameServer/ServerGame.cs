@@ -18,7 +18,12 @@ namespace GameServer
         public readonly GameConfig_GameConfig Config;
         public readonly string Guid = System.Guid.NewGuid().ToString();
         public readonly int TableIndex;
+        /// <summary>When the stand-in opponents take the empty seats and the match is made.</summary>
+        public readonly DateTime NpcJoinsAt;
+        public bool Matched;
         public bool Started;
+        /// <summary>When the seat whose turn it is acts by AI; MaxValue while a person has the turn.</summary>
+        public DateTime AiActsAt = DateTime.MaxValue;
         private readonly GameServerService m_service;
 
         public ServerGame(GameServerService service, GameConfig_GameConfig config, int tableIndex, int inviteId)
@@ -27,6 +32,7 @@ namespace GameServer
             Config = config;
             TableIndex = tableIndex;
             Seats = new Account[Math.Max(2, config.PlayerCount)];
+            NpcJoinsAt = DateTime.Now.AddSeconds(config.DelayTimeForAutoMatchNpc + RandomUtil.Random(0, 100) / 100.0 * config.DelayTimeForAutoMatchNpcRandomOffset);
             Game.SetPlayerCount(Seats.Length);
             Game.Init(new ServerGameBridge(this), 1, tableIndex, config.Id, inviteId);
             Game.QuitGameAllow = new GCQuitGameAllow();
@@ -78,6 +84,10 @@ namespace GameServer
             Started = true;
             GameLogicUtil.SetCurServerGameConfigId(Game.GameConfigId);
             Game.StartGame("all clients ready");
+            foreach (int seat in HumanSeats())
+            {
+                Game.SetOnline(seat, true);
+            }
             // The start and the deal go between the cache marks, as a reconnect's replay does:
             // the first mark takes the client to the table.
             SendToAll(CacheMark(true));
@@ -126,7 +136,7 @@ namespace GameServer
 
         /// <summary>
         /// The seat draws a card and gains a point of energy; a person is offered its hand to attack
-        /// or discard with, the stand-in opponent (or a seat on trust AI) acts at once.
+        /// or discard with, the stand-in opponent (or a seat on trust AI) acts after a pause.
         /// </summary>
         public void StartTurn(int seatIndex)
         {
@@ -142,6 +152,14 @@ namespace GameServer
             cur.curSeatIndex = seatIndex;
             cur.turnNextPlayer = true;
             SendToAll(cur);
+            foreach (int seat in HumanSeats())
+            {
+                if (seat != seatIndex)
+                {
+                    // A seat waiting for its turn has no end turn to offer.
+                    Game.PlayerList[seat].ShowButton(ButtonType.ButtonTypeEndTurn, false);
+                }
+            }
 
             Player player = Game.PlayerList[seatIndex];
             if (Game.CardDealer.remainCount() == 0)
@@ -161,7 +179,8 @@ namespace GameServer
             player.CheckActiveCardsInHand();
             if (Seats[seatIndex] == null || player.TrustAiRunning)
             {
-                ActByAi(player);
+                // The service's tick lets the AI act once the config's pause has passed.
+                AiActsAt = DateTime.Now.AddSeconds(Config.PauseAiTimeBeginTurn);
                 return;
             }
             player.AllowActionsForSelectCards(CardPositionType.InHand, (int)(ActionType.Attack | ActionType.Discard));
@@ -224,8 +243,8 @@ namespace GameServer
         }
 
         /// <summary>
-        /// The attacker pays the card's cost and lays it down; the defender answers with the card
-        /// GameLogic's picker finds biggest. A higher ATK wins: the attacker's card becomes its
+        /// The attacker pays the card's cost and lays it down face down; the defender answers with
+        /// the card GameLogic's picker finds biggest, and the attack is revealed. A higher ATK wins: the attacker's card becomes its
         /// capture (while it has room) and the defence is discarded; otherwise the attack is
         /// discarded and the defence goes back to hand.
         /// </summary>
@@ -233,6 +252,7 @@ namespace GameServer
         {
             attacker.ChangeEnergy(-card.Template.AttackCost, false);
             attacker.MoveOneCard(CardPositionType.InHand, CardPositionType.BattleFieldAttacker, card);
+            attacker.NormalAttackStart(card);
             Player defender = attacker.NextPlayer;
             Card defence = null;
             defender.AllowActionsForSelectCards(CardPositionType.InHand, (int)ActionType.OnlySelect);
@@ -243,7 +263,12 @@ namespace GameServer
                 defender.MoveOneCard(CardPositionType.InHand, CardPositionType.BattleFieldOpponent, defence);
             }
             defender.AllowSelectCards = false;
-            if (defence == null || card.Template.ATK > defence.Template.ATK)
+            bool won = defence == null || card.Template.ATK > defence.Template.ATK;
+            // No card uses a passive skill here; the card captured is named before the reveal,
+            // which the client plays as the battle when there is a defence.
+            attacker.AttackSkillCardId(null, won && attacker.CardsCapture.Count < GameConstant.MAX_CARD_COUNT_IN_CAPTURE ? card : null);
+            attacker.NormalAttackEnd(defence != null);
+            if (won)
             {
                 attacker.MoveOneCard(CardPositionType.BattleFieldAttacker,
                     attacker.CardsCapture.Count < GameConstant.MAX_CARD_COUNT_IN_CAPTURE ? CardPositionType.Capture : CardPositionType.Rubbish, card);
@@ -266,7 +291,10 @@ namespace GameServer
                 return;
             }
             player.AllowSelectCards = false;
-            player.StopCountdownTimer();
+            if (player.CountdownTimer.IsRunning)
+            {
+                player.StopCountdownTimer();
+            }
             // A round ends when the turn comes back to the first seat.
             if (player.NextPlayer.SeatIndex == 0)
             {

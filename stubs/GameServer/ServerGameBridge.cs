@@ -114,6 +114,30 @@ namespace GameServer
             m_game.SendToAll(msg);
         }
 
+        public override void NormalAttackStart(int seatIndex, int cardTransferId)
+        {
+            GCNormalAttackStart msg = new GCNormalAttackStart();
+            msg.seatIndex = seatIndex;
+            msg.cardTransferId = cardTransferId;
+            m_game.SendToAll(msg);
+        }
+
+        public override void NormalAttackEnd(int seatIndex, bool hasCompleted)
+        {
+            GCNormalAttackEnd msg = new GCNormalAttackEnd();
+            msg.seatIndex = seatIndex;
+            msg.hasCompleted = hasCompleted;
+            m_game.SendToAll(msg);
+        }
+
+        public override void GCAttackSkillCardIdS2C(Card card, Card captureCard)
+        {
+            GCAttackSkillId msg = new GCAttackSkillId();
+            msg.cardTransferId = card != null ? card.TransferId : -1;
+            msg.captureCardTransferId = captureCard != null ? captureCard.TransferId : -1;
+            m_game.SendToAll(msg);
+        }
+
         public override void GCSyncCountdownTime(int seatIndex, CountdownTimer countdownTimer)
         {
             GCSyncCountdownTime msg = new GCSyncCountdownTime();

@@ -34,13 +34,15 @@ namespace NetMessageCommon.Tests
 
         /// <summary>
         /// A fresh account in the hall, as ClientFixture.RegisterAndLogIn, but logging in only once
-        /// the register connection has had its frames to close.
+        /// the register connection has had its frames to close, and past the newcomer's guide,
+        /// which would take the hall over while a match waits.
         /// </summary>
         private string RegisterAndLogIn(string prefix)
         {
             string name = ClientFixture.NewName(prefix);
             m_client.Register(name, "pw");
             Assert.True(m_client.RunUntil(() => m_client.Server.FindAccount(name) != null && ClientFixture.Active("PG_ButtonLogin")));
+            m_client.Server.FindAccount(name).Info.actionRecordKeyValues.Find(p => p.key == ActionRecordKey.FinishUnlockMainMenuStage).value = 1;
             m_client.Do("frames 30");
             m_client.LogIn(name, "pw");
             Assert.True(m_client.RunUntil(() => m_client.InHall(name)));
@@ -54,7 +56,7 @@ namespace NetMessageCommon.Tests
             m_client.Do("click PG_MainBtn_Practice");
             Account account = m_client.Server.FindAccount(name);
             Assert.True(m_client.RunUntil(() => m_client.Server.FindGame(account) != null && m_client.Server.FindGame(account).Started
-                && ClientGame != null && ClientGame.CurGameStatus == GameStatus.GS_Play && Self.AllowSelectCards, 1500));
+                && ClientGame != null && ClientGame.CurGameStatus == GameStatus.GS_Play && Self.AllowSelectCards, 3000));
             return m_client.Server.FindGame(account);
         }
 
@@ -77,11 +79,30 @@ namespace NetMessageCommon.Tests
 
             Assert.Equal(1101, GameUtil.getGameDataModule().GameConfigId);
             Assert.Equal(0, Self.SeatIndex);
+            Assert.False(ClientFixture.Active("MatchGamePanel(Clone)"));
             Assert.True(ClientFixture.Active("PG_EndTurnButtonMyTurnMyAction"));
             Assert.Equal(Templates(game.Game.PlayerList[0].CardsInHand), Templates(Self.CardsInHand));
             Assert.All(ClientGame.PlayerList[1].CardsInHand, p => Assert.Equal(-1, p.TemplateId));
             Assert.Equal(game.Game.CardDealer.remainCount(), GameUtil.getGameDataModule().CardDealerCount);
             QuitToHall(name);
+            m_client.LogOut();
+        }
+
+        [Fact]
+        public void MatchCancelledWhileWaitingLeavesNoTableAndTheHallOpen()
+        {
+            string name = RegisterAndLogIn("cancel");
+            Account account = m_client.Server.FindAccount(name);
+            Assert.True(m_client.RunUntil(() => GameUtil.getHallDataModule().GameConfigRunTimeInfos.Count > 0));
+            m_client.Do("click PG_MainBtn_Practice");
+            Assert.True(m_client.RunUntil(() => ClientFixture.Active("PG_CancelButton") && m_client.Server.FindGame(account) != null));
+
+            m_client.Do("click PG_CancelButton");
+            Assert.True(m_client.RunUntil(() => !ClientFixture.Active("MatchGamePanel(Clone)")));
+            Assert.Null(m_client.Server.FindGame(account));
+            m_client.Do("frames 200");
+            Assert.True(m_client.InHall(name));
+            Assert.False(GameUtil.getAccountDataModule().TargetPosition.inUse);
             m_client.LogOut();
         }
 
@@ -99,6 +120,62 @@ namespace NetMessageCommon.Tests
             Assert.Contains(ClientGame.CardsRubbish, p => p.TransferId == card.TransferId);
             Assert.DoesNotContain(Self.CardsInHand, p => p.TransferId == card.TransferId);
             Assert.Equal(Templates(game.Game.PlayerList[0].CardsInHand), Templates(Self.CardsInHand));
+            QuitToHall(name);
+            m_client.LogOut();
+        }
+
+        [Fact]
+        public void AttackIsRevealedOnTheTableAndItsCardsLandWhereTheServerPutThem()
+        {
+            string name = RegisterAndLogIn("atk");
+            ServerGame game = StartPractice(name);
+            Card card = Self.CardsInHand.First(p => (p.CanActionTypes & (int)ActionType.Attack) != 0);
+            NormalAttackResultInfo battle = GameUtil.GetGameTableInScene().NormalAttackResultInfo;
+
+            GameUtil.SelectOneCard2Server(card.TransferId, ActionType.Attack);
+            // The battle's animation holds the dispatch until it ends; the next turn comes after it.
+            Assert.True(m_client.RunUntil(() => ClientGame.RoundNumber == 2 && Self.AllowSelectCards, 1500));
+            Assert.NotSame(battle, GameUtil.GetGameTableInScene().NormalAttackResultInfo);
+            Assert.DoesNotContain(Self.CardsInHand, p => p.TransferId == card.TransferId);
+            Assert.Equal(game.Game.CardsRubbish.Select(p => p.TransferId).OrderBy(p => p), ClientGame.CardsRubbish.Select(p => p.TransferId).OrderBy(p => p));
+            Assert.Equal(game.Game.PlayerList[0].CardsCapture.Select(p => p.TransferId), Self.CardsCapture.Select(p => p.TransferId));
+            Assert.Empty(ClientGame.AttackerCard);
+            Assert.False(GameUtil.getGameDataModule().HideCardFaceWhenNormalAttack);
+            QuitToHall(name);
+            m_client.LogOut();
+        }
+
+        [Fact]
+        public void TrustedSeatIsPlayedByTheAiUntilTheTrustIsCancelled()
+        {
+            string name = RegisterAndLogIn("trust");
+            ServerGame game = StartPractice(name);
+
+            m_client.Do("click PG_SettingButton");
+            Assert.True(m_client.RunUntil(() => ClientFixture.Active("PG_TrustBtn")));
+            m_client.Do("click PG_TrustBtn");
+            // The AI plays this turn and, the seat still trusted, the next one.
+            Assert.True(m_client.RunUntil(() => game.Game.RoundNumber >= 3, 1500));
+            Assert.True(m_client.RunUntil(() => Self.TrustAiRunning && ClientFixture.Active("PG_TrustCancelButton"), 3000));
+            m_client.Do("click PG_TrustCancelButton");
+            Assert.True(m_client.RunUntil(() => !Self.TrustAiRunning && Self.AllowSelectCards && ClientFixture.Active("PG_EndTurnButtonMyTurnMyAction"), 3000));
+            Assert.False(game.Game.PlayerList[0].TrustAiRunning);
+            QuitToHall(name);
+            m_client.LogOut();
+        }
+
+        [Fact]
+        public void QuickChatLineIsShownAtTheSendersHead()
+        {
+            string name = RegisterAndLogIn("chat");
+            StartPractice(name);
+            Assert.False(ClientFixture.Active("PlayerHeadPanel00(Clone)/PG_QuickChatShortBack"));
+
+            m_client.Do("click PlayerHeadPanel00(Clone)/PG_ShowQuickChat");
+            Assert.True(m_client.RunUntil(() => ClientFixture.Active("PG_ChatTextGroup/QuickChatMsg(Clone)")));
+            m_client.Do("click PG_ChatTextGroup/QuickChatMsg(Clone)");
+            Assert.True(m_client.RunUntil(() => ClientFixture.Active("PlayerHeadPanel00(Clone)/PG_QuickChatShortBack")));
+            Assert.False(ClientFixture.Active("PlayerHeadPanel01(Clone)/PG_QuickChatShortBack"));
             QuitToHall(name);
             m_client.LogOut();
         }
