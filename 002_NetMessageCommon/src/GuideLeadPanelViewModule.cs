@@ -221,10 +221,10 @@ class GuideLeadPanelViewModule : ViewModule
     }
     private void SendMatchGame(int gameConfigId)
     {
-        GameUtil.getHallDataModule().SendMatchGame(gameConfigId, ConstantUtil.IntInvalid);
         // The selected id is stored on the hall module as well as here, so the game UI sees which
-        // config was matched.
+        // config was matched; the match panel opened by the send reads it.
         GameUtil.getHallDataModule().CurSelectedGameConfigId = gameConfigId;
+        GameUtil.getHallDataModule().SendMatchGame(gameConfigId, ConstantUtil.IntInvalid);
         GameUtil.DispatchEvent(EventIdEnum.Game_SwitchToGameUI, true);
     }
 }

@@ -137,9 +137,20 @@ namespace GameServer
             SendCurPosition(context.Account);
         }
 
+        /// <summary>
+        /// The arena of that config is given up: its info goes back marked aborted (the stand-in
+        /// keeps no arena records, so it has no wins or losses).
+        /// </summary>
         private void OnAbortArenaInfo(PlayerNetContext context, CWAbortArenaInfo msg)
         {
-            Send(context, new WCArenaInfo());
+            ArenaInfo arena = new ArenaInfo();
+            arena.UserId = context.Account.UserId;
+            arena.GameConfigId = msg.gameConfigId;
+            arena.StartTime = TimeUtil.DateTimeToString(DateTime.Now);
+            arena.ArenaStatus = ArenaStatus.Abort;
+            WCArenaInfo reply = new WCArenaInfo();
+            reply.arenaInfo.Add(arena);
+            Send(context, reply);
         }
 
         /// <summary>

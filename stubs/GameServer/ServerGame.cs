@@ -35,6 +35,7 @@ namespace GameServer
             NpcJoinsAt = DateTime.Now.AddSeconds(config.DelayTimeForAutoMatchNpc + RandomUtil.Random(0, 100) / 100.0 * config.DelayTimeForAutoMatchNpcRandomOffset);
             Game.SetPlayerCount(Seats.Length);
             Game.Init(new ServerGameBridge(this), 1, tableIndex, config.Id, inviteId);
+            Game.GuideOnOff = config.GameType == (int)GameType.Guide;
             Game.QuitGameAllow = new GCQuitGameAllow();
             Game.QuitGameAllow.allow = true;
             foreach (Player player in Game.PlayerList)
@@ -96,6 +97,11 @@ namespace GameServer
             start.gameConfigId = Config.Id;
             start.gameGuid = Guid;
             SendToAll(start);
+            foreach (int seat in HumanSeats())
+            {
+                // Only a guide game sends it: the client's guide opens on it.
+                Game.PlayerList[seat].Trigger(TriggerType.TriggerTypeGameStart);
+            }
             for (int i = 0; i < Seats.Length; i++)
             {
                 Game.PlayerList[i].SetNickName(Seats[i] != null ? Seats[i].Info.nickName : "NPC" + i);

@@ -138,6 +138,20 @@ namespace GameServer
             m_game.SendToAll(msg);
         }
 
+        public override void GCTriggerS2C(int seatIndex, TriggerType triggerType, bool broadcast)
+        {
+            GCTrigger msg = new GCTrigger();
+            msg.triggerType = triggerType;
+            if (broadcast)
+            {
+                m_game.SendToAll(msg);
+            }
+            else
+            {
+                m_game.SendTo(seatIndex, msg);
+            }
+        }
+
         public override void GCSyncCountdownTime(int seatIndex, CountdownTimer countdownTimer)
         {
             GCSyncCountdownTime msg = new GCSyncCountdownTime();

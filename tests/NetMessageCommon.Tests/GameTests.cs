@@ -89,6 +89,40 @@ namespace NetMessageCommon.Tests
         }
 
         [Fact]
+        public void NewcomerIsLedIntoTheGuideGameWhoseTalkHoldsTheTableUntilRead()
+        {
+            string name = ClientFixture.NewName("guide");
+            m_client.Register(name, "pw");
+            Assert.True(m_client.RunUntil(() => m_client.Server.FindAccount(name) != null && ClientFixture.Active("PG_ButtonLogin")));
+            m_client.Do("frames 30");
+            m_client.LogIn(name, "pw");
+            Assert.True(m_client.RunUntil(() => m_client.InHall(name) && ClientFixture.Active("PG_ShowNextButton")));
+
+            // The lead's pictures, then the guide game's match and its opening talk.
+            for (int i = 0; i < 3; i++)
+            {
+                m_client.Do("click PG_ShowNextButton");
+                m_client.Do("frames 5");
+            }
+            Assert.True(m_client.RunUntil(() => ClientFixture.Active("GuideTalkPanel(Clone)"), 3000));
+            Assert.Equal(1001, GameUtil.getGameDataModule().GameConfigId);
+            m_client.Do("frames 100");
+            Assert.False(Self.AllowSelectCards);
+            m_client.Do("click GuideTalkPanel(Clone)/PG_ButtonOk");
+            Assert.True(m_client.RunUntil(() => !ClientFixture.Active("GuideTalkPanel(Clone)") && Self.AllowSelectCards, 1500));
+
+            m_client.Do("click PG_SettingButton");
+            Assert.True(m_client.RunUntil(() => ClientFixture.Active("PG_QuitGameBtn")));
+            m_client.Do("click PG_QuitGameBtn");
+            Assert.True(m_client.RunUntil(() => ClientFixture.Active("PG_ButtonOk")));
+            m_client.Do("click PG_ButtonOk");
+            Assert.True(m_client.RunUntil(() => ClientGame.CurGameStatus == GameStatus.GS_End && ClientFixture.Active("GuideStageHallPanel(Clone)"), 1500));
+            m_client.Do("click PG_ReturnBtn");
+            Assert.True(m_client.RunUntil(() => m_client.InHall(name)));
+            m_client.LogOut();
+        }
+
+        [Fact]
         public void MatchCancelledWhileWaitingLeavesNoTableAndTheHallOpen()
         {
             string name = RegisterAndLogIn("cancel");
