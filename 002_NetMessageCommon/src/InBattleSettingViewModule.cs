@@ -4,35 +4,20 @@ using NetMessageCommon;
 using UnityEngine;
 
 /// <summary>
-/// 战斗中的设置界面：背景音乐/音效开关、托管、退出对局。
+/// 战斗中的设置界面：背景音乐/音效开关（同设置界面）、托管、退出对局。
 /// </summary>
-public class InBattleSettingViewModule : ViewModule
+internal class InBattleSettingViewModule : SettingPanelViewModule
 {
-    private Dictionary<string, GameObject> allGameObjects;
-
-    protected GameObject m_BGMusicBtn_ON;
-    protected GameObject m_BGMusicBtn_OFF;
-    protected GameObject m_SoundBtn_ON;
-    protected GameObject m_SoundBtn_OFF;
-
     public override string OnGetModuleName()
     {
         return ViewModuleName.InBattleSettingViewModule;
-    }
-
-    public override void OnSubscribeEvents(EventSystem eventSystem)
-    {
-    }
-
-    public override void OnHandleEvent(EventObject eventObject)
-    {
     }
 
     public override GameObject OnCreate()
     {
         Object resource = ResourcesManager.Load("UI/InBattleSettingPanel", typeof(GameObject), false);
         GameObject rootPanel = (GameObject)Instantiate(resource);
-        allGameObjects = ViewTools.collectAllGameObjects(rootPanel);
+        Dictionary<string, GameObject> allGameObjects = ViewTools.collectAllGameObjects(rootPanel);
 
         m_BGMusicBtn_ON = allGameObjects["PG_BGMusicSwitchBtn_ON"];
         m_BGMusicBtn_OFF = allGameObjects["PG_BGMusicSwitchBtn_OFF"];
@@ -51,21 +36,8 @@ public class InBattleSettingViewModule : ViewModule
         return rootPanel;
     }
 
-    public override void OnOpen()
-    {
-        Refresh();
-    }
-
-    public override void OnClose()
-    {
-        m_BGMusicBtn_ON = null;
-        m_BGMusicBtn_OFF = null;
-        m_SoundBtn_ON = null;
-        m_SoundBtn_OFF = null;
-    }
-
     /// <summary>
-    /// 显示的是点击后要做的动作：有声音时显示 OFF 按钮
+    /// 只有声音开关：显示的是点击后要做的动作，有声音时显示 OFF 按钮
     /// </summary>
     public override void OnRefresh()
     {
@@ -75,32 +47,6 @@ public class InBattleSettingViewModule : ViewModule
         bool soundOn = Singleton<AudioEffectManager>.getSingleton().GetAudioEffectVolume(AudioEffectType.DefaultAudioEffect) > 0;
         m_SoundBtn_OFF.SetActive(soundOn);
         m_SoundBtn_ON.SetActive(!soundOn);
-    }
-
-    public override void ClearAll()
-    {
-    }
-
-    public void onReturnButtonClick()
-    {
-        GameUtil.PlaySound("UI/U02_anniu", false);
-        CloseThisViewModule();
-    }
-
-    public void onBGMusicBtnClick()
-    {
-        GameUtil.PlaySound("UI/A14_shezhi1", false);
-        float musicVolume = Singleton<AudioEffectManager>.getSingleton().GetAudioEffectVolume(AudioEffectType.BackgroundMusic);
-        Singleton<AudioEffectManager>.getSingleton().SetAudioEffectVolume(AudioEffectType.BackgroundMusic, musicVolume > 0 ? 0 : 1);
-        Refresh();
-    }
-
-    public void onSoundBtnClick()
-    {
-        GameUtil.PlaySound("UI/A14_shezhi1", false);
-        float soundEffectVolume = Singleton<AudioEffectManager>.getSingleton().GetAudioEffectVolume(AudioEffectType.DefaultAudioEffect);
-        Singleton<AudioEffectManager>.getSingleton().SetAllAudioEffect(soundEffectVolume > 0 ? 0.0f : 1.0f);
-        Refresh();
     }
 
     /// <summary>
