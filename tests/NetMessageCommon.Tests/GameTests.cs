@@ -63,12 +63,17 @@ namespace NetMessageCommon.Tests
         /// <summary>Quits by the in-battle settings and waits for the game's end to bring the hall back.</summary>
         private void QuitToHall(string name)
         {
+            QuitUntil(() => m_client.InHall(name));
+        }
+
+        private void QuitUntil(System.Func<bool> back)
+        {
             m_client.Do("click PG_SettingButton");
             Assert.True(m_client.RunUntil(() => ClientFixture.Active("PG_QuitGameBtn")));
             m_client.Do("click PG_QuitGameBtn");
             Assert.True(m_client.RunUntil(() => ClientFixture.Active("PG_ButtonOk")));
             m_client.Do("click PG_ButtonOk");
-            Assert.True(m_client.RunUntil(() => ClientGame.CurGameStatus == GameStatus.GS_End && m_client.InHall(name), 1500));
+            Assert.True(m_client.RunUntil(() => ClientGame.CurGameStatus == GameStatus.GS_End && back(), 1500));
         }
 
         [Fact]
@@ -111,12 +116,8 @@ namespace NetMessageCommon.Tests
             m_client.Do("click GuideTalkPanel(Clone)/PG_ButtonOk");
             Assert.True(m_client.RunUntil(() => !ClientFixture.Active("GuideTalkPanel(Clone)") && Self.AllowSelectCards, 1500));
 
-            m_client.Do("click PG_SettingButton");
-            Assert.True(m_client.RunUntil(() => ClientFixture.Active("PG_QuitGameBtn")));
-            m_client.Do("click PG_QuitGameBtn");
-            Assert.True(m_client.RunUntil(() => ClientFixture.Active("PG_ButtonOk")));
-            m_client.Do("click PG_ButtonOk");
-            Assert.True(m_client.RunUntil(() => ClientGame.CurGameStatus == GameStatus.GS_End && ClientFixture.Active("GuideStageHallPanel(Clone)"), 1500));
+            // The guide game ends back at the guide stages, which return to the hall.
+            QuitUntil(() => ClientFixture.Active("GuideStageHallPanel(Clone)"));
             m_client.Do("click PG_ReturnBtn");
             Assert.True(m_client.RunUntil(() => m_client.InHall(name)));
             m_client.LogOut();
