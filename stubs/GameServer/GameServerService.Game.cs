@@ -183,7 +183,7 @@ namespace GameServer
         {
             // The countdown stops before the trust goes out: the client reads a countdown with time
             // left as its seat given back.
-            if (trust && player.IsMyTurn())
+            if (trust && player == game.Acting)
             {
                 player.StopCountdownTimer();
             }
@@ -192,7 +192,7 @@ namespace GameServer
             msg.seatIndex = player.SeatIndex;
             msg.trust = trust;
             game.SendToAll(msg);
-            if (trust && player.IsMyTurn())
+            if (trust && player == game.Acting)
             {
                 game.ActByAi(player);
             }
@@ -206,7 +206,7 @@ namespace GameServer
         {
             WithGame(context, (game, player) =>
             {
-                if (player.SeatIndex == msg.seatIndex && player.CountdownTimer.PlayCounter == msg.playCounter && player.IsMyTurn())
+                if (player.SeatIndex == msg.seatIndex && player.CountdownTimer.PlayCounter == msg.playCounter && player == game.Acting)
                 {
                     TimeOut(game, player);
                 }

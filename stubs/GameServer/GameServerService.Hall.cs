@@ -91,7 +91,7 @@ namespace GameServer
                 {
                     continue;
                 }
-                GameLogic.Player player = game.Game.PlayerList[game.Game.CurPlayerIndex];
+                GameLogic.Player player = game.Acting;
                 player.CountdownTimer.Update(0);
                 try
                 {

@@ -24,6 +24,8 @@ namespace GameServer
         public bool Started;
         /// <summary>When the seat whose turn it is acts by AI; MaxValue while a person has the turn.</summary>
         public DateTime AiActsAt = DateTime.MaxValue;
+        /// <summary>The attack card waiting for a person's defence; null while none waits.</summary>
+        public Card PendingAttack;
         private readonly GameServerService m_service;
 
         public ServerGame(GameServerService service, GameConfig_GameConfig config, int tableIndex, int inviteId)
@@ -41,6 +43,19 @@ namespace GameServer
             foreach (Player player in Game.PlayerList)
             {
                 player.EnableWinCheck = true;
+            }
+        }
+
+        /// <summary>
+        /// The player whose choice the table waits for: the defender of a waiting attack, else the
+        /// seat whose turn it is.
+        /// </summary>
+        public Player Acting
+        {
+            get
+            {
+                Player current = Game.PlayerList[Game.CurPlayerIndex];
+                return PendingAttack != null ? current.NextPlayer : current;
             }
         }
 
@@ -195,11 +210,17 @@ namespace GameServer
         }
 
         /// <summary>
-        /// GameLogic's pickers choose: the costliest card it can attack with, else a card to discard
-        /// when the hand is over its limit, else it passes.
+        /// GameLogic's pickers choose: the costliest card it can attack with (or defend a waiting
+        /// attack with), else a card to discard when the hand is over its limit, else it passes.
         /// </summary>
         public void ActByAi(Player player)
         {
+            if (PendingAttack != null)
+            {
+                player.AtkBiggestSelectCardsAndActionMatchAllowActionsForSelectCards();
+                Act(player, player.RandomSelectCardsMatchAllowActionsForSelectCards[0].TransferId, ActionType.OnlySelect);
+                return;
+            }
             player.AllowActionsForSelectCards(CardPositionType.InHand, (int)ActionType.Attack);
             if (player.CheckHasCardsMatchAllowActionsForSelectCards())
             {
@@ -218,11 +239,23 @@ namespace GameServer
         }
 
         /// <summary>
-        /// One card action of the seat whose turn it is; false when the card or action isn't offered.
+        /// One card action of the seat whose turn it is, or the defence of a waiting attack (a plain
+        /// selection of a card the defender was offered); false when the card or action isn't offered.
         /// </summary>
         public bool Act(Player player, int cardTransferId, ActionType actionType)
         {
             Card card = player.CardsInHand.Find(p => p.TransferId == cardTransferId);
+            if (PendingAttack != null)
+            {
+                if (player != Acting || actionType != ActionType.OnlySelect || !player.CardsMatchAllowActionsForSelectCards.Contains(card))
+                {
+                    return false;
+                }
+                GameLogicUtil.SetCurServerGameConfigId(Game.GameConfigId);
+                Defend(player, card);
+                Finish(Game.PlayerList[Game.CurPlayerIndex]);
+                return true;
+            }
             if (!player.IsMyTurn() || card == null || (actionType != ActionType.Attack && actionType != ActionType.Discard)
                 || (card.CanActionTypes & (int)actionType) == 0)
             {
@@ -235,40 +268,82 @@ namespace GameServer
             {
                 player.MoveOneCard(CardPositionType.InHand, CardPositionType.Rubbish, card);
             }
-            else
+            else if (!Attack(player, card))
             {
-                Attack(player, card);
-            }
-            if (player.IsWin())
-            {
-                End(player, false);
                 return true;
             }
-            EndTurn(player);
+            Finish(player);
             return true;
         }
 
+        private void Finish(Player player)
+        {
+            if (player.IsWin())
+            {
+                End(player, false);
+                return;
+            }
+            EndTurn(player);
+        }
+
         /// <summary>
-        /// The attacker pays the card's cost and lays it down face down; the defender answers with
-        /// the card GameLogic's picker finds biggest, and the attack is revealed. A higher ATK wins: the attacker's card becomes its
-        /// capture (while it has room) and the defence is discarded; otherwise the attack is
-        /// discarded and the defence goes back to hand.
+        /// The attacker pays the card's cost and lays it down face down; the defender may answer
+        /// with a card it could attack with. A person picks it (the countdown moves to it and the
+        /// table waits: false), the stand-in opponent or a trusted seat takes the one GameLogic's
+        /// picker finds biggest.
         /// </summary>
-        private void Attack(Player attacker, Card card)
+        private bool Attack(Player attacker, Card card)
         {
             attacker.ChangeEnergy(-card.Template.AttackCost, false);
             attacker.MoveOneCard(CardPositionType.InHand, CardPositionType.BattleFieldAttacker, card);
             attacker.NormalAttackStart(card);
             Player defender = attacker.NextPlayer;
+            defender.CheckActiveCardsInHand();
+            defender.AllowActionsForSelectCards(CardPositionType.InHand, (int)ActionType.Attack);
+            bool canDefend = defender.CheckHasCardsMatchAllowActionsForSelectCards();
+            PendingAttack = card;
+            if (canDefend && Seats[defender.SeatIndex] != null && !defender.TrustAiRunning)
+            {
+                // The offer goes out again now that the table waits on the defender.
+                defender.AllowActionsForSelectCards(CardPositionType.InHand, (int)ActionType.Attack);
+                if (attacker.CountdownTimer.IsRunning)
+                {
+                    attacker.StopCountdownTimer();
+                }
+                defender.SetAndPlayCountdownTimer();
+                return false;
+            }
             Card defence = null;
-            defender.AllowActionsForSelectCards(CardPositionType.InHand, (int)ActionType.OnlySelect);
-            if (defender.CheckHasCardsMatchAllowActionsForSelectCards())
+            if (canDefend)
             {
                 defender.AtkBiggestSelectCardsAndActionMatchAllowActionsForSelectCards();
                 defence = defender.RandomSelectCardsMatchAllowActionsForSelectCards[0];
+            }
+            Defend(defender, defence);
+            return true;
+        }
+
+        /// <summary>
+        /// The waiting attack is answered with that card (null: none), paid as an attack is, and
+        /// revealed. A higher ATK wins: the attacker's card becomes its capture (while it has room)
+        /// and the defence is discarded; otherwise the attack is discarded and the defence goes
+        /// back to hand.
+        /// </summary>
+        private void Defend(Player defender, Card defence)
+        {
+            Card card = PendingAttack;
+            Player attacker = Game.PlayerList[Game.CurPlayerIndex];
+            PendingAttack = null;
+            defender.AllowSelectCards = false;
+            if (defender.CountdownTimer.IsRunning)
+            {
+                defender.StopCountdownTimer();
+            }
+            if (defence != null)
+            {
+                defender.ChangeEnergy(-defence.Template.AttackCost, false);
                 defender.MoveOneCard(CardPositionType.InHand, CardPositionType.BattleFieldOpponent, defence);
             }
-            defender.AllowSelectCards = false;
             bool won = defence == null || card.Template.ATK > defence.Template.ATK;
             // No card uses a passive skill here; the card captured is named before the reveal,
             // which the client plays as the battle when there is a defence.
@@ -292,7 +367,7 @@ namespace GameServer
 
         public void EndTurn(Player player)
         {
-            if (Game.CurGameStatus != GameStatus.GS_Play || !player.IsMyTurn())
+            if (Game.CurGameStatus != GameStatus.GS_Play || !player.IsMyTurn() || PendingAttack != null)
             {
                 return;
             }

@@ -80,8 +80,8 @@ namespace GameServer
             msg.strategyCost_max = strategyCostMax;
             msg.selectCardByCardActionTypes = selectCardByCardActionTypes;
             m_game.Game.PlayerList[seatIndex].LastGCAllowActionsForSelectCards = msg;
-            // Only the seat whose turn it is picks by hand; a defence is picked for its seat.
-            if (seatIndex == m_game.Game.CurPlayerIndex)
+            // Only the seat whose choice the table waits for picks by hand.
+            if (seatIndex == m_game.Acting.SeatIndex)
             {
                 m_game.SendTo(seatIndex, msg);
             }

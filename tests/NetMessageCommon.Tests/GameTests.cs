@@ -60,6 +60,35 @@ namespace NetMessageCommon.Tests
             return m_client.Server.FindGame(account);
         }
 
+        /// <summary>
+        /// Runs frames until the condition holds, answering an attack on us, as a person does, by
+        /// clicking our first card that can defend.
+        /// </summary>
+        private bool RunDefending(ServerGame game, System.Func<bool> condition, int maxFrames)
+        {
+            return m_client.RunUntil(() =>
+            {
+                if (game.PendingAttack != null && !GameUtil.getGameDataModule().IsMyTurn() && Self.AllowSelectCards)
+                {
+                    Card defence = Self.CardsInHand.FirstOrDefault(p => (p.CanActionTypes & (int)ActionType.Attack) != 0);
+                    if (defence != null)
+                    {
+                        GameUtil.DispatchEvent((int)UIEventDefine.EVENT_UI_VIEWMODULE_CLICK_CARD, defence.TransferId);
+                    }
+                }
+                return condition();
+            }, maxFrames);
+        }
+
+        /// <summary>Energy enough on the server for each seat to attack or answer with any card.</summary>
+        private static void GiveEnergy(ServerGame game)
+        {
+            foreach (GameLogic.Player player in game.Game.PlayerList)
+            {
+                player.PlayerAttribute[PlayerAttributeKey.Energy] = GameConstant.MAX_PLAY_ENERGY_LIMIT - 1;
+            }
+        }
+
         /// <summary>Quits by the in-battle settings and waits for the game's end to bring the hall back.</summary>
         private void QuitToHall(string name)
         {
@@ -149,7 +178,7 @@ namespace NetMessageCommon.Tests
             Card card = Self.CardsInHand[0];
 
             GameUtil.SelectOneCard2Server(card.TransferId, ActionType.Discard);
-            Assert.True(m_client.RunUntil(() => ClientGame.RoundNumber == 2 && Self.AllowSelectCards, 1500));
+            Assert.True(RunDefending(game, () => ClientGame.RoundNumber == 2 && GameUtil.getGameDataModule().IsMyTurn() && Self.AllowSelectCards, 1500));
             Assert.Equal(0, game.Game.CurPlayerIndex);
             Assert.Contains(game.Game.CardsRubbish, p => p.TransferId == card.TransferId);
             Assert.Contains(ClientGame.CardsRubbish, p => p.TransferId == card.TransferId);
@@ -165,17 +194,37 @@ namespace NetMessageCommon.Tests
             string name = RegisterAndLogIn("atk");
             ServerGame game = StartPractice(name);
             Card card = Self.CardsInHand.First(p => (p.CanActionTypes & (int)ActionType.Attack) != 0);
+            GiveEnergy(game);
             NormalAttackResultInfo battle = GameUtil.GetGameTableInScene().NormalAttackResultInfo;
 
             GameUtil.SelectOneCard2Server(card.TransferId, ActionType.Attack);
             // The battle's animation holds the dispatch until it ends; the next turn comes after it.
-            Assert.True(m_client.RunUntil(() => ClientGame.RoundNumber == 2 && Self.AllowSelectCards, 1500));
+            Assert.True(RunDefending(game, () => ClientGame.RoundNumber == 2 && GameUtil.getGameDataModule().IsMyTurn() && Self.AllowSelectCards, 1500));
             Assert.NotSame(battle, GameUtil.GetGameTableInScene().NormalAttackResultInfo);
             Assert.DoesNotContain(Self.CardsInHand, p => p.TransferId == card.TransferId);
             Assert.Equal(game.Game.CardsRubbish.Select(p => p.TransferId).OrderBy(p => p), ClientGame.CardsRubbish.Select(p => p.TransferId).OrderBy(p => p));
             Assert.Equal(game.Game.PlayerList[0].CardsCapture.Select(p => p.TransferId), Self.CardsCapture.Select(p => p.TransferId));
             Assert.Empty(ClientGame.AttackerCard);
             Assert.False(GameUtil.getGameDataModule().HideCardFaceWhenNormalAttack);
+            QuitToHall(name);
+            m_client.LogOut();
+        }
+
+        [Fact]
+        public void AttackedSeatPicksItsDefenceByClickingACard()
+        {
+            string name = RegisterAndLogIn("defend");
+            ServerGame game = StartPractice(name);
+            GiveEnergy(game);
+
+            GameUtil.SelectOneCard2Server(Self.CardsInHand[0].TransferId, ActionType.Discard);
+            Assert.True(m_client.RunUntil(() => game.PendingAttack != null && ClientGame.CurPlayerIndex == 1 && Self.AllowSelectCards, 1500));
+            Card defence = Self.CardsInHand.First(p => (p.CanActionTypes & (int)ActionType.Attack) != 0);
+            GameUtil.DispatchEvent((int)UIEventDefine.EVENT_UI_VIEWMODULE_CLICK_CARD, defence.TransferId);
+            Assert.True(m_client.RunUntil(() => game.PendingAttack == null && ClientGame.CurPlayerIndex == 0 && Self.AllowSelectCards, 1500));
+            Assert.Equal(defence.TransferId, GameUtil.GetGameTableInScene().NormalAttackResultInfo.cardAvatarAssetRight.CardInfo.cardTransferId);
+            Assert.Equal(Templates(game.Game.PlayerList[0].CardsInHand), Templates(Self.CardsInHand));
+            Assert.Equal(game.Game.CardsRubbish.Select(p => p.TransferId).OrderBy(p => p), ClientGame.CardsRubbish.Select(p => p.TransferId).OrderBy(p => p));
             QuitToHall(name);
             m_client.LogOut();
         }
@@ -193,7 +242,7 @@ namespace NetMessageCommon.Tests
             Assert.True(m_client.RunUntil(() => game.Game.RoundNumber >= 3, 1500));
             Assert.True(m_client.RunUntil(() => Self.TrustAiRunning && ClientFixture.Active("PG_TrustCancelButton"), 3000));
             m_client.Do("click PG_TrustCancelButton");
-            Assert.True(m_client.RunUntil(() => !Self.TrustAiRunning && Self.AllowSelectCards && ClientFixture.Active("PG_EndTurnButtonMyTurnMyAction"), 3000));
+            Assert.True(RunDefending(game, () => !Self.TrustAiRunning && GameUtil.getGameDataModule().IsMyTurn() && Self.AllowSelectCards && ClientFixture.Active("PG_EndTurnButtonMyTurnMyAction"), 3000));
             Assert.False(game.Game.PlayerList[0].TrustAiRunning);
             QuitToHall(name);
             m_client.LogOut();
