@@ -37,6 +37,7 @@ namespace GameServer
             NpcJoinsAt = DateTime.Now.AddSeconds(config.DelayTimeForAutoMatchNpc + RandomUtil.Random(0, 100) / 100.0 * config.DelayTimeForAutoMatchNpcRandomOffset);
             Game.SetPlayerCount(Seats.Length);
             Game.Init(new ServerGameBridge(this), 1, tableIndex, config.Id, inviteId);
+            Game.InitGuid(new System.Guid(Guid));
             Game.GuideOnOff = config.GameType == (int)GameType.Guide;
             Game.QuitGameAllow = new GCQuitGameAllow();
             Game.QuitGameAllow.allow = true;
