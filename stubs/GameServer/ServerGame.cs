@@ -254,7 +254,6 @@ namespace GameServer
                 }
                 GameLogicUtil.SetCurServerGameConfigId(Game.GameConfigId);
                 Defend(player, card);
-                Finish(Game.PlayerList[Game.CurPlayerIndex]);
                 return true;
             }
             if (!player.IsMyTurn() || card == null || (actionType != ActionType.Attack && actionType != ActionType.Discard)
@@ -268,12 +267,13 @@ namespace GameServer
             if (actionType == ActionType.Discard)
             {
                 player.MoveOneCard(CardPositionType.InHand, CardPositionType.Rubbish, card);
+                Finish(player);
             }
-            else if (!Attack(player, card))
+            else
             {
-                return true;
+                // The attack's answer finishes the action.
+                Attack(player, card);
             }
-            Finish(player);
             return true;
         }
 
@@ -290,10 +290,9 @@ namespace GameServer
         /// <summary>
         /// The attacker pays the card's cost and lays it down face down; the defender may answer
         /// with a card it could attack with. A person picks it (the countdown moves to it and the
-        /// table waits: false), the stand-in opponent or a trusted seat takes the one GameLogic's
-        /// picker finds biggest.
+        /// table waits), the stand-in opponent or a trusted seat picks by AI at once.
         /// </summary>
-        private bool Attack(Player attacker, Card card)
+        private void Attack(Player attacker, Card card)
         {
             attacker.ChangeEnergy(-card.Template.AttackCost, false);
             attacker.MoveOneCard(CardPositionType.InHand, CardPositionType.BattleFieldAttacker, card);
@@ -303,7 +302,15 @@ namespace GameServer
             defender.AllowActionsForSelectCards(CardPositionType.InHand, (int)ActionType.Attack);
             bool canDefend = defender.CheckHasCardsMatchAllowActionsForSelectCards();
             PendingAttack = card;
-            if (canDefend && Seats[defender.SeatIndex] != null && !defender.TrustAiRunning)
+            if (!canDefend)
+            {
+                Defend(defender, null);
+            }
+            else if (Seats[defender.SeatIndex] == null || defender.TrustAiRunning)
+            {
+                ActByAi(defender);
+            }
+            else
             {
                 // The offer goes out again now that the table waits on the defender.
                 defender.AllowActionsForSelectCards(CardPositionType.InHand, (int)ActionType.Attack);
@@ -312,23 +319,14 @@ namespace GameServer
                     attacker.StopCountdownTimer();
                 }
                 defender.SetAndPlayCountdownTimer();
-                return false;
             }
-            Card defence = null;
-            if (canDefend)
-            {
-                defender.AtkBiggestSelectCardsAndActionMatchAllowActionsForSelectCards();
-                defence = defender.RandomSelectCardsMatchAllowActionsForSelectCards[0];
-            }
-            Defend(defender, defence);
-            return true;
         }
 
         /// <summary>
         /// The waiting attack is answered with that card (null: none), paid as an attack is, and
-        /// revealed. A higher ATK wins: the attacker's card becomes its capture (while it has room)
-        /// and the defence is discarded; otherwise the attack is discarded and the defence goes
-        /// back to hand.
+        /// revealed, and the attacker's action finishes. A higher ATK wins: the attacker's card
+        /// becomes its capture (while it has room) and the defence is discarded; otherwise the
+        /// attack is discarded and the defence goes back to hand.
         /// </summary>
         private void Defend(Player defender, Card defence)
         {
@@ -364,6 +362,7 @@ namespace GameServer
                 attacker.MoveOneCard(CardPositionType.BattleFieldAttacker, CardPositionType.Rubbish, card);
                 defender.MoveOneCard(CardPositionType.BattleFieldOpponent, CardPositionType.InHand, defence);
             }
+            Finish(attacker);
         }
 
         public void EndTurn(Player player)
