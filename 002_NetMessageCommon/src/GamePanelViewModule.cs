@@ -88,7 +88,7 @@ public class GamePanelViewModule : ViewModule
                     if (Game.CurGameStatus == GameStatus.GS_Play || Game.CurGameStatus == GameStatus.GS_InitSitdown || Game.CurGameStatus == GameStatus.GS_InitGameClientReady)
                     {
                         GCAttributeChange attributeChange = eventObject.m_eventData as GCAttributeChange;
-                        if (attributeChange.key == PlayerAttributeKey.UsedPower)       // 恶魔命运基本魔力值
+                        if (attributeChange.key == PlayerAttributeKey.Energy)       // 恶魔命运基本魔力值
                         {
                             if (attributeChange.showEffect)
                             {
@@ -370,7 +370,7 @@ public class GamePanelViewModule : ViewModule
 
             m_playerInfoPanelList[index].SetUserName("seat " + seatIndex);
             m_playerInfoPanelList[index].SetGold(player.PlayerAttribute[PlayerAttributeKey.Gold]);
-            m_playerInfoPanelList[index].SetEnergy(player.PlayerAttribute[PlayerAttributeKey.UsedPower]);
+            m_playerInfoPanelList[index].SetEnergy(player.PlayerAttribute[PlayerAttributeKey.Energy]);
             m_playerInfoPanelList[index].SetHandCards(player.CardsInHand, seatIndex == GameDataModule.SelfSeatIndex);
             m_playerInfoPanelList[index].SetWaitingRecruitCards(player.CardsWaitingRecruit);
             m_playerInfoPanelList[index].SetCaptureCards(player.CardsCapture, seatIndex == GameDataModule.SelfSeatIndex, self.AllowSelectOpponentCaptures);
@@ -378,7 +378,7 @@ public class GamePanelViewModule : ViewModule
             m_playerHeadPanelList[index].SetUserName(player.NickName);
             m_playerHeadPanelList[index].SetGold(player.PlayerAttribute[GameDataModule.getSelf().PlayerAttributeKeyUseInGame]);
             m_playerHeadPanelList[index].SetHeadIcon(player.HeadIconId);
-            m_playerHeadPanelList[index].SetEnergy(player.PlayerAttribute[PlayerAttributeKey.UsedPower]);
+            m_playerHeadPanelList[index].SetEnergy(player.PlayerAttribute[PlayerAttributeKey.Energy]);
         }
 
         //结束回合按钮

@@ -44,5 +44,10 @@ namespace GameServer
             added.value = value;
             Info.playerAttributeKeyValues.Add(added);
         }
+
+        public void SetActionRecord(ActionRecordKey key, int value)
+        {
+            Info.actionRecordKeyValues.Find(p => p.key == key).value = value;
+        }
     }
 }

@@ -75,11 +75,13 @@ namespace GameServer
             info.inviteId = msg.inviteId;
             info.responseForMatchGame = true;
             ServerGame game = FindGame(account);
-            if (game == null && config != null && account.GetAttribute(PlayerAttributeKey.Gold) >= config.EntryConditionGold)
+            if (game == null && config != null && account.GetAttribute(PlayerAttributeKey.Gold) >= config.EntryConditionGold
+                && account.GetAttribute((PlayerAttributeKey)config.CompetitionSignUpCostPlayerAttributeKey) >= config.CompetitionSignUpCostPlayerAttributeValue)
             {
                 game = new ServerGame(this, config, m_nextTableIndex++, msg.inviteId);
                 game.Seats[0] = account;
                 m_games[account.UserId] = game;
+                PaySignUpFee(account, config, -1);
             }
             info.matched = game != null;
             info.failReason = game != null ? "" : (config == null ? "MatchGameFailedNoGameConfig" : "MatchGameFailedNotEnoughGold");
@@ -92,6 +94,20 @@ namespace GameServer
             else if (game != null)
             {
                 SendMatchProgressing(game, 1);
+            }
+        }
+
+        /// <summary>
+        /// A competition's sign-up fee taken (sign -1) or given back (sign 1); the other configs
+        /// have none.
+        /// </summary>
+        private void PaySignUpFee(Account account, GameConfig_GameConfig config, int sign)
+        {
+            if (config.CompetitionSignUpCostPlayerAttributeValue > 0)
+            {
+                PlayerAttributeKey key = (PlayerAttributeKey)config.CompetitionSignUpCostPlayerAttributeKey;
+                account.SetAttribute(key, account.GetAttribute(key) + sign * config.CompetitionSignUpCostPlayerAttributeValue);
+                SyncAccount(account);
             }
         }
 
@@ -132,6 +148,7 @@ namespace GameServer
             {
                 reply.gameConfigId = game.Config.Id;
                 m_games.Remove(context.Account.UserId);
+                PaySignUpFee(context.Account, game.Config, 1);
             }
             Send(context, reply);
             SendCurPosition(context.Account);
@@ -301,6 +318,11 @@ namespace GameServer
                 }
                 end.gameResultInfo = result;
                 Send(account.Context, end);
+                if (result.gameType == GameType.Guide)
+                {
+                    // The newcomer's guide is done once its game ends: the hall leads no more into it.
+                    account.SetActionRecord(ActionRecordKey.FinishUnlockMainMenuStage, 1);
+                }
                 // The position is left to the next room list: the reports still read our seat.
                 SyncAccount(account);
             }

@@ -24,6 +24,8 @@ namespace GameServer
         public bool Started;
         /// <summary>When the seat whose turn it is acts by AI; MaxValue while a person has the turn.</summary>
         public DateTime AiActsAt = DateTime.MaxValue;
+        /// <summary>When the clients will have shown all they were sent, a step (a card moved, a battle's turn) taking the config's ServerTimerDelay.</summary>
+        public DateTime ShownAt = DateTime.MinValue;
         /// <summary>The attack card waiting for a person's defence; null while none waits.</summary>
         public Card PendingAttack;
         private readonly GameServerService m_service;
@@ -58,6 +60,11 @@ namespace GameServer
                 Player current = Game.PlayerList[Game.CurPlayerIndex];
                 return PendingAttack != null ? current.NextPlayer : current;
             }
+        }
+
+        public void Shows(int steps)
+        {
+            ShownAt = (ShownAt > DateTime.Now ? ShownAt : DateTime.Now).AddSeconds(steps * Config.ServerTimerDelay);
         }
 
         public IEnumerable<int> HumanSeats()
@@ -121,6 +128,13 @@ namespace GameServer
             for (int i = 0; i < Seats.Length; i++)
             {
                 Game.PlayerList[i].SetNickName(Seats[i] != null ? Seats[i].Info.nickName : "NPC" + i);
+            }
+            // The heads show what each person brings of the attribute the game is played for.
+            PlayerAttributeKey key = (PlayerAttributeKey)Config.PlayerAttributeKeyUseInGame;
+            foreach (int seat in HumanSeats())
+            {
+                Game.PlayerList[seat].PlayerAttribute[key] = Seats[seat].GetAttribute(key);
+                Game.PlayerList[seat].SyncAttribute(key);
             }
 
             List<Card> cards = new List<Card>();
@@ -201,11 +215,18 @@ namespace GameServer
             player.CheckActiveCardsInHand();
             if (Seats[seatIndex] == null || player.TrustAiRunning)
             {
-                // The service's tick lets the AI act once the config's pause has passed.
-                AiActsAt = DateTime.Now.AddSeconds(Config.PauseAiTimeBeginTurn);
+                // The service's tick lets the AI act once the clients have shown the table and the
+                // config's pause has passed, so a person's trust cancelled takes effect at its next turn.
+                AiActsAt = (ShownAt > DateTime.Now ? ShownAt : DateTime.Now).AddSeconds(Config.PauseAiTimeBeginTurn);
                 return;
             }
-            player.AllowActionsForSelectCards(CardPositionType.InHand, (int)(ActionType.Attack | ActionType.Discard));
+            // A person attacks with a card it can pay for; the rules ask for a discard only when it
+            // has none and its hand is over the limit.
+            player.AllowActionsForSelectCards(CardPositionType.InHand, (int)ActionType.Attack);
+            if (!player.CheckHasCardsMatchAllowActionsForSelectCards() && player.CardsInHand.Count > HandCount)
+            {
+                player.AllowActionsForSelectCards(CardPositionType.InHand, (int)ActionType.Discard);
+            }
             player.ShowButton(ButtonType.ButtonTypeEndTurn, true);
             player.StartMyTurnCountDownTimer();
         }
@@ -255,6 +276,11 @@ namespace GameServer
                 GameLogicUtil.SetCurServerGameConfigId(Game.GameConfigId);
                 Defend(player, card);
                 return true;
+            }
+            if (actionType == ActionType.OnlySelect && player.AllowSelectCardsActionTypes == (int)ActionType.Attack)
+            {
+                // The client sends a card clicked under an attack-only offer as a plain selection.
+                actionType = ActionType.Attack;
             }
             if (!player.IsMyTurn() || card == null || (actionType != ActionType.Attack && actionType != ActionType.Discard)
                 || (card.CanActionTypes & (int)actionType) == 0)
@@ -369,6 +395,12 @@ namespace GameServer
         {
             if (Game.CurGameStatus != GameStatus.GS_Play || !player.IsMyTurn() || PendingAttack != null)
             {
+                return;
+            }
+            if (player.CardsInHand.Count > HandCount)
+            {
+                // A hand over the limit is cut down to it by a discard before the turn ends.
+                player.AllowActionsForSelectCards(CardPositionType.InHand, (int)ActionType.Discard);
                 return;
             }
             player.AllowSelectCards = false;

@@ -39,6 +39,7 @@ namespace GameServer
                 }
                 m_game.SendTo(toSeat, msg);
             }
+            m_game.Shows(1);
         }
 
         public override void GCSyncCardsInfoS2C(int seatIndex, CardPositionType cardPositionType, bool broadcast)
@@ -106,6 +107,15 @@ namespace GameServer
             m_game.SendToAll(msg);
         }
 
+        public override void GCSyncAttributeS2C(int seatIndex, PlayerAttributeKey key, long value)
+        {
+            GCAttributeChange msg = new GCAttributeChange();
+            msg.seatIndex = seatIndex;
+            msg.key = key;
+            msg.value = value;
+            m_game.SendToAll(msg);
+        }
+
         public override void GCNickNameS2C(int seatIndex, string nickName)
         {
             GCNickName msg = new GCNickName();
@@ -128,6 +138,8 @@ namespace GameServer
             msg.seatIndex = seatIndex;
             msg.hasCompleted = hasCompleted;
             m_game.SendToAll(msg);
+            // A battle is shown as both cards turned face up and the attack played.
+            m_game.Shows(hasCompleted ? 2 : 0);
         }
 
         public override void GCAttackSkillCardIdS2C(Card card, Card captureCard)

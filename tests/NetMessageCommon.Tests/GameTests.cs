@@ -42,7 +42,7 @@ namespace NetMessageCommon.Tests
             string name = ClientFixture.NewName(prefix);
             m_client.Register(name, "pw");
             Assert.True(m_client.RunUntil(() => m_client.Server.FindAccount(name) != null && ClientFixture.Active("PG_ButtonLogin")));
-            m_client.Server.FindAccount(name).Info.actionRecordKeyValues.Find(p => p.key == ActionRecordKey.FinishUnlockMainMenuStage).value = 1;
+            m_client.Server.FindAccount(name).SetActionRecord(ActionRecordKey.FinishUnlockMainMenuStage, 1);
             m_client.Do("frames 30");
             m_client.LogIn(name, "pw");
             Assert.True(m_client.RunUntil(() => m_client.InHall(name)));
@@ -118,6 +118,9 @@ namespace NetMessageCommon.Tests
             Assert.Equal(Templates(game.Game.PlayerList[0].CardsInHand), Templates(Self.CardsInHand));
             Assert.All(ClientGame.PlayerList[1].CardsInHand, p => Assert.Equal(-1, p.TemplateId));
             Assert.Equal(game.Game.CardDealer.remainCount(), GameUtil.getGameDataModule().CardDealerCount);
+            // The heads show the gold brought to the table and the energy GameLogic gave.
+            Assert.Equal(m_client.Server.FindAccount(name).GetAttribute(PlayerAttributeKey.Gold).ToString(), ClientFixture.Text("PlayerHeadPanel00(Clone)/PG_GoldText"));
+            Assert.Equal(game.Game.PlayerList[0].Energy.ToString(), UnityEngine.GameObject.Find("PlayerHeadPanel00(Clone)/PG_EnergyImgText").GetComponent<UnityEngine.UI.Image>().sprite.name);
             QuitToHall(name);
             m_client.LogOut();
         }
@@ -149,6 +152,15 @@ namespace NetMessageCommon.Tests
             QuitUntil(() => ClientFixture.Active("GuideStageHallPanel(Clone)"));
             m_client.Do("click PG_ReturnBtn");
             Assert.True(m_client.RunUntil(() => m_client.InHall(name)));
+            Assert.Equal(1, GameUtil.getAccountDataModule().ActionRecord[ActionRecordKey.FinishUnlockMainMenuStage]);
+
+            // The guide done, the next login stays in the hall.
+            m_client.LogOut();
+            m_client.Do("frames 30");
+            m_client.LogIn(name, "pw");
+            Assert.True(m_client.RunUntil(() => m_client.InHall(name)));
+            m_client.Do("frames 100");
+            Assert.False(ClientFixture.Active("PG_ShowNextButton"));
             m_client.LogOut();
         }
 
@@ -178,7 +190,7 @@ namespace NetMessageCommon.Tests
             Card card = Self.CardsInHand[0];
 
             GameUtil.SelectOneCard2Server(card.TransferId, ActionType.Discard);
-            Assert.True(RunDefending(game, () => ClientGame.RoundNumber == 2 && GameUtil.getGameDataModule().IsMyTurn() && Self.AllowSelectCards, 1500));
+            Assert.True(RunDefending(game, () => ClientGame.RoundNumber == 2 && GameUtil.getGameDataModule().IsMyTurn() && Self.AllowSelectCards, 4000));
             Assert.Equal(0, game.Game.CurPlayerIndex);
             Assert.Contains(game.Game.CardsRubbish, p => p.TransferId == card.TransferId);
             Assert.Contains(ClientGame.CardsRubbish, p => p.TransferId == card.TransferId);
@@ -197,9 +209,10 @@ namespace NetMessageCommon.Tests
             GiveEnergy(game);
             NormalAttackResultInfo battle = GameUtil.GetGameTableInScene().NormalAttackResultInfo;
 
-            GameUtil.SelectOneCard2Server(card.TransferId, ActionType.Attack);
+            // A click on a card that can attack chooses the attack.
+            GameUtil.DispatchEvent((int)UIEventDefine.EVENT_UI_VIEWMODULE_CLICK_CARD, card.TransferId);
             // The battle's animation holds the dispatch until it ends; the next turn comes after it.
-            Assert.True(RunDefending(game, () => ClientGame.RoundNumber == 2 && GameUtil.getGameDataModule().IsMyTurn() && Self.AllowSelectCards, 1500));
+            Assert.True(RunDefending(game, () => ClientGame.RoundNumber == 2 && GameUtil.getGameDataModule().IsMyTurn() && Self.AllowSelectCards, 4000));
             Assert.NotSame(battle, GameUtil.GetGameTableInScene().NormalAttackResultInfo);
             Assert.DoesNotContain(Self.CardsInHand, p => p.TransferId == card.TransferId);
             Assert.Equal(game.Game.CardsRubbish.Select(p => p.TransferId).OrderBy(p => p), ClientGame.CardsRubbish.Select(p => p.TransferId).OrderBy(p => p));
@@ -218,10 +231,10 @@ namespace NetMessageCommon.Tests
             GiveEnergy(game);
 
             GameUtil.SelectOneCard2Server(Self.CardsInHand[0].TransferId, ActionType.Discard);
-            Assert.True(m_client.RunUntil(() => game.PendingAttack != null && ClientGame.CurPlayerIndex == 1 && Self.AllowSelectCards, 1500));
+            Assert.True(m_client.RunUntil(() => game.PendingAttack != null && ClientGame.CurPlayerIndex == 1 && Self.AllowSelectCards, 4000));
             Card defence = Self.CardsInHand.First(p => (p.CanActionTypes & (int)ActionType.Attack) != 0);
             GameUtil.DispatchEvent((int)UIEventDefine.EVENT_UI_VIEWMODULE_CLICK_CARD, defence.TransferId);
-            Assert.True(m_client.RunUntil(() => game.PendingAttack == null && ClientGame.CurPlayerIndex == 0 && Self.AllowSelectCards, 1500));
+            Assert.True(m_client.RunUntil(() => game.PendingAttack == null && ClientGame.CurPlayerIndex == 0 && Self.AllowSelectCards, 4000));
             Assert.Equal(defence.TransferId, GameUtil.GetGameTableInScene().NormalAttackResultInfo.cardAvatarAssetRight.CardInfo.cardTransferId);
             Assert.Equal(Templates(game.Game.PlayerList[0].CardsInHand), Templates(Self.CardsInHand));
             Assert.Equal(game.Game.CardsRubbish.Select(p => p.TransferId).OrderBy(p => p), ClientGame.CardsRubbish.Select(p => p.TransferId).OrderBy(p => p));
@@ -239,7 +252,7 @@ namespace NetMessageCommon.Tests
             Assert.True(m_client.RunUntil(() => ClientFixture.Active("PG_TrustBtn")));
             m_client.Do("click PG_TrustBtn");
             // The AI plays this turn and, the seat still trusted, the next one.
-            Assert.True(m_client.RunUntil(() => game.Game.RoundNumber >= 3, 1500));
+            Assert.True(m_client.RunUntil(() => game.Game.RoundNumber >= 3, 4000));
             Assert.True(m_client.RunUntil(() => Self.TrustAiRunning && ClientFixture.Active("PG_TrustCancelButton"), 3000));
             m_client.Do("click PG_TrustCancelButton");
             Assert.True(RunDefending(game, () => !Self.TrustAiRunning && GameUtil.getGameDataModule().IsMyTurn() && Self.AllowSelectCards && ClientFixture.Active("PG_EndTurnButtonMyTurnMyAction"), 3000));

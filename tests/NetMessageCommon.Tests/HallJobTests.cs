@@ -30,7 +30,7 @@ namespace NetMessageCommon.Tests
             Assert.True(m_client.RunUntil(() => m_client.Server.FindAccount(name) != null && ClientFixture.Active("PG_ButtonLogin")
                 && !GameUtil.GetSocketClient().HasConnectServer()));
             Account account = m_client.Server.FindAccount(name);
-            account.Info.actionRecordKeyValues.Find(p => p.key == ActionRecordKey.FinishUnlockMainMenuStage).value = 1;
+            account.SetActionRecord(ActionRecordKey.FinishUnlockMainMenuStage, 1);
             return account;
         }
 
