@@ -1,8 +1,8 @@
 /*
  * The debug overlay, made when GameConfig.TestEnabled is set and shown while
  * GameSetting.OpenDebugGUI is on, one tab (DebugGuiPanelType) at a time. It holds the debug
- * switches the game reads and starts the load test: simulated players, each with its own
- * SocketClient and data modules, playing the chosen game config.
+ * switches the game reads, sends GM commands and starts the load test: simulated players, each
+ * with its own SocketClient and data modules, playing the chosen game config.
  */
 using System;
 using System.Collections.Generic;
@@ -38,7 +38,7 @@ public class DebugGUI : MonoBehaviour
     /// <summary>
     /// The tabs this GUI has, in the order they are shown.
     /// </summary>
-    private static readonly DebugGuiPanelType[] ms_panelTypes = { DebugGuiPanelType.LoadTestPanel, DebugGuiPanelType.OtherPanel };
+    private static readonly DebugGuiPanelType[] ms_panelTypes = { DebugGuiPanelType.GmCommandPanel, DebugGuiPanelType.LoadTestPanel, DebugGuiPanelType.OtherPanel };
 
     /// <summary>
     /// The load tests to choose from: register, chat, competition.
@@ -48,6 +48,8 @@ public class DebugGUI : MonoBehaviour
     private string m_loadTestCount = LoadTestUtil.TestCount.ToString();
     private string m_loadTestFirstUserName = LoadTestUtil.UserNamePrefix + 0;
     private string m_loadTestGameConfigId = "1201";
+    private string m_gmCommand = "";
+    private string m_gmParams = "";
 
     /// <summary>
     /// Starts count simulated players, all playing gameConfigId, driven by loadTestActionManager.
@@ -99,6 +101,19 @@ public class DebugGUI : MonoBehaviour
         m_curPanelType = ms_panelTypes[GUI.Toolbar(new Rect(10, 10, 600, 30), Array.IndexOf(ms_panelTypes, m_curPanelType), Array.ConvertAll(ms_panelTypes, p => p.ToString()))];
         switch (m_curPanelType)
         {
+            case DebugGuiPanelType.GmCommandPanel:
+                {
+                    // Sent as the logged-in player, as the load test sends its own.
+                    GUI.SetNextControlName("GmCommand");
+                    m_gmCommand = GUI.TextField(new Rect(10, 50, 300, 30), m_gmCommand);
+                    GUI.SetNextControlName("GmParams");
+                    m_gmParams = GUI.TextField(new Rect(10, 90, 600, 30), m_gmParams);
+                    if (GUI.Button(new Rect(10, 130, 300, 30), "Send"))
+                    {
+                        GameUtil.getAccountDataModule().SendGmCommand(m_gmCommand, m_gmParams);
+                    }
+                    break;
+                }
             case DebugGuiPanelType.LoadTestPanel:
                 {
                     OnLoadTestPanelGUI();

@@ -1,5 +1,4 @@
 using System;
-using System.Collections.Generic;
 using GameServer;
 using UnityEngine;
 using UnityEngine.UI;
@@ -85,6 +84,24 @@ namespace NetMessageCommon.Tests
             m_client.Do("click PG_ButtonOk");
         }
 
+        /// <summary>A GM command sent from the debug GUI's GM tab (the GUI opened by a long press on the login panel).</summary>
+        private void Gm(string command, string gmParams)
+        {
+            m_client.Do("gui GmCommandPanel");
+            m_client.Do("guitype GmCommand " + command);
+            m_client.Do("guitype GmParams " + gmParams);
+            m_client.Do("gui Send");
+        }
+
+        /// <summary>Logs out, then closes the debug GUI on its load-test tab.</summary>
+        private void LogOutClosingDebugGui()
+        {
+            m_client.LogOut();
+            m_client.Do("gui LoadTestPanel");
+            m_client.Do("hold PG_OpenDebugGUIButton 3");
+            Assert.False(GameSetting.Instance.OpenDebugGUI);
+        }
+
         [Fact]
         public void ChatRecordIsSentAndReceivedInTheWorldGroup()
         {
@@ -156,9 +173,9 @@ namespace NetMessageCommon.Tests
         [Fact]
         public void MailItemsAreTakenIntoTheAccount()
         {
-            List<ItemInfo> items = new List<ItemInfo>();
-            items.Add(new ItemInfo { ItemTemplateId = 1, PileCount = 250 });
-            Account account = RegisterThenLogIn("mail", a => m_client.Server.AddMail(a, null, "gift", "for you", items));
+            Account account = RegisterThenLogIn("mail", a => m_client.Do("hold PG_OpenDebugGUIButton 3"));
+            Gm("systemMail", account.Info.userName + ";gift;for you;1;250");
+            Assert.True(m_client.RunUntil(() => GameUtil.getAccountDataModule().MailInfos.Count == 1));
             m_client.Do("click PG_MailBtn");
             Assert.True(m_client.RunUntil(() => ClientFixture.Active("MailTitleListPanel(Clone)")));
             m_client.Do("click MailTitleListPanel(Clone)");
@@ -169,7 +186,7 @@ namespace NetMessageCommon.Tests
             Assert.True(account.Mails[0].HasGotItems);
             Assert.True(GameUtil.getAccountDataModule().MailInfos[0].HasGotItems);
             m_client.Do("click PG_CloseBtn");
-            m_client.LogOut();
+            LogOutClosingDebugGui();
         }
 
         [Fact]
@@ -233,6 +250,18 @@ namespace NetMessageCommon.Tests
             Assert.Equal(GameServerService.START_GOLD, account.GetAttribute(PlayerAttributeKey.Gold));
             m_client.Do("click PG_CloseBtn");
             m_client.LogOut();
+        }
+
+        [Fact]
+        public void GmNoticeIsShownToThePlayersOnline()
+        {
+            RegisterThenLogIn("gmn", a => m_client.Do("hold PG_OpenDebugGUIButton 3"));
+            Gm("systemNotification", "NoticeMessage;Notice;server restarts at noon");
+
+            Assert.True(m_client.RunUntil(() => ClientFixture.Text("PG_TextContext") == "server restarts at noon"));
+            Assert.Equal("Notice", ClientFixture.Text("PG_TextTitle"));
+            m_client.Do("click PG_ButtonClose");
+            LogOutClosingDebugGui();
         }
     }
 }
