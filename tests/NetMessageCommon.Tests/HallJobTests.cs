@@ -221,6 +221,41 @@ namespace NetMessageCommon.Tests
         }
 
         [Fact]
+        public void ShopIsClosedByTheTopBarsReturnButton()
+        {
+            RegisterThenLogIn("shut", a => { });
+            // Past the login's account syncs, which redraw the top bar on their own.
+            m_client.Do("frames 60");
+            m_client.Do("click PG_ShopBtn");
+            Assert.True(m_client.RunUntil(() => ClientFixture.Active("ShopItemPanel(Clone)")));
+            Return();
+            Assert.False(ClientFixture.Active("PG_TabBtnGroup"));
+            m_client.LogOut();
+        }
+
+        [Fact]
+        public void PrivateCardIsSetIntoASlotFromItsCardDetail()
+        {
+            Account account = RegisterThenLogIn("pcd", a =>
+            {
+                a.Info.itemInfos.Add(new ItemInfo { ItemTemplateId = 11, PileCount = 1 });
+                a.Info.cardSlotInfos.Add(new CardSlotInfo { Id = 1, UserId = a.UserId, CardSlotIndex = 1, CardSlotTemplateId = 2, CardTemplateIdInSlot = -1 });
+                a.Info.cardSlotInfos.Add(new CardSlotInfo { Id = 2, UserId = a.UserId, CardSlotIndex = 2, CardSlotTemplateId = 5, CardTemplateIdInSlot = -1 });
+            });
+            m_client.Do("click PG_PrivateHeroBtn");
+            Assert.True(m_client.RunUntil(() => ClientFixture.Active("CardInHandPanel(Clone)")));
+            m_client.Do("click CardInHandPanel(Clone)");
+            Assert.True(m_client.RunUntil(() => ClientFixture.Active("PG_SetlUseCard")));
+            m_client.Do("click PG_SetlUseCard");
+
+            // The panel redraws its slots once the account is synced: the left one holds the card.
+            Assert.True(m_client.RunUntil(() => GameObject.Find("PG_CardGroup").transform.GetChild(0).GetChild(3).childCount > 0));
+            Assert.Equal(10005, account.Info.cardSlotInfos[0].CardTemplateIdInSlot);
+            m_client.Do("click PG_ReturnBtn");
+            m_client.LogOut();
+        }
+
+        [Fact]
         public void UnknownCdKeyIsRefused()
         {
             Account account = RegisterThenLogIn("cdk", a => { });

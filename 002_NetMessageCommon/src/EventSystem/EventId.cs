@@ -85,13 +85,13 @@ public static class EventId
     public const int SchemeButtonClicked = (int)LocalMessageType.SchemeCall;
     public const int ServerLoadLoaderStart = (int)LocalMessageType.HttpFileLoadCompleted;
     public const int ServerLoaderEnd = (int)LocalMessageType.GameTemplateDataSyncFromRemoteCompleted;
-    public const int ShowAddDiamondPanel = 34029;
+    public const int ShowAddDiamondPanel = (int)PlayerEvents.RefreshTabBarStates;
     public const int ShowReportPanel = (int)NetMessageCommon.MessageType.WC_GAME_END;
     public const int SystemNotificationReceived = (int)NetMessageCommon.MessageType.SYSTEM_NOTIFICATION;
     public const int TestMessageReceive = (int)NetMessageCommon.MessageType.GC_TEST;
     public const int TipsPanelReceived = (int)LocalMessageType.OpenTips;
     public const int UI_ADD_SYSTEM_INFO = 34030;
-    public const int UI_SHOW_CARD = 34031;
+    public const int UI_SHOW_CARD = (int)LocalMessageType.OpenCardDetailPanelByTemplateId;
     public const int WCAccountInfos = (int)NetMessageCommon.MessageType.WC_ACCOUNT_INFOS;
     public const int WCArenaInfo = (int)NetMessageCommon.MessageType.WC_ARENA_INFO;
     public const int WCCardSlotUpgrade = (int)NetMessageCommon.MessageType.WC_CARD_SLOT_UPGRADE;

@@ -10,9 +10,9 @@ public enum LocalEventType : int
     LocalEventType_ConnectedServer = (int)LocalMessageType.SocketConnected,
     LocalEventType_KeyboardEsc = 34048,
     LocalEventType_OpenBuyWindow = (int)LocalMessageType.OpenChargeWindow,
-    LocalEventType_ShowPrivateCardInfoPanel = 34049,
+    LocalEventType_ShowPrivateCardInfoPanel = (int)LocalMessageType.OpenCardDetailPanelByTemplateId,
     LocalEventType_ShowPrompt = (int)LocalMessageType.Prompt,
     LocalEventType_SocketRecvDispatch = 34050,
     LocalEventType_SocketReseted = 34051,
-    LocalEventType_SyncRoom = 34052,
+    LocalEventType_SyncRoom = (int)NetMessageCommon.MessageType.WC_SYNC_ACCOUNT,
 }

@@ -7,7 +7,7 @@
 public enum UIEventDefine : int
 {
     EVENT_UI_ENTERPandoraBoxPanel = (int)LocalMessageType.OpenChargeWindow,
-    EVENT_UI_GIFTDETAIL_REFRESH = 34056,
+    EVENT_UI_GIFTDETAIL_REFRESH = (int)NetMessageCommon.MessageType.WC_ACCOUNT_INFOS,
     EVENT_UI_SHOW_OPERATE_HINT = 34057,
     EVENT_UI_VIEWMODULE_ADDAWARD = (int)NetMessageCommon.MessageType.WC_GET_AWARD,
     EVENT_UI_VIEWMODULE_CLEARCURSELECTCARD = 34058,
