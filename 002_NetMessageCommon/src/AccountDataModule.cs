@@ -405,6 +405,7 @@ public class AccountDataModule : DataModule
         eventSystem.subscribeEvent(EventId.ReconnectServerSucceed, this);
         eventSystem.subscribeEvent(EventId.OnDisconnected, this);
         eventSystem.subscribeEvent(EventId.ServerLoadLoaderStart, this);
+        eventSystem.subscribeEvent((int)LocalMessageType.HttpFileLoaderFailed, this);
         eventSystem.subscribeEvent(EventId.LocalFileLoaderStart, this);
         eventSystem.subscribeEvent(EventId.ChangeProxyToCdnNode, this);
         eventSystem.subscribeEvent(EventId.ServerLoaderEnd, this);
@@ -793,6 +794,11 @@ public class AccountDataModule : DataModule
                         Singleton<FiveGameApp>.getSingleton().AddDownloadVersionListConfig(Singleton<GameConfig>.getSingleton().VersionListConfigUrl);
                     }
 
+                    break;
+                }
+            case (int)LocalMessageType.HttpFileLoaderFailed:
+                {
+                    GameUtil.showPromptForSystemMessage(GameLocalString.getStringWithoutFormat("LoginPanelWaitLoadConfigFailed"), true);
                     break;
                 }
             case EventId.LocalFileLoaderStart:
