@@ -500,7 +500,7 @@ public class ChatRecordsPanelViewModule: ViewModule
         {
             GameUtil.showPromptForSystemMessage(GameLocalString.getStringWithoutFormat("QuitChatGroupForWorldIsDisabled"), true);
         }
-        else if (thatChatGroup.ChatGroupType == ChatGroupType.CGT_WORLD
+        else if (thatChatGroup.ChatGroupType == ChatGroupType.CGT_OneByOne
                && thatChatGroup.UserIdList.Count == 2)
         {
             long selfUserId = GameUtil.getAccountDataModule().UserId;
