@@ -82,7 +82,7 @@ namespace GameServer
                 m_games[account.UserId] = game;
             }
             info.matched = game != null;
-            info.failReason = game != null ? "" : (config == null ? "MatchGameFailedNoGameConfig" : "MatchGameFailedNotEnoughGold");
+            info.failReason = game != null ? "" : GameLogic.GameLocalString.getStringWithoutFormat(config == null ? "MatchGameFailedNoGameConfig" : "MatchGameFailedNotEnoughGold");
             info.guid = game != null ? game.Guid : "";
             Send(context, info);
             if (game != null && game.Matched)
@@ -127,7 +127,7 @@ namespace GameServer
             reply.userId = context.Account.UserId;
             // A table whose match is made can't be left by cancelling.
             reply.cancelled = game == null || !game.Matched;
-            reply.failReason = reply.cancelled ? "" : "CancelMatchGameFailedGameStarted";
+            reply.failReason = reply.cancelled ? "" : GameLogic.GameLocalString.getStringWithoutFormat("CancelMatchGameFailedGameStarted");
             if (game != null && !game.Matched)
             {
                 reply.gameConfigId = game.Config.Id;

@@ -52,7 +52,7 @@ namespace GameServer
             int priceIndex = package == null ? -1 : Array.IndexOf(package.PayPlayerAttributeKeys, (int)msg.payPlayerAttributeKey);
             if (priceIndex < 0 || package.ShopType == (int)ShopType.COMPLEX_PLAYER_ATTRIBUTE)
             {
-                reply.failReason = "IapShopSalePackageIdAndProductIdUnMatch";
+                reply.failReason = GameLogic.GameLocalString.getStringWithoutFormat("IapShopSalePackageIdAndProductIdUnMatch");
                 Send(context, reply);
                 return;
             }
@@ -64,7 +64,7 @@ namespace GameServer
             }
             if (account.GetAttribute(msg.payPlayerAttributeKey) < price)
             {
-                reply.failReason = "BuyItemFailedNotEnough";
+                reply.failReason = GameLogic.GameLocalString.getStringWithoutFormat("BuyItemFailedNotEnough");
                 Send(context, reply);
                 return;
             }

@@ -144,7 +144,7 @@ namespace GameServer
             if (existing != null || msg.chatGroupType == ChatGroupType.CGT_WORLD || userIds.Exists(p => FindAccount(p) == null))
             {
                 reply.hasExist = existing != null;
-                reply.failReason = existing != null ? "NewChatGroupFailed_HasSameMember" : "JoinChatGroupForWorldIsDisabled";
+                reply.failReason = GameLogic.GameLocalString.getStringWithoutFormat(existing != null ? "NewChatGroupFailed_HasSameMember" : "JoinChatGroupForWorldIsDisabled");
                 Send(context, reply);
                 if (existing != null)
                 {
@@ -710,11 +710,11 @@ namespace GameServer
             reply.cardSlotIndex = msg.cardSlotIndex;
             if (next == null)
             {
-                reply.failReason = "CardSlotPanel_UpgradeFull";
+                reply.failReason = GameLogic.GameLocalString.getStringWithoutFormat("CardSlotPanel_UpgradeFull");
             }
             else if (account.GetAttribute(PlayerAttributeKey.Gold) < next.UpgradeCost)
             {
-                reply.failReason = "DoNotHaveEnoughCharge";
+                reply.failReason = GameLogic.GameLocalString.getStringWithoutFormat("DoNotHaveEnoughCharge");
             }
             else
             {

@@ -198,7 +198,7 @@ namespace NetMessageCommon.Tests
         public void GoldIsBoughtWithDiamondsAtTheShelfPrice()
         {
             Account account = RegisterThenLogIn("buy", a => { });
-            OpenShopTab(0);
+            OpenShopTab(1);
             ConfirmBuy("PG_Bean_Buy_Btn");
 
             Assert.True(Prompted("BuyItemSuccess"));
@@ -212,7 +212,7 @@ namespace NetMessageCommon.Tests
         public void UnpaidRealMoneyPurchaseShowsTheFailure()
         {
             Account account = RegisterThenLogIn("iap", a => { });
-            OpenShopTab(1);
+            OpenShopTab(0);
             ConfirmBuy("PG_RMB_Buy_Btn");
             Assert.True(Prompted("IapFailedUnpaid"));
             Assert.Equal(GameServerService.START_DIAMOND, account.GetAttribute(PlayerAttributeKey.Diamond));
