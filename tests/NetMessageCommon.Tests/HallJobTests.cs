@@ -106,6 +106,28 @@ namespace NetMessageCommon.Tests
         }
 
         [Fact]
+        public void GiftDetailNamesItsClaimer()
+        {
+            Account account = RegisterThenLogIn("gft", a => a.SetAttribute(PlayerAttributeKey.Score, 10000));
+            m_client.Do("click PG_ChatBtn");
+            Assert.True(m_client.RunUntil(() => ClientFixture.Active("ChatGroupItemPanel(Clone)")));
+            m_client.Do("click ChatGroupItemPanel(Clone)");
+            Assert.True(m_client.RunUntil(() => ClientFixture.Active("PG_AdditionButton")));
+            m_client.Do("click PG_AdditionButton");
+            m_client.Do("type PG_TotalDiamondInputBox 10");
+            m_client.Do("type PG_CountInputBox 1");
+            m_client.Do("click PG_OKBtn");
+            Assert.True(m_client.RunUntil(() => ClientFixture.Active("PG_GiftInfoButton")));
+            m_client.Do("click PG_GiftInfoButton");
+
+            // The claimer's name is asked of the server; the detail shows it once the answer is in.
+            Assert.True(m_client.RunUntil(() => ClientFixture.Text("PG_NickNameText") == account.Info.nickName));
+            m_client.Do("click PG_CloseButton");
+            m_client.Do("click PG_CloseButton");
+            m_client.LogOut();
+        }
+
+        [Fact]
         public void FriendRequestAcceptedMakesBothFriends()
         {
             Account target = RegisterAccount("fta");
