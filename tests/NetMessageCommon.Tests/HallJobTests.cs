@@ -123,6 +123,28 @@ namespace NetMessageCommon.Tests
         }
 
         [Fact]
+        public void GiftDetailNamesItsClaimer()
+        {
+            Account account = RegisterThenLogIn("gft", a => a.SetAttribute(PlayerAttributeKey.Score, 10000));
+            m_client.Do("click PG_ChatBtn");
+            Assert.True(m_client.RunUntil(() => ClientFixture.Active("ChatGroupItemPanel(Clone)")));
+            m_client.Do("click ChatGroupItemPanel(Clone)");
+            Assert.True(m_client.RunUntil(() => ClientFixture.Active("PG_AdditionButton")));
+            m_client.Do("click PG_AdditionButton");
+            m_client.Do("type PG_TotalDiamondInputBox 10");
+            m_client.Do("type PG_CountInputBox 1");
+            m_client.Do("click PG_OKBtn");
+            Assert.True(m_client.RunUntil(() => ClientFixture.Active("PG_GiftInfoButton")));
+            m_client.Do("click PG_GiftInfoButton");
+
+            // The claimer's name is asked of the server; the detail shows it once the answer is in.
+            Assert.True(m_client.RunUntil(() => ClientFixture.Text("PG_NickNameText") == account.Info.nickName));
+            m_client.Do("click PG_CloseButton");
+            m_client.Do("click PG_CloseButton");
+            m_client.LogOut();
+        }
+
+        [Fact]
         public void FriendRequestAcceptedMakesBothFriends()
         {
             Account target = RegisterAccount("fta");
@@ -215,7 +237,7 @@ namespace NetMessageCommon.Tests
         public void GoldIsBoughtWithDiamondsAtTheShelfPrice()
         {
             Account account = RegisterThenLogIn("buy", a => { });
-            OpenShopTab(0);
+            OpenShopTab(1);
             ConfirmBuy("PG_Bean_Buy_Btn");
 
             Assert.True(Prompted("BuyItemSuccess"));
@@ -229,11 +251,46 @@ namespace NetMessageCommon.Tests
         public void UnpaidRealMoneyPurchaseShowsTheFailure()
         {
             Account account = RegisterThenLogIn("iap", a => { });
-            OpenShopTab(1);
+            OpenShopTab(0);
             ConfirmBuy("PG_RMB_Buy_Btn");
             Assert.True(Prompted("IapFailedUnpaid"));
             Assert.Equal(GameServerService.START_DIAMOND, account.GetAttribute(PlayerAttributeKey.Diamond));
             Return();
+            m_client.LogOut();
+        }
+
+        [Fact]
+        public void ShopIsClosedByTheTopBarsReturnButton()
+        {
+            RegisterThenLogIn("shut", a => { });
+            // Past the login's account syncs, which redraw the top bar on their own.
+            m_client.Do("frames 60");
+            m_client.Do("click PG_ShopBtn");
+            Assert.True(m_client.RunUntil(() => ClientFixture.Active("ShopItemPanel(Clone)")));
+            Return();
+            Assert.False(ClientFixture.Active("PG_TabBtnGroup"));
+            m_client.LogOut();
+        }
+
+        [Fact]
+        public void PrivateCardIsSetIntoASlotFromItsCardDetail()
+        {
+            Account account = RegisterThenLogIn("pcd", a =>
+            {
+                a.Info.itemInfos.Add(new ItemInfo { ItemTemplateId = 11, PileCount = 1 });
+                a.Info.cardSlotInfos.Add(new CardSlotInfo { Id = 1, UserId = a.UserId, CardSlotIndex = 1, CardSlotTemplateId = 2, CardTemplateIdInSlot = -1 });
+                a.Info.cardSlotInfos.Add(new CardSlotInfo { Id = 2, UserId = a.UserId, CardSlotIndex = 2, CardSlotTemplateId = 5, CardTemplateIdInSlot = -1 });
+            });
+            m_client.Do("click PG_PrivateHeroBtn");
+            Assert.True(m_client.RunUntil(() => ClientFixture.Active("CardInHandPanel(Clone)")));
+            m_client.Do("click CardInHandPanel(Clone)");
+            Assert.True(m_client.RunUntil(() => ClientFixture.Active("PG_SetlUseCard")));
+            m_client.Do("click PG_SetlUseCard");
+
+            // The panel redraws its slots once the account is synced: the left one holds the card.
+            Assert.True(m_client.RunUntil(() => GameObject.Find("PG_CardGroup").transform.GetChild(0).GetChild(3).childCount > 0));
+            Assert.Equal(10005, account.Info.cardSlotInfos[0].CardTemplateIdInSlot);
+            m_client.Do("click PG_ReturnBtn");
             m_client.LogOut();
         }
 
