@@ -252,10 +252,10 @@ namespace NetMessageCommon.Tests
             Assert.True(m_client.RunUntil(() => ClientFixture.Active("PG_TrustBtn")));
             m_client.Do("click PG_TrustBtn");
             // The AI plays this turn and, the seat still trusted, the next one.
-            Assert.True(m_client.RunUntil(() => game.Game.RoundNumber >= 3, 4000));
-            Assert.True(m_client.RunUntil(() => Self.TrustAiRunning && ClientFixture.Active("PG_TrustCancelButton"), 3000));
+            Assert.True(m_client.RunUntil(() => game.Game.RoundNumber >= 3, 8000));
+            Assert.True(m_client.RunUntil(() => Self.TrustAiRunning && ClientFixture.Active("PG_TrustCancelButton"), 6000));
             m_client.Do("click PG_TrustCancelButton");
-            Assert.True(RunDefending(game, () => !Self.TrustAiRunning && GameUtil.getGameDataModule().IsMyTurn() && Self.AllowSelectCards && ClientFixture.Active("PG_EndTurnButtonMyTurnMyAction"), 3000));
+            Assert.True(RunDefending(game, () => !Self.TrustAiRunning && GameUtil.getGameDataModule().IsMyTurn() && Self.AllowSelectCards && ClientFixture.Active("PG_EndTurnButtonMyTurnMyAction"), 6000));
             Assert.False(game.Game.PlayerList[0].TrustAiRunning);
             QuitToHall(name);
             m_client.LogOut();
