@@ -95,6 +95,19 @@ namespace GameServer
                 record.key = key;
                 account.Info.actionRecordKeyValues.Add(record);
             }
+            // The client reads a win streak for each game type and a count for each award key.
+            foreach (GameType gameType in Enum.GetValues(typeof(GameType)))
+            {
+                IntIntKeyValue winStreak = new IntIntKeyValue();
+                winStreak.key = (int)gameType;
+                account.Info.gameTypeWinStreakCountKeyValues.Add(winStreak);
+            }
+            foreach (AwardKey key in Enum.GetValues(typeof(AwardKey)))
+            {
+                AwardKeyValue award = new AwardKeyValue();
+                award.key = key;
+                account.Info.awardKeyValues.Add(award);
+            }
             account.SetAttribute(PlayerAttributeKey.Gold, START_GOLD);
             account.SetAttribute(PlayerAttributeKey.Diamond, START_DIAMOND);
             m_accounts[userName] = account;
@@ -267,6 +280,7 @@ namespace GameServer
                 account.Password = msg.password;
                 m_accounts[msg.userName] = account;
                 reply.result = true;
+                reply.failReason = "VisitorBindSuccess";
             }
             reply.userName = account.Info.userName;
             reply.nickName = account.Info.nickName;

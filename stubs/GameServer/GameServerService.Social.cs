@@ -695,9 +695,11 @@ namespace GameServer
             {
                 award.value -= msg.getCount;
                 reply.result = true;
+                reply.failReason = "ReceiveSuccess";
             }
-            Send(context, reply);
+            // Synced before the reply, on which the client shows the award count left.
             SyncAccount(account);
+            Send(context, reply);
         }
 
         /// <summary>The slot goes to the next grade of the card slot table, paid in gold.</summary>

@@ -234,5 +234,57 @@ namespace NetMessageCommon.Tests
             m_client.Do("click PG_CloseBtn");
             m_client.LogOut();
         }
+
+        [Fact]
+        public void AwardIsClaimedWithTheAddress()
+        {
+            Account account = RegisterThenLogIn("awd", a => a.Info.awardKeyValues.ForEach(p => p.value = 1));
+            m_client.Do("click PG_AwardBtn");
+            Assert.True(m_client.RunUntil(() => ClientFixture.Active("PG_GoGetAward")));
+            m_client.Do("click PG_GoGetAward");
+            Assert.True(m_client.RunUntil(() => ClientFixture.Text("PG_Text_CountOfAward") == "1"));
+            m_client.Do("type PG_InputField_Address Road 1");
+            m_client.Do("type PG_InputField_FullName Ann");
+            m_client.Do("type PG_InputField_CellPhone 13800138000");
+            m_client.Do("click PG_GetAwardButton");
+
+            Assert.True(Prompted("ReceiveSuccess"));
+            Assert.Equal("0", ClientFixture.Text("PG_Text_CountOfAward"));
+            Assert.Equal(0, account.Info.awardKeyValues.Find(p => p.key == AwardKey.RealCardSuit1).value);
+            m_client.Do("click PG_CancelButton");
+            m_client.Do("click PG_CancelButton");
+            m_client.LogOut();
+        }
+
+        [Fact]
+        public void PlayerInfoShowsTheWinStreaksAndNoBindButtonForARegisteredAccount()
+        {
+            RegisterThenLogIn("info", a => a.Info.gameTypeWinStreakCountKeyValues.Find(p => p.key == (int)GameType.PlayerNpc).value = 2);
+            m_client.Do("click PG_HeadIcon");
+            Assert.True(m_client.RunUntil(() => ClientFixture.Text("PG_WinStreak") == "单机赛2   玩家赛0"));
+            Assert.False(ClientFixture.Active("PG_VisitorBindButton"));
+            m_client.Do("click PG_ReturnBtn");
+            m_client.LogOut();
+        }
+
+        [Fact]
+        public void VisitorBindClosesItsPanelWithAPromptAndHidesTheBindButton()
+        {
+            RegisterThenLogIn("vis", a => a.Info.isVisitor = true);
+            m_client.Do("click PG_HeadIcon");
+            Assert.True(m_client.RunUntil(() => ClientFixture.Active("PG_VisitorBindButton")));
+            m_client.Do("click PG_VisitorBindButton");
+            Assert.True(m_client.RunUntil(() => ClientFixture.Active("PG_BindButton")));
+            m_client.Do("type PG_UserNameInputField " + ClientFixture.NewName("vb"));
+            m_client.Do("type PG_PasswordInputField pw");
+            m_client.Do("type PG_NickNameInputField Bound");
+            m_client.Do("click PG_BindButton");
+
+            Assert.True(Prompted("VisitorBindSuccess"));
+            Assert.False(ClientFixture.Active("PG_BindButton"));
+            Assert.False(ClientFixture.Active("PG_VisitorBindButton"));
+            m_client.Do("click PG_ReturnBtn");
+            m_client.LogOut();
+        }
     }
 }
