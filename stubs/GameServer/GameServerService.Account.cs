@@ -2,6 +2,8 @@
 // visitor accounts and their binding, and the syncs the client waits for after a login.
 using System;
 using System.Collections.Generic;
+using LocalModels;
+using LocalModels.Bean;
 using NetMessageCommon;
 using ServerCommon;
 
@@ -107,6 +109,17 @@ namespace GameServer
                 AwardKeyValue award = new AwardKeyValue();
                 award.key = key;
                 account.Info.awardKeyValues.Add(award);
+            }
+            // Each slot of the card slot table starts at its grade 0.
+            foreach (CardSlot_CardSlot template in LocalModelManager.Instance.GetCardSlot_CardSlotModelInstance().GetAllElements().FindAll(p => p.Grade == 0))
+            {
+                CardSlotInfo slot = new CardSlotInfo();
+                slot.Id = account.Info.cardSlotInfos.Count + 1;
+                slot.UserId = account.UserId;
+                slot.CardSlotIndex = template.SlotIndex;
+                slot.CardSlotTemplateId = template.Id;
+                slot.CardTemplateIdInSlot = ConstantUtil.IntInvalid;
+                account.Info.cardSlotInfos.Add(slot);
             }
             account.SetAttribute(PlayerAttributeKey.Gold, START_GOLD);
             account.SetAttribute(PlayerAttributeKey.Diamond, START_DIAMOND);

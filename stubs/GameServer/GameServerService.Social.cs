@@ -707,7 +707,7 @@ namespace GameServer
         {
             Account account = context.Account;
             CardSlotInfo slot = account.Info.cardSlotInfos.Find(p => p.CardSlotIndex == msg.cardSlotIndex);
-            CardSlot_CardSlot next = CardSlotTemplateUtil.GetNextCardSlotTemplate(slot == null ? ConstantUtil.IntInvalid : slot.CardSlotTemplateId, msg.cardSlotIndex);
+            CardSlot_CardSlot next = slot == null ? null : CardSlotTemplateUtil.GetNextCardSlotTemplate(slot.CardSlotTemplateId, msg.cardSlotIndex);
             WCCardSlotUpgrade reply = new WCCardSlotUpgrade();
             reply.cardSlotIndex = msg.cardSlotIndex;
             if (next == null)
@@ -720,21 +720,13 @@ namespace GameServer
             }
             else
             {
-                if (slot == null)
-                {
-                    slot = new CardSlotInfo();
-                    slot.Id = account.Info.cardSlotInfos.Count + 1;
-                    slot.UserId = account.UserId;
-                    slot.CardSlotIndex = msg.cardSlotIndex;
-                    slot.CardTemplateIdInSlot = ConstantUtil.IntInvalid;
-                    account.Info.cardSlotInfos.Add(slot);
-                }
                 account.SetAttribute(PlayerAttributeKey.Gold, account.GetAttribute(PlayerAttributeKey.Gold) - next.UpgradeCost);
                 slot.CardSlotTemplateId = next.Id;
                 reply.result = true;
             }
-            Send(context, reply);
+            // Synced before the reply, on which the client rebuilds the slots from the account.
             SyncAccount(account);
+            Send(context, reply);
         }
 
         /// <summary>

@@ -257,6 +257,29 @@ namespace NetMessageCommon.Tests
         }
 
         [Fact]
+        public void CardSlotIsUpgradedAtEachGradesPrice()
+        {
+            Account account = RegisterThenLogIn("slot", a => { });
+            m_client.Do("click PG_PrivateHeroBtn");
+            Assert.True(m_client.RunUntil(() => ClientFixture.Active("PG_UpgradeButton")));
+            long gold = GameServerService.START_GOLD;
+            foreach (int price in new[] { 100, 500 })
+            {
+                m_client.Do("click PG_UpgradeButton");
+                Assert.True(m_client.RunUntil(() => ClientFixture.Text("PG_TextPrice1") == price.ToString()));
+                m_client.Do("click PG_ButtonOk");
+                gold -= price;
+                Assert.True(m_client.RunUntil(() => GameUtil.getAccountDataModule().PlayerAttribute[PlayerAttributeKey.Gold] == gold));
+            }
+
+            Assert.Equal(3, account.Info.cardSlotInfos.Find(p => p.CardSlotIndex == 1).CardSlotTemplateId);
+            m_client.Do("click PG_UpgradeButton");
+            Assert.True(Prompted("CardSlotPanel_UpgradeFull"));
+            m_client.Do("click PG_ReturnBtn");
+            m_client.LogOut();
+        }
+
+        [Fact]
         public void PlayerInfoShowsTheWinStreaksAndNoBindButtonForARegisteredAccount()
         {
             RegisterThenLogIn("info", a => a.Info.gameTypeWinStreakCountKeyValues.Find(p => p.key == (int)GameType.PlayerNpc).value = 2);
