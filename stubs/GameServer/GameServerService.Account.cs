@@ -123,6 +123,7 @@ namespace GameServer
             }
             account.SetAttribute(PlayerAttributeKey.Gold, START_GOLD);
             account.SetAttribute(PlayerAttributeKey.Diamond, START_DIAMOND);
+            UpdateMissions(account);
             m_accounts[userName] = account;
             return account;
         }
@@ -180,6 +181,11 @@ namespace GameServer
                 return;
             }
             account.Info.token = Guid.NewGuid().ToString("N");
+            // A login on a later day than the last one counts one more login day.
+            if (TimeUtil.StringToDateTime(account.Info.lastLoginTime).Date != TimeUtil.NowDateTime().Date)
+            {
+                AddActionRecord(account, ActionRecordKey.AccumulativeLoginDay, 1);
+            }
             account.Info.lastLoginTime = TimeUtil.DateTimeToString(TimeUtil.NowDateTime());
             Attach(context, account);
             reply.result = true;

@@ -301,6 +301,7 @@ namespace GameServer
                 }
                 end.gameResultInfo = result;
                 Send(account.Context, end);
+                CountGame(account, result.gameType, end.gameResultStatus == GameResultStatus.GRS_Win);
                 // The position is left to the next room list: the reports still read our seat.
                 SyncAccount(account);
             }

@@ -598,6 +598,31 @@ namespace GameServer
             }
         }
 
+        /// <summary>Adds to the account's action record and brings its missions up to date.</summary>
+        public void AddActionRecord(Account account, ActionRecordKey key, int count)
+        {
+            account.Info.actionRecordKeyValues.Find(p => p.key == key).value += count;
+            UpdateMissions(account);
+        }
+
+        /// <summary>
+        /// A settled game sets the win streak of its game type; a win counts for the missions (and
+        /// as a win against players in a player game).
+        /// </summary>
+        public void CountGame(Account account, GameType gameType, bool won)
+        {
+            IntIntKeyValue winStreak = account.Info.gameTypeWinStreakCountKeyValues.Find(p => p.key == (int)gameType);
+            winStreak.value = won ? winStreak.value + 1 : 0;
+            if (won)
+            {
+                AddActionRecord(account, ActionRecordKey.WinTimes, 1);
+            }
+            if (won && gameType == GameType.PlayerPlayer)
+            {
+                AddActionRecord(account, ActionRecordKey.PvpWin, 1);
+            }
+        }
+
         private void OnGetMissionReward(PlayerNetContext context, CWGetMissionReward msg)
         {
             Account account = context.Account;

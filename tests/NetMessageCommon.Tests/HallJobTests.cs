@@ -175,11 +175,7 @@ namespace NetMessageCommon.Tests
         [Fact]
         public void SevenDayLoginRewardIsTakenOnce()
         {
-            Account account = RegisterThenLogIn("mis", a =>
-            {
-                a.Info.actionRecordKeyValues.Find(p => p.key == ActionRecordKey.AccumulativeLoginDay).value = 1;
-                m_client.Server.UpdateMissions(a);
-            });
+            Account account = RegisterThenLogIn("mis", a => { });
             m_client.Do("click PG_Activitybtn");
             Assert.True(m_client.RunUntil(() => ClientFixture.Active("PG_GetAwardBtn")));
             m_client.Do("click PG_GetAwardBtn");
