@@ -2,6 +2,8 @@
 // visitor accounts and their binding, and the syncs the client waits for after a login.
 using System;
 using System.Collections.Generic;
+using LocalModels;
+using LocalModels.Bean;
 using NetMessageCommon;
 using ServerCommon;
 
@@ -95,8 +97,33 @@ namespace GameServer
                 record.key = key;
                 account.Info.actionRecordKeyValues.Add(record);
             }
+            // The client reads a win streak for each game type and a count for each award key.
+            foreach (GameType gameType in Enum.GetValues(typeof(GameType)))
+            {
+                IntIntKeyValue winStreak = new IntIntKeyValue();
+                winStreak.key = (int)gameType;
+                account.Info.gameTypeWinStreakCountKeyValues.Add(winStreak);
+            }
+            foreach (AwardKey key in Enum.GetValues(typeof(AwardKey)))
+            {
+                AwardKeyValue award = new AwardKeyValue();
+                award.key = key;
+                account.Info.awardKeyValues.Add(award);
+            }
+            // Each slot of the card slot table starts at its grade 0.
+            foreach (CardSlot_CardSlot template in LocalModelManager.Instance.GetCardSlot_CardSlotModelInstance().GetAllElements().FindAll(p => p.Grade == 0))
+            {
+                CardSlotInfo slot = new CardSlotInfo();
+                slot.Id = account.Info.cardSlotInfos.Count + 1;
+                slot.UserId = account.UserId;
+                slot.CardSlotIndex = template.SlotIndex;
+                slot.CardSlotTemplateId = template.Id;
+                slot.CardTemplateIdInSlot = ConstantUtil.IntInvalid;
+                account.Info.cardSlotInfos.Add(slot);
+            }
             account.SetAttribute(PlayerAttributeKey.Gold, START_GOLD);
             account.SetAttribute(PlayerAttributeKey.Diamond, START_DIAMOND);
+            UpdateMissions(account);
             m_accounts[userName] = account;
             return account;
         }
@@ -154,6 +181,11 @@ namespace GameServer
                 return;
             }
             account.Info.token = Guid.NewGuid().ToString("N");
+            // A login on a later day than the last one counts one more login day.
+            if (TimeUtil.StringToDateTime(account.Info.lastLoginTime).Date != TimeUtil.NowDateTime().Date)
+            {
+                AddActionRecord(account, ActionRecordKey.AccumulativeLoginDay, 1);
+            }
             account.Info.lastLoginTime = TimeUtil.DateTimeToString(TimeUtil.NowDateTime());
             Attach(context, account);
             reply.result = true;
@@ -267,6 +299,7 @@ namespace GameServer
                 account.Password = msg.password;
                 m_accounts[msg.userName] = account;
                 reply.result = true;
+                reply.failReason = "VisitorBindSuccess";
             }
             reply.userName = account.Info.userName;
             reply.nickName = account.Info.nickName;

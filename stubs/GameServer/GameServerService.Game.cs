@@ -321,8 +321,9 @@ namespace GameServer
                 if (result.gameType == GameType.Guide)
                 {
                     // The newcomer's guide is done once its game ends: the hall leads no more into it.
-                    account.SetActionRecord(ActionRecordKey.FinishUnlockMainMenuStage, 1);
+                    AddActionRecord(account, ActionRecordKey.FinishUnlockMainMenuStage, 1);
                 }
+                CountGame(account, result.gameType, end.gameResultStatus == GameResultStatus.GRS_Win);
                 // The position is left to the next room list: the reports still read our seat.
                 SyncAccount(account);
             }

@@ -598,6 +598,31 @@ namespace GameServer
             }
         }
 
+        /// <summary>Adds to the account's action record and brings its missions up to date.</summary>
+        public void AddActionRecord(Account account, ActionRecordKey key, int count)
+        {
+            account.Info.actionRecordKeyValues.Find(p => p.key == key).value += count;
+            UpdateMissions(account);
+        }
+
+        /// <summary>
+        /// A settled game sets the win streak of its game type; a win counts for the missions (and
+        /// as a win against players in a player game).
+        /// </summary>
+        public void CountGame(Account account, GameType gameType, bool won)
+        {
+            IntIntKeyValue winStreak = account.Info.gameTypeWinStreakCountKeyValues.Find(p => p.key == (int)gameType);
+            winStreak.value = won ? winStreak.value + 1 : 0;
+            if (won)
+            {
+                AddActionRecord(account, ActionRecordKey.WinTimes, 1);
+            }
+            if (won && gameType == GameType.PlayerPlayer)
+            {
+                AddActionRecord(account, ActionRecordKey.PvpWin, 1);
+            }
+        }
+
         private void OnGetMissionReward(PlayerNetContext context, CWGetMissionReward msg)
         {
             Account account = context.Account;
@@ -695,9 +720,11 @@ namespace GameServer
             {
                 award.value -= msg.getCount;
                 reply.result = true;
+                reply.failReason = "ReceiveSuccess";
             }
-            Send(context, reply);
+            // Synced before the reply, on which the client shows the award count left.
             SyncAccount(account);
+            Send(context, reply);
         }
 
         /// <summary>The slot goes to the next grade of the card slot table, paid in gold.</summary>
@@ -705,7 +732,7 @@ namespace GameServer
         {
             Account account = context.Account;
             CardSlotInfo slot = account.Info.cardSlotInfos.Find(p => p.CardSlotIndex == msg.cardSlotIndex);
-            CardSlot_CardSlot next = CardSlotTemplateUtil.GetNextCardSlotTemplate(slot == null ? ConstantUtil.IntInvalid : slot.CardSlotTemplateId, msg.cardSlotIndex);
+            CardSlot_CardSlot next = slot == null ? null : CardSlotTemplateUtil.GetNextCardSlotTemplate(slot.CardSlotTemplateId, msg.cardSlotIndex);
             WCCardSlotUpgrade reply = new WCCardSlotUpgrade();
             reply.cardSlotIndex = msg.cardSlotIndex;
             if (next == null)
@@ -718,21 +745,13 @@ namespace GameServer
             }
             else
             {
-                if (slot == null)
-                {
-                    slot = new CardSlotInfo();
-                    slot.Id = account.Info.cardSlotInfos.Count + 1;
-                    slot.UserId = account.UserId;
-                    slot.CardSlotIndex = msg.cardSlotIndex;
-                    slot.CardTemplateIdInSlot = ConstantUtil.IntInvalid;
-                    account.Info.cardSlotInfos.Add(slot);
-                }
                 account.SetAttribute(PlayerAttributeKey.Gold, account.GetAttribute(PlayerAttributeKey.Gold) - next.UpgradeCost);
                 slot.CardSlotTemplateId = next.Id;
                 reply.result = true;
             }
-            Send(context, reply);
+            // Synced before the reply, on which the client rebuilds the slots from the account.
             SyncAccount(account);
+            Send(context, reply);
         }
 
         /// <summary>

@@ -42,7 +42,7 @@ namespace NetMessageCommon.Tests
             string name = ClientFixture.NewName(prefix);
             m_client.Register(name, "pw");
             Assert.True(m_client.RunUntil(() => m_client.Server.FindAccount(name) != null && ClientFixture.Active("PG_ButtonLogin")));
-            m_client.Server.FindAccount(name).SetActionRecord(ActionRecordKey.FinishUnlockMainMenuStage, 1);
+            m_client.Server.AddActionRecord(m_client.Server.FindAccount(name), ActionRecordKey.FinishUnlockMainMenuStage, 1);
             m_client.Do("frames 30");
             m_client.LogIn(name, "pw");
             Assert.True(m_client.RunUntil(() => m_client.InHall(name)));

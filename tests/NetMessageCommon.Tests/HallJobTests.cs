@@ -29,7 +29,7 @@ namespace NetMessageCommon.Tests
             Assert.True(m_client.RunUntil(() => m_client.Server.FindAccount(name) != null && ClientFixture.Active("PG_ButtonLogin")
                 && !GameUtil.GetSocketClient().HasConnectServer()));
             Account account = m_client.Server.FindAccount(name);
-            account.SetActionRecord(ActionRecordKey.FinishUnlockMainMenuStage, 1);
+            m_client.Server.AddActionRecord(account, ActionRecordKey.FinishUnlockMainMenuStage, 1);
             return account;
         }
 
@@ -214,11 +214,7 @@ namespace NetMessageCommon.Tests
         [Fact]
         public void SevenDayLoginRewardIsTakenOnce()
         {
-            Account account = RegisterThenLogIn("mis", a =>
-            {
-                a.Info.actionRecordKeyValues.Find(p => p.key == ActionRecordKey.AccumulativeLoginDay).value = 1;
-                m_client.Server.UpdateMissions(a);
-            });
+            Account account = RegisterThenLogIn("mis", a => { });
             m_client.Do("click PG_Activitybtn");
             Assert.True(m_client.RunUntil(() => ClientFixture.Active("PG_GetAwardBtn")));
             m_client.Do("click PG_GetAwardBtn");
@@ -278,8 +274,9 @@ namespace NetMessageCommon.Tests
             Account account = RegisterThenLogIn("pcd", a =>
             {
                 a.Info.itemInfos.Add(new ItemInfo { ItemTemplateId = 11, PileCount = 1 });
-                a.Info.cardSlotInfos.Add(new CardSlotInfo { Id = 1, UserId = a.UserId, CardSlotIndex = 1, CardSlotTemplateId = 2, CardTemplateIdInSlot = -1 });
-                a.Info.cardSlotInfos.Add(new CardSlotInfo { Id = 2, UserId = a.UserId, CardSlotIndex = 2, CardSlotTemplateId = 5, CardTemplateIdInSlot = -1 });
+                // Both slots opened (grade 1).
+                a.Info.cardSlotInfos[0].CardSlotTemplateId = 2;
+                a.Info.cardSlotInfos[1].CardSlotTemplateId = 5;
             });
             m_client.Do("click PG_PrivateHeroBtn");
             Assert.True(m_client.RunUntil(() => ClientFixture.Active("CardInHandPanel(Clone)")));
@@ -319,6 +316,81 @@ namespace NetMessageCommon.Tests
             Assert.Equal("Notice", ClientFixture.Text("PG_TextTitle"));
             m_client.Do("click PG_ButtonClose");
             LogOutClosingDebugGui();
+        }
+
+        [Fact]
+        public void AwardIsClaimedWithTheAddress()
+        {
+            Account account = RegisterThenLogIn("awd", a => a.Info.awardKeyValues.ForEach(p => p.value = 1));
+            m_client.Do("click PG_AwardBtn");
+            Assert.True(m_client.RunUntil(() => ClientFixture.Active("PG_GoGetAward")));
+            m_client.Do("click PG_GoGetAward");
+            Assert.True(m_client.RunUntil(() => ClientFixture.Text("PG_Text_CountOfAward") == "1"));
+            m_client.Do("type PG_InputField_Address Road 1");
+            m_client.Do("type PG_InputField_FullName Ann");
+            m_client.Do("type PG_InputField_CellPhone 13800138000");
+            m_client.Do("click PG_GetAwardButton");
+
+            Assert.True(Prompted("ReceiveSuccess"));
+            Assert.Equal("0", ClientFixture.Text("PG_Text_CountOfAward"));
+            Assert.Equal(0, account.Info.awardKeyValues.Find(p => p.key == AwardKey.RealCardSuit1).value);
+            m_client.Do("click PG_CancelButton");
+            m_client.Do("click PG_CancelButton");
+            m_client.LogOut();
+        }
+
+        [Fact]
+        public void CardSlotIsUpgradedAtEachGradesPrice()
+        {
+            Account account = RegisterThenLogIn("slot", a => { });
+            m_client.Do("click PG_PrivateHeroBtn");
+            Assert.True(m_client.RunUntil(() => ClientFixture.Active("PG_UpgradeButton")));
+            long gold = GameServerService.START_GOLD;
+            foreach (int price in new[] { 100, 500 })
+            {
+                m_client.Do("click PG_UpgradeButton");
+                Assert.True(m_client.RunUntil(() => ClientFixture.Text("PG_TextPrice1") == price.ToString()));
+                m_client.Do("click PG_ButtonOk");
+                gold -= price;
+                Assert.True(m_client.RunUntil(() => GameUtil.getAccountDataModule().PlayerAttribute[PlayerAttributeKey.Gold] == gold));
+            }
+
+            Assert.Equal(3, account.Info.cardSlotInfos.Find(p => p.CardSlotIndex == 1).CardSlotTemplateId);
+            m_client.Do("click PG_UpgradeButton");
+            Assert.True(Prompted("CardSlotPanel_UpgradeFull"));
+            m_client.Do("click PG_ReturnBtn");
+            m_client.LogOut();
+        }
+
+        [Fact]
+        public void PlayerInfoShowsTheWinStreaksAndNoBindButtonForARegisteredAccount()
+        {
+            RegisterThenLogIn("info", a => a.Info.gameTypeWinStreakCountKeyValues.Find(p => p.key == (int)GameType.PlayerNpc).value = 2);
+            m_client.Do("click PG_HeadIcon");
+            Assert.True(m_client.RunUntil(() => ClientFixture.Text("PG_WinStreak") == "单机赛2   玩家赛0"));
+            Assert.False(ClientFixture.Active("PG_VisitorBindButton"));
+            m_client.Do("click PG_ReturnBtn");
+            m_client.LogOut();
+        }
+
+        [Fact]
+        public void VisitorBindClosesItsPanelWithAPromptAndHidesTheBindButton()
+        {
+            RegisterThenLogIn("vis", a => a.Info.isVisitor = true);
+            m_client.Do("click PG_HeadIcon");
+            Assert.True(m_client.RunUntil(() => ClientFixture.Active("PG_VisitorBindButton")));
+            m_client.Do("click PG_VisitorBindButton");
+            Assert.True(m_client.RunUntil(() => ClientFixture.Active("PG_BindButton")));
+            m_client.Do("type PG_UserNameInputField " + ClientFixture.NewName("vb"));
+            m_client.Do("type PG_PasswordInputField pw");
+            m_client.Do("type PG_NickNameInputField Bound");
+            m_client.Do("click PG_BindButton");
+
+            Assert.True(Prompted("VisitorBindSuccess"));
+            Assert.False(ClientFixture.Active("PG_BindButton"));
+            Assert.False(ClientFixture.Active("PG_VisitorBindButton"));
+            m_client.Do("click PG_ReturnBtn");
+            m_client.LogOut();
         }
     }
 }
