@@ -62,9 +62,15 @@ namespace GameServer
             }
         }
 
+        /// <summary>When the clients will have shown what they were sent so far, or now if they have.</summary>
+        private DateTime Shown
+        {
+            get { return ShownAt > DateTime.Now ? ShownAt : DateTime.Now; }
+        }
+
         public void Shows(int steps)
         {
-            ShownAt = (ShownAt > DateTime.Now ? ShownAt : DateTime.Now).AddSeconds(steps * Config.ServerTimerDelay);
+            ShownAt = Shown.AddSeconds(steps * Config.ServerTimerDelay);
         }
 
         public IEnumerable<int> HumanSeats()
@@ -217,7 +223,7 @@ namespace GameServer
             {
                 // The service's tick lets the AI act once the clients have shown the table and the
                 // config's pause has passed, so a person's trust cancelled takes effect at its next turn.
-                AiActsAt = (ShownAt > DateTime.Now ? ShownAt : DateTime.Now).AddSeconds(Config.PauseAiTimeBeginTurn);
+                AiActsAt = Shown.AddSeconds(Config.PauseAiTimeBeginTurn);
                 return;
             }
             // A person attacks with a card it can pay for; the rules ask for a discard only when it

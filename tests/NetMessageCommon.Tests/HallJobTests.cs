@@ -102,14 +102,21 @@ namespace NetMessageCommon.Tests
             Assert.False(GameSetting.Instance.OpenDebugGUI);
         }
 
-        [Fact]
-        public void ChatRecordIsSentAndReceivedInTheWorldGroup()
+        /// <summary>A fresh account with the score the world group asks, its chat records open until that button shows.</summary>
+        private Account OpenWorldChat(string prefix, string button)
         {
-            Account account = RegisterThenLogIn("chat", a => a.SetAttribute(PlayerAttributeKey.Score, 10000));
+            Account account = RegisterThenLogIn(prefix, a => a.SetAttribute(PlayerAttributeKey.Score, 10000));
             m_client.Do("click PG_ChatBtn");
             Assert.True(m_client.RunUntil(() => ClientFixture.Active("ChatGroupItemPanel(Clone)")));
             m_client.Do("click ChatGroupItemPanel(Clone)");
-            Assert.True(m_client.RunUntil(() => ClientFixture.Active("PG_SendButton")));
+            Assert.True(m_client.RunUntil(() => ClientFixture.Active(button)));
+            return account;
+        }
+
+        [Fact]
+        public void ChatRecordIsSentAndReceivedInTheWorldGroup()
+        {
+            Account account = OpenWorldChat("chat", "PG_SendButton");
             m_client.Do("type PG_InputField hello world");
             m_client.Do("click PG_SendButton");
 
@@ -125,11 +132,7 @@ namespace NetMessageCommon.Tests
         [Fact]
         public void GiftDetailNamesItsClaimer()
         {
-            Account account = RegisterThenLogIn("gft", a => a.SetAttribute(PlayerAttributeKey.Score, 10000));
-            m_client.Do("click PG_ChatBtn");
-            Assert.True(m_client.RunUntil(() => ClientFixture.Active("ChatGroupItemPanel(Clone)")));
-            m_client.Do("click ChatGroupItemPanel(Clone)");
-            Assert.True(m_client.RunUntil(() => ClientFixture.Active("PG_AdditionButton")));
+            Account account = OpenWorldChat("gft", "PG_AdditionButton");
             m_client.Do("click PG_AdditionButton");
             m_client.Do("type PG_TotalDiamondInputBox 10");
             m_client.Do("type PG_CountInputBox 1");
