@@ -121,18 +121,8 @@ namespace ClientServerCommon
                 readMemoryStream.Position = 0;
                 while (readMemoryStream.Length >= readMemoryStream.Position + sizeof (Int16) + sizeof (Int32))
                 {
-                    MessageType messageId = (MessageType) readShortFromMemoryStream(readMemoryStream);
-                    Int32 netMessageContentLength = readIntFromMemoryStream(readMemoryStream);
-                    checkReadLength(readMemoryStream, netMessageContentLength);
-                    byte[] content = new byte[netMessageContentLength];
-                    if (netMessageContentLength > 0)
-                    {
-                        readMemoryStream.Read(content, 0, netMessageContentLength);
-                    }
-
-                    var deserializer = probuffRegister.getProbuffDeserializer(messageId);
-                    var probufObject = deserializer.deserialize(content);
-                    allNetMessages.Add(new NetMessage(messageId, probufObject));
+                    int messageContentLength;
+                    allNetMessages.Add(GetNetMessage(readMemoryStream, probuffRegister, out messageContentLength));
                 }
             }
             catch (Exception e)
@@ -181,9 +171,17 @@ namespace ClientServerCommon
 
             while (parseMessageHead(ref tempReceiveStream, ref wantToRecevieBodyLength))
             {
-                // 包体长度为0是心跳包，直接关闭临时流
+                // 包体长度为0是心跳包，跳过包头继续处理后续数据
                 if (wantToRecevieBodyLength == 0)
                 {
+                    if (tempReceiveStream.Length > sizeof (Int32))
+                    {
+                        var heartbeatRestBuffer = new byte[tempReceiveStream.Length - sizeof (Int32)];
+                        tempReceiveStream.Position = sizeof (Int32);
+                        tempReceiveStream.Read(heartbeatRestBuffer, 0, heartbeatRestBuffer.Length);
+                        tempReceiveStream = new MemoryStream(heartbeatRestBuffer);
+                        continue;
+                    }
                     tempReceiveStream.Dispose();
                     tempReceiveStream = null;
                     break;
