@@ -92,6 +92,15 @@ namespace NetMessageCommon.Tests
         }
 
         [Fact]
+        public void ConnectorDisconnectedBeforeItsFirstAttemptIsDropped()
+        {
+            SocketConnectorService service = new SocketConnectorService();
+            service.AddConnect("queued", "127.0.0.1", 1, true, Router("auth"));
+            service.Disconnect("queued");
+            Assert.Null(service.GetNetContext("queued"));
+        }
+
+        [Fact]
         public void ServerReplyLargerThanTheSocketBuffersArrivesWhole()
         {
             using (LoopbackServer server = new LoopbackServer())

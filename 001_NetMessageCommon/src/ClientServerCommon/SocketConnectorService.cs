@@ -285,21 +285,21 @@ namespace ClientServerCommon
         /// </summary>
         private void CallBackMethod(IAsyncResult asyncresult)
         {
-            NetContextSocketConnector netContext = null;
+            SocketInfo socketInfo = null;
             try
             {
-                netContext = asyncresult.AsyncState as NetContextSocketConnector;
-                netContext.SocketInfo.socket.EndConnect(asyncresult);
-                netContext.SocketInfo.SocketConnectSuccess = true;
+                socketInfo = asyncresult.AsyncState as SocketInfo;
+                socketInfo.socket.EndConnect(asyncresult);
+                socketInfo.SocketConnectSuccess = true;
             }
             catch (Exception e)
             {
-                netContext.SocketInfo.SocketConnectSuccess = false;
+                socketInfo.SocketConnectSuccess = false;
                 LogUtilServer.All.Error("", e);
             }
             finally
             {
-                netContext.SocketInfo.SocketConnectTimeoutObject.Set();
+                socketInfo.SocketConnectTimeoutObject.Set();
             }
         }
 
@@ -310,18 +310,18 @@ namespace ClientServerCommon
         private int timeoutMSec = 5000;
         /// <summary>
         /// The socket family follows the address, so IPv6 and IPv4 results both work. The
-        /// SocketInfo is bound to the connector before BeginConnect because the lines after it and
-        /// CallBackMethod reach the socket and wait handle through netContext.SocketInfo. The
-        /// handle is reset first so a signal left from an earlier attempt is not taken as
-        /// completion. The calling thread blocks for up to timeoutMSec. Failure or timeout closes
-        /// the socket.
+        /// SocketInfo is bound to the connector before BeginConnect because the lines after it
+        /// reach the socket and wait handle through netContext.SocketInfo; CallBackMethod gets the
+        /// same SocketInfo as its state. The handle is reset first so a signal left from an earlier
+        /// attempt is not taken as completion. The calling thread blocks for up to timeoutMSec.
+        /// Failure or timeout closes the socket.
         /// </summary>
         private bool ConnectByIp(NetContextSocketConnector netContext, IPAddress ipAddress, int port, out SocketInfo socketInfo)
         {
             socketInfo = null;
+            Socket socket = null;
             try
             {
-                Socket socket = null;
                 if (ipAddress.AddressFamily == System.Net.Sockets.AddressFamily.InterNetworkV6)
                 {
                     socket = new Socket(AddressFamily.InterNetworkV6, SocketType.Stream, ProtocolType.Tcp);
@@ -340,7 +340,7 @@ namespace ClientServerCommon
                 netContext.SocketInfo.SocketConnectTimeoutObject.Reset();
                 netContext.SocketInfo.SocketConnectSuccess = false;
 
-                socket.BeginConnect(ipAddress, port, CallBackMethod, netContext);
+                socket.BeginConnect(ipAddress, port, CallBackMethod, socketInfo);
                 if (netContext.SocketInfo.SocketConnectTimeoutObject.WaitOne(timeoutMSec, false))
                 {
                     if (netContext.SocketInfo.SocketConnectSuccess)
@@ -366,6 +366,10 @@ namespace ClientServerCommon
             catch (Exception e)
             {
                 LogUtilServer.All.Error("socket connect failed. ", e);
+                if (socket != null)
+                {
+                    socket.Close();
+                }
 
                 m_lastError = SOCKET_CONNECT_FAILED;
                 return false;
@@ -384,7 +388,10 @@ namespace ClientServerCommon
             NetContext netContext = GetNetContext(netContextMark);
             if (netContext != null)
             {
-                netContext.SocketInfo.WantToClose("SocketConnectorService.CloseSocket(). " + netContext.Flag);
+                if (netContext.SocketInfo != null)
+                {
+                    netContext.SocketInfo.WantToClose("SocketConnectorService.CloseSocket(). " + netContext.Flag);
+                }
             }
             else
             {
@@ -403,7 +410,10 @@ namespace ClientServerCommon
             if (netContext != null)
             {
                 netContext.SetNeedAutoReconnect(false);
-                netContext.SocketInfo.WantToClose("SocketConnectorService.Disconnect(). " + netContext.Flag);
+                if (netContext.SocketInfo != null)
+                {
+                    netContext.SocketInfo.WantToClose("SocketConnectorService.Disconnect(). " + netContext.Flag);
+                }
                 NetContextManager.WantToRemoveNetContext(netContext, "SocketConnectorService.Disconnect(). " + netContext.Flag);
                 lock (WaitAuthingNetContextList)
                 {
