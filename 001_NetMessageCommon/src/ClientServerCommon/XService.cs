@@ -182,7 +182,10 @@ namespace ClientServerCommon
 
                 LogUtilServer.All.InfoFormat("<Service : {0}> new ThreadId = [{1}]", GetServiceType(), CurrentThreadId);
 
-                m_threadList.Add(workThread);
+                lock (m_threadList)
+                {
+                    m_threadList.Add(workThread);
+                }
             }
 
             LogUtilServer.All.InfoFormat("<Service : {0}> start end. new thread total count = {1}", GetServiceType(), m_threadList.Count);
@@ -250,7 +253,12 @@ namespace ClientServerCommon
             }
 
             // When no matching entry is found in the list, an error is logged instead.
-            if (m_threadList.Remove(Thread.CurrentThread))
+            bool removed;
+            lock (m_threadList)
+            {
+                removed = m_threadList.Remove(Thread.CurrentThread);
+            }
+            if (removed)
             {
                 LogUtilServer.All.InfoFormat("<Service : {0}> remove ThreadId = [{1}] ", GetServiceType(), CurrentThreadId);
             }
@@ -278,9 +286,12 @@ namespace ClientServerCommon
         public List<int> GetThreadIds()
         {
             var threadIds = new List<int>();
-            foreach (var oneThread in m_threadList)
+            lock (m_threadList)
             {
-                threadIds.Add(oneThread.ManagedThreadId);
+                foreach (var oneThread in m_threadList)
+                {
+                    threadIds.Add(oneThread.ManagedThreadId);
+                }
             }
 
             return threadIds;
