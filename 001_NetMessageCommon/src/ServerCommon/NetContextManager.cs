@@ -97,7 +97,8 @@ namespace ServerCommon
 					case NetContextStatus.WaitAuthing:
 					case NetContextStatus.WaitRemove:
 						LogUtilServer.All.Error("NetContextManager. Old NetContext not in Authed. isReconnect = false Old = [" + oldNetContext.Flag + "] New = [" + netContext.Flag + "]");
-						WantToRemoveNetContext(netContext, "isReconnect = false, and has old NetContext. but NetContextStatus != Authed");
+						WaitRemoveNetContextList.Add(netContext);
+						netContext.WantToRemove("isReconnect = false, and has old NetContext. but NetContextStatus != Authed");
 						return false;
 					case NetContextStatus.Authed:
 						WantToRemoveNetContext(oldNetContext, "Replace with new NetContext " + netContext.Flag);
@@ -117,7 +118,8 @@ namespace ServerCommon
 					case NetContextStatus.WaitAuthing:
 					case NetContextStatus.WaitRemove:
 						LogUtilServer.All.Error("NetContextManager. Old NetContext not in Authed. isReconnect = true Old = [" + oldNetContext.Flag + "] New = [" + netContext.Flag + "]");
-						WantToRemoveNetContext(netContext, "isReconnect = true, and has old NetContext. but NetContextStatus != Authed");
+						WaitRemoveNetContextList.Add(netContext);
+						netContext.WantToRemove("isReconnect = true, and has old NetContext. but NetContextStatus != Authed");
 						return false;
 					case NetContextStatus.Authed:
 						// The old context is re-added under the same mark after
