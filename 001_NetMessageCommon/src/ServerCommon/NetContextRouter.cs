@@ -198,8 +198,8 @@ namespace ServerCommon
             NetMessage netMessage = OnDeliverForPost(targetNetChannel, finiallyMark, msg, nextTransferNetChannel, nextTransferNetContextMark);
 
 
-            // Checks Debug but logs at DeepDebug level.
-            if (LogUtilServer.LogLevelSetting == LogLevel.Debug)
+            // Checks and logs at DeepDebug level.
+            if (LogUtilServer.LogLevelSetting == LogLevel.DeepDebug)
             {
                 LogUtilServer.All.DeepDebug(Flag + "NetContextRouter Post msg. ");
             }
