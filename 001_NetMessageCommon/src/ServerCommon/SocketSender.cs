@@ -117,10 +117,11 @@ namespace ServerCommon
                             if (socketInfo.NetContext.TempCachedSendMessage[i] == null)
                             {
                                 LogUtilServer.All.Info("socketInfo.NetContext.TempCachedSendMessage[i] == null. " + socketInfo.NetContext.TempCachedSendMessage.ToString());
+                                continue;
                             }
                             netMessageList.Add(socketInfo.NetContext.TempCachedSendMessage[i]);
-                            // A null cache entry is logged above but still added. This line then
-                            // throws, and the catch marks the socket failed.
+                            // A null cache entry is logged above and skipped, so only non-null
+                            // entries reach this line.
                             LogUtilServer.All.Info("ResponseRequestRepairSendMessage Resend. " + socketInfo.NetContext.TempCachedSendMessage[i].ToStringDetail());
 
                         }
