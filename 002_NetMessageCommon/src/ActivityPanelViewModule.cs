@@ -320,12 +320,12 @@ class ActivityPanelViewModule : ViewModule
         if (missionInfos.Count > 0)
         {
             NetMessageCommon.MissionInfo info = missionInfos[0];
-            // Time left runs from the mission's start time to the next natural period boundary.
+            // Time left runs from now to the next natural period boundary after the mission's start time.
             // FixedTime missions show no limit.
             if (finalMission.ResetPeriodType != (int)PeriodType.FixedTime)
             {
                 DateTime resetTime = info.StartTime.StringToDateTime().GetNextNaturePeriodTime((PeriodType)finalMission.ResetPeriodType);
-                TimeSpan remainTime = resetTime - info.StartTime.StringToDateTime();
+                TimeSpan remainTime = resetTime - TimeUtil.NowDateTime();
 
                 string remainInfo = "剩";
                 // Days and hours are shown only when nonzero. For example, 2 days 0 hours shows
