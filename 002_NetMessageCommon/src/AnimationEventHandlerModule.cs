@@ -22,10 +22,11 @@ public class AnimationEventHandlerModuleManager : RegisterAble<String, Animation
     }
 
     /// <summary>
-    /// Only the registry entry is removed; event subscriptions stay until unregisterAll.
+    /// Removes the registry entry and the module's event subscriptions.
     /// </summary>
     public void unregisterAnimationEventHandlerModule(AnimationEventHandlerModule module)
     {
+        Singleton<EventSystem>.getSingleton().unregisterByEventObserver(module);
         unregister(module.OnGetModuleName());
     }
 
