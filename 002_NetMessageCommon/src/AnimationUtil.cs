@@ -3,9 +3,8 @@ using UnityEngine;
 public class AnimationUtil 
 {
     /// <summary>
-    /// Silently does nothing if there is no Animation component. The callback is stored only when
-    /// the delegate component is first added, so later calls on the same object add clip events
-    /// without registering their callbacks.
+    /// Silently does nothing if there is no Animation component. The callback is stored on the
+    /// delegate component, which is added to the object if it is missing.
     /// </summary>
     public static void registAnimationEvent(GameObject gameObject, string clipName, AnimationEventDelegate.AnimationCallBack callback, float eventTime)
     {
@@ -22,16 +21,20 @@ public class AnimationUtil
         }
 
         //注册动画事件
-        if (gameObject.GetComponent<AnimationEventDelegate>() == null)
+        AnimationEventDelegate animationDelegate = gameObject.GetComponent<AnimationEventDelegate>();
+        if (animationDelegate == null)
+            animationDelegate = gameObject.AddComponent<AnimationEventDelegate>();
+        animationDelegate.setCallBackFunction(clipName, callback);
+        foreach (AnimationEvent existing in clip.events)
         {
-            AnimationEventDelegate animationDelegate = gameObject.AddComponent<AnimationEventDelegate>();
-            animationDelegate.setCallBackFunction(clipName, callback);
+            if (existing.functionName == AnimationEventDelegate.functionName && existing.stringParameter == clipName && existing.time == eventTime)
+                return;
         }
         AnimationEvent evt = new AnimationEvent();
         evt.time = eventTime;
         evt.functionName = AnimationEventDelegate.functionName;
         evt.stringParameter = clipName;
-        // Events are added to the shared clip asset. Calling this again adds a duplicate event,
+        // Events are added to the shared clip asset. An identical event is added only once,
         // and removeEvent does not remove clip events.
         clip.AddEvent(evt);
     }
