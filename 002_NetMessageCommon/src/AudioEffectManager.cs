@@ -224,9 +224,9 @@ public class AudioEffectManager
         }
 
         float audioEffectVolumeFactor = GetAudioEffectVolumeFactor(audioEffectType);
-        // The initial volume ignores the enable flag and speed; they apply only on the next update
-        // after a settings change.
-        effect.setVolume(m_effectVolumes[audioEffectType] * audioEffectVolumeFactor);
+        // The initial volume applies the enable flag, and the current speed is applied at once.
+        effect.setVolume((GetAudioEffectEnable(audioEffectType) ? 1 : 0) * m_effectVolumes[audioEffectType] * audioEffectVolumeFactor);
+        effect.setSpeed(m_effectSpeed);
 
         m_allAudioEffects.Add(effect);
         LogUtil.Info("PlaySound soundPath = " + path);
