@@ -633,6 +633,7 @@ public class CardAvatarAsset : MonoBehaviour
     {
         m_moveXYWithAnimation = false;
         m_manualAnimationHelper.m_manualAnimation.runAnimation(m_animationClipNameAfterCapturedAnimationByStrategySkill, false, OnMoveComplete);
+        m_manualAnimationHelper.GetAnimationXYPosition(out m_startXY, out m_endXY);
     }
 
     public void OnCardFaceAttackedComplete()
