@@ -238,7 +238,7 @@ public class ChatDataModule : DataModule
         // or its CreateTime when it has no message. For example, a group created at 10:00 with no
         // messages goes above one whose last message was sent at 9:30.
         bool hasResort = false;
-        for (int i = 1; i < ChatGroupInfos.Count - 1; ++i)
+        for (int i = (worldInfo != null ? 1 : 0); i < ChatGroupInfos.Count - 1; ++i)
         {
             for (int j = i + 1; j < ChatGroupInfos.Count; ++j)
             {
