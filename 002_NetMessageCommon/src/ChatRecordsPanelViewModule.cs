@@ -379,12 +379,15 @@ public class ChatRecordsPanelViewModule: ViewModule
 
     /// <summary>
     /// Must run before anything that scrolls the list, because it captures the current elasticity;
-    /// calling it twice before a resume would save 0 as the old value.
+    /// a call while a resume is still pending keeps the value saved earlier.
     /// </summary>
     private void StopElasticity()
     {
         //把原来的弹性系数存下来，因为默认设置是0.15，而背包是0.2
-        m_oldElasticity = m_scrollRecordList.ScrollRect.elasticity;
+        if (!IsInvoking("ResumeElasticity"))
+        {
+            m_oldElasticity = m_scrollRecordList.ScrollRect.elasticity;
+        }
         m_scrollRecordList.ScrollRect.elasticity = 0;            //把弹性系数调为0
         m_scrollRecordList.ScrollRect.inertia = false;           //取消惯性
         // Resumes after one second even if no record reply arrives.

@@ -130,6 +130,19 @@ namespace NetMessageCommon.Tests
         }
 
         [Fact]
+        public void ChatListElasticityComesBackAfterASend()
+        {
+            OpenWorldChat("els", "PG_SendButton");
+            ScrollRect scroll = GameObject.Find("PG_RecordList").GetComponent<ScrollRect>();
+            m_client.Do("type PG_InputField hi");
+            m_client.Do("click PG_SendButton");
+            m_client.Do("frames 200");
+            Assert.Equal(0.1f, scroll.elasticity);
+            m_client.Do("click PG_CloseButton");
+            m_client.LogOut();
+        }
+
+        [Fact]
         public void GiftDetailNamesItsClaimer()
         {
             Account account = OpenWorldChat("gft", "PG_AdditionButton");
