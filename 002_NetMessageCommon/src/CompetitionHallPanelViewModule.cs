@@ -440,35 +440,34 @@ public class CompetitionHallPanelViewModule : ViewModule{
 
     public void OnCompetitionTypeButtonClick(int index, object data) {
         GameUtil.PlaySound("UI/xuanfangjian");
-        // The status changes to the room list before the closed-type checks, so on those early
-        // returns the status is already Competition but no refresh runs until the next event or
-        // click.
-        hallMenuStatus = HallMenuStatus.Competition;
-
+        // The status and selected type change to the room list only after the closed-type checks,
+        // so on those early returns the current screen is kept.
         int curGameConfigId = (int)data;
         // The type buttons pass a hall room config id, and its competition type picks which rooms
         // are listed.
         int competitionType = (int)LocalModelManager.Instance.
             GetHallRoomConfig_HallRoomConfigModelInstance().GetElementById(curGameConfigId).CompetitionType;
 
-        selectCompetitionType = (NetMessageCommon.CompetitionType)competitionType;
+        NetMessageCommon.CompetitionType clickedType = (NetMessageCommon.CompetitionType)competitionType;
 
-        if (selectCompetitionType == NetMessageCommon.CompetitionType.Instant)
+        if (clickedType == NetMessageCommon.CompetitionType.Instant)
         {
             GameUtil.showPromptForSystemMessage("该比赛类型尚未开放");
             return;
         }
-        else if (selectCompetitionType == NetMessageCommon.CompetitionType.Hourly)
+        else if (clickedType == NetMessageCommon.CompetitionType.Hourly)
         {
             GameUtil.showPromptForSystemMessage("该比赛类型尚未开放");
             return;
         }
-        else if (selectCompetitionType == NetMessageCommon.CompetitionType.TrainSpecial)
+        else if (clickedType == NetMessageCommon.CompetitionType.TrainSpecial)
         {
             GameUtil.showPromptForSystemMessage("该比赛类型尚未开放");
             return;
         }
 
+        selectCompetitionType = clickedType;
+        hallMenuStatus = HallMenuStatus.Competition;
         Refresh();
     }
 
