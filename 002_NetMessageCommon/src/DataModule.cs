@@ -89,6 +89,14 @@ public class DataModuleManager : RegisterAble<String, DataModule>
     public void unregisterDataModule(DataModule dataModule)
     {
         unregister(dataModule.OnGetModuleName());
+        if (m_specificEventSystem == null)
+        {
+            Singleton<EventSystem>.getSingleton().unregisterByEventObserver(dataModule);
+        }
+        else
+        {
+            m_specificEventSystem.unregisterByEventObserver(dataModule);
+        }
     }
 
     public T getDataModule<T>(String name) where T : DataModule
