@@ -1,7 +1,7 @@
 /*
  * Watches its key the same way AnimationPlay does and, on a match, either calls PlayNextEffect and
  * destroys this GameObject at once, or, for a nonzero NextEffectPlayDelay, starts playnext and
- * deactivates the object.
+ * hides the object.
  */
 using UnityEngine;
 using System.Collections;
@@ -27,7 +27,7 @@ public class DestroyEffect : MonoBehaviour {
 			if(NextEffectPlayDelay!=0)
 			{
 				StartCoroutine(playnext(NextEffectPlayDelay));
-				this.gameObject.SetActive(false);
+				HideUntilNext();
 			}
 			else
 			{
@@ -40,7 +40,7 @@ public class DestroyEffect : MonoBehaviour {
 			if(NextEffectPlayDelay!=0)
 			{
 				StartCoroutine(playnext(NextEffectPlayDelay));
-				this.gameObject.SetActive(false);
+				HideUntilNext();
 			}
 			else
 			{
@@ -66,9 +66,15 @@ public class DestroyEffect : MonoBehaviour {
 			}
 			if(FollowPoint)
 			{
-				ss.transform.SetParent(transform);
+				ss.transform.SetParent(EffectPlayPoint);
 			}
 		}
+	}
+	void HideUntilNext()
+	{
+		foreach(Renderer r in GetComponentsInChildren<Renderer>())
+			r.enabled=false;
+		enabled=false;
 	}
 	IEnumerator playnext(float delay)
 	{

@@ -17,6 +17,7 @@ namespace UnityEngine
     {
         private Material[] m_materials = new Material[0];
 
+        public bool enabled { get; set; } = true;
         public ShadowCastingMode shadowCastingMode { get; set; } = ShadowCastingMode.On;
         public Bounds bounds { get; internal set; }
 
