@@ -50,6 +50,7 @@ public class GameAppLauncher : MonoBehaviour
                 // app.
                 if (!String.IsNullOrEmpty(www.error))
                 {
+                    www.Dispose();
                     SaleChannelConfig.Instance.LoadCompleted = true;
                     this.isLoaded = true;
                     yield break;
@@ -65,6 +66,7 @@ public class GameAppLauncher : MonoBehaviour
                     {
                     }
                 }
+                www.Dispose();
             }
         }
         SaleChannelConfig.Instance.LoadCompleted = true;

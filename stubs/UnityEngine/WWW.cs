@@ -9,7 +9,7 @@ using System.Threading.Tasks;
 
 namespace UnityEngine
 {
-    public class WWW : CustomYieldInstruction
+    public class WWW : CustomYieldInstruction, IDisposable
     {
         private static readonly HttpClient s_client = new HttpClient();
 
@@ -75,6 +75,11 @@ namespace UnityEngine
         public override bool keepWaiting
         {
             get { return !m_isDone; }
+        }
+
+        /// <summary>Holds nothing native: the fetch's own response is released when it ends.</summary>
+        public void Dispose()
+        {
         }
     }
 
