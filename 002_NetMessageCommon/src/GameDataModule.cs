@@ -494,7 +494,7 @@ public class GameDataModule : DataModule
                                       " playCounter = " + gcSyncCountdownTime.playCounter);
                         // Only our own seat is handled: a running countdown with time left means
                         // the server gave control back, so trust AI is turned off.
-                        if(gcSyncCountdownTime.seatIndex == getSelf().SeatIndex && gcSyncCountdownTime.remainTime > 0)
+                        if(gcSyncCountdownTime.seatIndex == getSelf().SeatIndex && gcSyncCountdownTime.isRunning && gcSyncCountdownTime.remainTime > 0)
                             player.SetTrustAiRunning(false);        //倒计时重启
                     }
                 }
