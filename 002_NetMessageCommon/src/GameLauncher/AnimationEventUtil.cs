@@ -47,7 +47,10 @@ namespace GameLauncher
             if (animator != null)
             {
                 AnimatorClipInfo[] animatorClipInfoArray = animator.GetCurrentAnimatorClipInfo(0);
-                animationEventParam.animationClipName = animatorClipInfoArray[0].clip.name;
+                if (animatorClipInfoArray.Length > 0)
+                {
+                    animationEventParam.animationClipName = animatorClipInfoArray[0].clip.name;
+                }
             }
             return animationEventParam;
         }
