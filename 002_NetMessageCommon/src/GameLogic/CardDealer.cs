@@ -180,6 +180,8 @@ namespace GameLogic
                 resultCardList.Add(hitCardList[index].card);
             }
 
+            r.Dispose();
+
             return resultCardList;
         }
 
