@@ -136,6 +136,8 @@ namespace GameLogic
 
                 resultCardList.Add(hitCardList[index].card);
             }
+
+            r.Dispose();
         }
 
         private static int NextRandomIndex(RandomNumberGenerator rng, int maxExclusive)
