@@ -1705,8 +1705,8 @@ namespace GameLogic
         {
             List<Card> handCards = new List<Card>();
 
-            // handCards stays empty when mainCampType is known but no needed capture exists. The
-            // [0] access after sorting then throws.
+            // When mainCampType is known but no needed capture exists, cards outside the main camp
+            // and Neutral are preferred, and otherwise any match is eligible.
             if (mainCampType != CampType.CampTypeUnknown) //只有两个势力存在时
             {
                 List<Card> needCaptures = m_cardsCapture.FindAll(delegate (Card p) { return ((p.Template.Camp != (int)mainCampType) && (p.Template.Camp != (int)CampType.Han)); });
@@ -1731,6 +1731,12 @@ namespace GameLogic
                             handCards = CardsMatchAllowActionsForSelectCards;
                     }
 
+                }
+                else
+                {
+                    handCards = CardsMatchAllowActionsForSelectCards.FindAll(delegate (Card p) { return ((p.Template.Camp != (int)mainCampType) && (p.Template.Camp != (int)CampType.Han)); });
+                    if (handCards.Count == 0)
+                        handCards = CardsMatchAllowActionsForSelectCards;
                 }
             }
             else //当三种势力都存在时
