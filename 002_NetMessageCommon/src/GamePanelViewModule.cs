@@ -366,6 +366,9 @@ public class GamePanelViewModule : ViewModule
                 continue;
             }
 
+            m_playerInfoPanelList[index].SetActive(m_IsDebugPanelVisible);
+            m_playerHeadPanelList[index].SetActive(true);
+
             Player player = Game.PlayerList[seatIndex];
 
             m_playerInfoPanelList[index].SetUserName("seat " + seatIndex);
