@@ -745,10 +745,10 @@ public class GameTableInScene : Module {
                     GCSyncCardInfoDataOnly syncCardInfoData = eventObject.m_eventData as GCSyncCardInfoDataOnly;
                     foreach (CommonCardInfo cardInfo in syncCardInfoData.cardList)
                     {
-                        // Data-only syncs pass seat -1 and the Rubbish zone; these values are used
-                        // only when a cached message is replayed, where the card is then moved
+                        // Data-only syncs pass the own seat and the Rubbish zone; these values are
+                        // used only when a cached message is replayed, where the card is then moved
                         // into the discard zone.
-                        SyncCardInfo(cardInfo, -1, CardPositionType.Rubbish);
+                        SyncCardInfo(cardInfo, GameDataModule.SelfSeatIndex, CardPositionType.Rubbish);
                     }
                 }
                 break;
@@ -764,7 +764,7 @@ public class GameTableInScene : Module {
                     {
                         // Only the first anchor holding this card plays the effect; a card that is
                         // not found plays nothing.
-                        if (card.CardAvatarAsset.CardInfo.cardTransferId == data.cardTransferId)
+                        if (card.CardAvatarAsset != null && card.CardAvatarAsset.CardInfo.cardTransferId == data.cardTransferId)
                         {
                             card.CardAvatarAsset.PlayAnimationCardFaceEffect(data.effectname);
                             break;
