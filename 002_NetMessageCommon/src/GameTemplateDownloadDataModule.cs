@@ -65,6 +65,7 @@ public class GameTemplateDownloadDataModule : DataModule
     public override void OnSubscribeEvents(EventSystem eventSystem)
     {
         eventSystem.subscribeEvent(EventId.HttpFileLoadCompleted, this);
+        eventSystem.subscribeEvent((int)LocalMessageType.HttpFileLoaderFailed, this);
     }
 
     public override void OnHandleEvent(EventObject eventObject)
@@ -82,8 +83,6 @@ public class GameTemplateDownloadDataModule : DataModule
                     {
                         LogUtil.Info("HttpFileLoadCompleted. url = " + info.HttpLoadPath + " result = " + info.sucess);
 
-                        // A failed download dispatches nothing, so GameTemplateLoaded is never
-                        // raised for that round.
                         if (info.sucess)
                         {
                             // Dispatch is by substring of the URL, so a listed data file whose
@@ -135,6 +134,18 @@ public class GameTemplateDownloadDataModule : DataModule
                                 }
                             }
                         }
+                    }
+                }
+
+                break;
+            case (int)LocalMessageType.HttpFileLoaderFailed:
+                {
+                    HttpFileLoaderModule.HttpFileLoaderInfo info = eventObject.m_eventData as HttpFileLoaderModule.HttpFileLoaderInfo;
+                    // A failed download reports false, and its name stays pending so that round
+                    // never swaps.
+                    if (info.HttpFileLoaderInfoType == HttpFileLoaderModule.HttpFileLoaderInfoType.GameTemplateData)
+                    {
+                        GameUtil.DispatchEvent(EventId.GameTemplateLoaded, false);
                     }
                 }
 
@@ -245,6 +256,7 @@ public class GameTemplateDownloadDataModule : DataModule
 
     private void GenerateDownloadList(string remoteMd5ListLocalPath)
     {
+        m_waitDownloadFileNames.Clear();
         List<MD5Util.FileMD5Info> fileMD5InfoList;
         MD5Util.LoadFileMD5InfoListFromXmlFile(remoteMd5ListLocalPath, out fileMD5InfoList);
 
@@ -267,6 +279,10 @@ public class GameTemplateDownloadDataModule : DataModule
             GetHttpFileLoaderModule().AddDownload(HttpFileLoaderModule.HttpFileLoaderInfoType.GameTemplateData,
                 url, savePath);
         }
+        if (m_waitDownloadFileNames.Count == 0)
+        {
+            GameUtil.DispatchEvent(EventId.GameTemplateLoaded, false);
+        }
     }
 
     private bool IsPathInsideDir(string baseDir, string path)
@@ -279,8 +295,7 @@ public class GameTemplateDownloadDataModule : DataModule
     }
 
     /// <summary>
-    /// Matching uses a substring of the saved path, and only the first match is removed, so a name
-    /// contained in another name can clear the wrong entry.
+    /// Matching compares the whole saved path, and only the first match is removed.
     /// </summary>
     private bool IsDownloadAll(string localPath)
     {
@@ -288,7 +303,7 @@ public class GameTemplateDownloadDataModule : DataModule
         int i = 0;
         for (i = 0; i < m_waitDownloadFileNames.Count; ++i)
         {
-            if (localPath.IndexOf(m_waitDownloadFileNames[i]) != -1)
+            if (localPath.Equals(m_TempDataDirPath + Path.DirectorySeparatorChar + m_waitDownloadFileNames[i]))
             {
                 find = true;
                 break;
@@ -300,7 +315,7 @@ public class GameTemplateDownloadDataModule : DataModule
             m_waitDownloadFileNames.RemoveAt(i);
         }
 
-        // Also returns true when nothing was pending, for example after an empty md5 list.
+        // Also returns true when nothing was pending.
         return m_waitDownloadFileNames.Count == 0;
     }
 }

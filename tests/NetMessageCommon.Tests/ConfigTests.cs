@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Text;
 using ServerCommon;
@@ -96,6 +97,30 @@ namespace NetMessageCommon.Tests
             {
                 LoadSaleChannel(saleChannel, "");
             }
+        }
+
+        private class TemplateLoadedProbe : Module
+        {
+            public readonly List<object> Results = new List<object>();
+            public override string OnGetModuleName() { return "TemplateLoadedProbe"; }
+            public override void OnSubscribeEvents(EventSystem eventSystem) { }
+            public override void OnHandleEvent(EventObject eventObject) { Results.Add(eventObject.m_eventData); }
+        }
+
+        [Fact]
+        public void FailedTemplateDownloadGoesOnWithTheLocalData()
+        {
+            GameTemplateDownloadDataModule module = new GameTemplateDownloadDataModule();
+            EventSystem events = new EventSystem();
+            module.OnSubscribeEvents(events);
+            TemplateLoadedProbe probe = new TemplateLoadedProbe();
+            Singleton<EventSystem>.getSingleton().subscribeEvent(EventId.GameTemplateLoaded, probe);
+            HttpFileLoaderModule.HttpFileLoaderInfo info = new HttpFileLoaderModule.HttpFileLoaderInfo(HttpFileLoaderModule.HttpFileLoaderInfoType.GameTemplateData, "http://127.0.0.1:1/datas/md5.xml", "md5.xml", 1);
+            events.dispatchEvent(new EventObject((int)LocalMessageType.HttpFileLoaderFailed, info));
+            Singleton<EventSystem>.getSingleton().unsubscribeEvent(EventId.GameTemplateLoaded, probe);
+
+            Assert.Equal(new object[] { false }, probe.Results);
+            Assert.True(m_client.RunUntil(() => Singleton<FiveGameApp>.getSingleton().ClientInitCompleted && ClientFixture.Active("PG_ButtonLogin"), 1200));
         }
 
         [Fact]
