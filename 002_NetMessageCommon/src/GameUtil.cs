@@ -527,6 +527,10 @@ public class GameUtil
         {
             findGameObject = GameObject.Find(keyNodeNames[0]);
         }
+        else
+        {
+            findGameObject = GameUtil.FindGameObjectByName(rootGameObject, keyNodeNames[0]);
+        }
 
         for (int i = 1; i < keyNodeNames.Length; ++i)
         {
