@@ -167,8 +167,7 @@ public class GuideHintPanelViewModule : ViewModule
         {
             case GameObjectType.GameObjectTypeUI:
                 // An empty name list means this hint type is not used. A length mismatch is only
-                // logged, and building still indexes the prefab array with each name's index, so a
-                // shorter prefab array throws.
+                // logged, and building stops at the end of the shorter of the two arrays.
                 if (guideTemplate.HintUINodeNames.Length == 0)
                 {
                     return false;
@@ -211,13 +210,16 @@ public class GuideHintPanelViewModule : ViewModule
 
     protected void BuildHintUI(Guide_Guide guideTemplate)
     {
-        for (int i = 0; i < guideTemplate.HintUINodeNames.Length; i++)
+        for (int i = 0; i < guideTemplate.HintUINodeNames.Length && i < guideTemplate.HintUINodePrefabs.Length; i++)
         {
             string hintUINodeName = guideTemplate.HintUINodeNames[i];
             string hintPrefabName = guideTemplate.HintUINodePrefabs[i];
-            // A missing node gives null, and MountUiHintPrefab then throws when it reads its
-            // transform.
+            // A missing node gives null, and that hint is skipped.
             var objTargetUI = FindTargetUI(hintUINodeName);
+            if (objTargetUI == null)
+            {
+                continue;
+            }
             GameObject objHint;
             MountUiHintPrefab(hintPrefabName, objTargetUI, out objHint);
 
@@ -228,12 +230,16 @@ public class GuideHintPanelViewModule : ViewModule
 
     protected void BuildHintCardInScene(Guide_Guide guideTemplate)
     {
-        for (int i = 0; i < guideTemplate.HintActionCardIds.Length; i++)
+        for (int i = 0; i < guideTemplate.HintActionCardIds.Length && i < guideTemplate.HintActionCardPrefabs.Length; i++)
         {
             int actionCardId = guideTemplate.HintActionCardIds[i];
             string hintPrefabName = guideTemplate.HintActionCardPrefabs[i];
             var targetCardAvatar = FindTargetCardInScene(actionCardId);
-            // A card that is not found gives null here, and reading .gameObject on it throws.
+            // A card that is not found gives null here, and that hint is skipped.
+            if (targetCardAvatar == null)
+            {
+                continue;
+            }
             var objTargetCardAvatar = targetCardAvatar.gameObject;
             GameObject objHint;
             MountHintPrefabGameObjectInScene(hintPrefabName, objTargetCardAvatar, out objHint);
@@ -245,12 +251,16 @@ public class GuideHintPanelViewModule : ViewModule
 
     protected void BuildHintGameObjectInScene(Guide_Guide guideTemplate)
     {
-        for (int i = 0; i < guideTemplate.HintGameObjectInSceneNames.Length; i++)
+        for (int i = 0; i < guideTemplate.HintGameObjectInSceneNames.Length && i < guideTemplate.HintGameObjectInScenePrefabs.Length; i++)
         {
             string hintGameObjectInSceneName = guideTemplate.HintGameObjectInSceneNames[i];
             string hintPrefabName = guideTemplate.HintGameObjectInScenePrefabs[i];
-            // GameObject.Find only finds active objects.
+            // GameObject.Find only finds active objects; a target that is not found is skipped.
             var objTargetInSceneGameObject = GameObject.Find(hintGameObjectInSceneName);
+            if (objTargetInSceneGameObject == null)
+            {
+                continue;
+            }
             GameObject objHint;
             MountHintPrefabGameObjectInScene(hintPrefabName, objTargetInSceneGameObject, out objHint);
 
