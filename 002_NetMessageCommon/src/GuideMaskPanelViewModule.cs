@@ -104,11 +104,11 @@ public class GuideMaskPanelViewModule : ViewModule
                     // Only the listener type that BuildMaskUI or BuildMaskCard subscribed is
                     // removed, checking Toggle before Button in the same order. A card target set
                     // by BuildMaskCardInScene has neither component, so nothing is removed here.
-                    if (m_objTargetUI.GetComponent<Toggle>() != null)
+                    if (m_objTargetUI != null && m_objTargetUI.GetComponent<Toggle>() != null)
                     {
                         ViewTools.removeToggleEvent(m_objTargetUI, onToggleClicked);
                     }
-                    else if (m_objTargetUI.GetComponent<Button>() != null)
+                    else if (m_objTargetUI != null && m_objTargetUI.GetComponent<Button>() != null)
                     {
                         ViewTools.removeButtonEvent(m_objTargetUI, onButtonClicked);
                     }
@@ -182,6 +182,10 @@ public class GuideMaskPanelViewModule : ViewModule
     protected void BuildMaskUI(Guide_Guide guideTemplate)
     {
         m_objTargetUI = FindTargetUI(guideTemplate.MaskUIPanelName, guideTemplate.MaskUINodeName);
+        if (m_objTargetUI == null)
+        {
+            return;
+        }
         RectTransform targetRectTransform = m_objTargetUI.transform as RectTransform;
         Vector3[] conners = new Vector3[] { Vector3.zero, Vector3.zero, Vector3.zero, Vector3.zero };
         targetRectTransform.GetWorldCorners(conners);
@@ -219,6 +223,10 @@ public class GuideMaskPanelViewModule : ViewModule
     protected void BuildMaskCardInScene(Guide_Guide guideTemplate)
     {
         CardAvatar targetCardAvatar = FindTargetCardInScene(guideTemplate.MaskActionCardId);
+        if (targetCardAvatar == null)
+        {
+            return;
+        }
         targetCardAvatar.SetOnClick("guideTemplateId = " + m_guideTemplateId, onCardInSceneClicked);
         m_objTargetUI = targetCardAvatar.gameObject;
         // The card is a scene object rather than a UI rect, so its screen rect is measured,
@@ -241,9 +249,13 @@ public class GuideMaskPanelViewModule : ViewModule
         GameObject target = gameObject;
         if (!string.IsNullOrEmpty(UINodeName))
         {
-            // A node path that is not found makes Find return null, and reading .gameObject then
-            // throws.
-            target = gameObject.transform.Find(UINodeName).gameObject;
+            Transform node = gameObject.transform.Find(UINodeName);
+            if (node == null)
+            {
+                LogUtil.Error("didn't find target UI. name = " + UIPanelName + "/" + UINodeName);
+                return null;
+            }
+            target = node.gameObject;
         }
         return target;
     }
