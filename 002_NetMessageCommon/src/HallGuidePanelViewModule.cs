@@ -95,7 +95,7 @@ public class HallGuidePanelViewModule : ViewModule{
             // Unity's overloaded null check: true when the component has been destroyed though the
             // reference is not null.
             if (!m_curShowData)
-                isDestoryed = true;
+                CloseThisViewModule();
             else
             {
                 if (!m_curShowData.isActiveAndEnabled)
