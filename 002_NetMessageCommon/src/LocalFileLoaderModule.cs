@@ -89,13 +89,12 @@ public class LocalFileLoaderModule : FileLoaderModule
 
     public override IEnumerator LoadingCoroutine()
     {
-        // With an empty queue the module is marked complete, but execution still falls through the
-        // loop and sets completion again after one frame.
+        // With an empty queue the module is marked complete and the pass ends at once.
         if (this.Infos.Count == 0)
         {
             LogUtil.Info("nothing to load");
             this.m_isLoadCompeted = true;
-            yield return null;
+            yield break;
         }
 
         this.m_loadedNum = 0f;
@@ -109,14 +108,15 @@ public class LocalFileLoaderModule : FileLoaderModule
             // is fetched through WWW on its own coroutine; other platforms read it synchronously.
             if (Application.platform == RuntimePlatform.Android)
             {
-                StartCoroutine("LoadFileFromStreamingAssetsForAndroid", info);
+                yield return StartCoroutine("LoadFileFromStreamingAssetsForAndroid", info);
             }
             else
             {
                 LoadFileDllFromStreamingAssetsForOthers(info);
             }
-            // Yields one frame per entry; Android fetches started here may still be running when
-            // the completion flag below is set.
+            this.m_loadedNum++;
+            // Yields one frame per entry; Android fetches have finished before the completion
+            // flag below is set.
             yield return null;
         }
         this.Infos.Clear();
@@ -144,9 +144,11 @@ public class LocalFileLoaderModule : FileLoaderModule
         if (!String.IsNullOrEmpty(www.error))
         {
             LogUtil.Warning("Load file failed.  error info : " + www.error + "  " + info.LocalPath);
+            www.Dispose();
             yield break;
         }
         info.SetFileBytes(www.bytes);
+        www.Dispose();
         NotifyLoadSuccess(info);
     }
 
