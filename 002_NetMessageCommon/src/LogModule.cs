@@ -150,7 +150,7 @@ public class LogModule : MonoBehaviour
             LogUtilServer.SetLogLevel(m_LogLevel);
         }
 
-        if (mWriteTxt.Count > 0)
+        if (mWriteTxt.Count > 0 && m_logWriter != null)
         {
             string[] temp = new string[0];
             try
@@ -228,6 +228,12 @@ public class LogModule : MonoBehaviour
         {
             GUI.Label(new Rect(0f, 0f, (float)Screen.width * 100f, (float)Screen.height), reportstring);
         }
+    }
+
+    void OnDestroy()
+    {
+        Application.RegisterLogCallback(null);
+        PauseLog("OnDestroy");
     }
 
     public void PauseLog(string reason)
