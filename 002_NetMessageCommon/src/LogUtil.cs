@@ -49,7 +49,7 @@ public class LogUtil
     {
         if (fitLevel(NetMessageCommon.LogLevel.Info))
         {
-            LogUtilServer.All.InfoFormat(string.Format(message.ToString(), args));
+            LogUtilServer.All.Info(string.Format(message.ToString(), args));
         }
     }
     public static void ErrorWithoutStack(object message)
