@@ -370,6 +370,8 @@ class MailPanelViewModule : ViewModule
         // Prefills the recipient with the sender's user id and moves to the write tab, leaving the
         // subject and body as they were.
         NetMessageCommon.MailInfo mailInfo = getMailInfoFromIndex(m_selectMailIndex);
+        if (null == mailInfo)
+            return;
         m_MailTargetId.GetComponent<InputField>().text = mailInfo.UserId.ToString(); 
         currentMode = MailPanelShowMode.NEWMAIL;
         m_TabMenu_SelectIndex = 2;
