@@ -124,11 +124,10 @@ public class ManualAnimation : MonoBehaviour
 
         if (m_crossFade && m_animationLastName != null)
         {
-            // The weight step is a fixed amount per tick, not scaled by delta time. With
-            // TIME_PER_FRAME 10 and m_FadeTime 0.3 a single tick already gives 33, which reaches
-            // the 1.0 clamp at once.
-            m_animation[m_animationName].weight += TIME_PER_FRAME / m_FadeTime * m_animationSpeed;
-            m_animation[m_animationLastName].weight -= TIME_PER_FRAME / m_FadeTime * m_animationSpeed;
+            // The weight step is scaled by delta time, so the fade completes over m_FadeTime of
+            // clip time.
+            m_animation[m_animationName].weight += deltaTime / m_FadeTime * m_animationSpeed;
+            m_animation[m_animationLastName].weight -= deltaTime / m_FadeTime * m_animationSpeed;
             if (m_animation[m_animationName].weight >= 1.0f)
             {
                 m_animation[m_animationName].weight = 1.0f;
@@ -346,7 +345,7 @@ public class ManualAnimation : MonoBehaviour
         {
             foreach (AnimationEvent animationEvent in m_animationClip.events)
             {
-                if (animationEvent.time > m_animationLastTime && animationEvent.time <= m_animationCurrentTime)
+                if (IsEventInWindow(animationEvent.time))
                 {
                     // The function name is mapped to a message type and sent through
                     // GameUtil.DispatchEvent, so no method with that name is needed on the object.
@@ -380,6 +379,19 @@ public class ManualAnimation : MonoBehaviour
                 }
             }
         }
+    }
+    /// <summary>
+    /// Looping clips repeat their events on every cycle of the unwrapped clock.
+    /// </summary>
+    private bool IsEventInWindow(float eventTime)
+    {
+        float length = m_animationClip.length;
+        if (m_playOnlyOnce || length <= 0)
+        {
+            return eventTime > m_animationLastTime && eventTime <= m_animationCurrentTime;
+        }
+        float lastCycle = Mathf.Max(Mathf.Floor((m_animationLastTime - eventTime) / length), -1f);
+        return Mathf.Floor((m_animationCurrentTime - eventTime) / length) > lastCycle;
     }
     /// <summary>
     /// Sums the floatParameter of every FreezeCardMoveXY event in the clip.

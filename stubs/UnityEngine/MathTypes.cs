@@ -367,6 +367,7 @@ namespace UnityEngine
         public static float Floor(float f) { return (float)Math.Floor(f); }
         public static float Pow(float f, float p) { return (float)Math.Pow(f, p); }
         public static float Min(float a, float b) { return a < b ? a : b; }
+        public static float Max(float a, float b) { return a > b ? a : b; }
     }
 
     public sealed class Random
