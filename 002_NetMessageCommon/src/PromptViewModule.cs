@@ -52,8 +52,8 @@ public class PromptViewModule : ViewModule
     public void showPromptForSystemMessage(string message, bool BlockSocket = true)
     {
         this.m_text = message;
-        // BlockSocket is ignored here; dispatch is always blocked.
-        showPrompt(true);
+        // BlockSocket decides whether dispatch is blocked while the notice plays.
+        showPrompt(BlockSocket);
     }
 
     protected void stopPrompt()
