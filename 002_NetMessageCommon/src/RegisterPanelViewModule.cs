@@ -148,11 +148,12 @@ public class RegisterPanelViewModule : ViewModule
             {
                 refereeUserId = 0;
             }
-            else
+            else if (!int.TryParse(m_inputFieldRefereeUserId.text, out refereeUserId))
             {
-                // int.Parse throws on non-numeric or out-of-range text, since this field has no
+                // Non-numeric or out-of-range text is rejected here, since this field has no
                 // format check above.
-                refereeUserId = int.Parse(m_inputFieldRefereeUserId.text);
+                GameUtil.showPromptForSystemMessage("推荐人ID格式无效");
+                return;
             }
 
             // Credentials are stored before the request is sent, so they are saved even if the

@@ -54,6 +54,9 @@ namespace NetMessageCommon.Tests
             string taken = GameUtil.GetLocalString("RegisterFailedUserNameTaken");
             Assert.True(m_client.RunUntil(() => ClientFixture.PromptText() == taken));
             Assert.Equal("right", m_client.Server.FindAccount(name).Password);
+            m_client.Do("type PG_RefereeUserIdInputField abc");
+            m_client.Do("click PG_RegisterButton");
+            Assert.True(m_client.RunUntil(() => ClientFixture.PromptText() == "推荐人ID格式无效"));
             m_client.Do("click PG_CancelButton");
             Assert.True(m_client.RunUntil(() => ClientFixture.Active("PG_ButtonLogin")));
         }
