@@ -66,9 +66,10 @@ namespace NetMessageCommon.Tests
         [Fact]
         public void VersionListMatchesByMainVersionAndPicksTheChannel()
         {
-            string xml = "<?xml version=\"1.0\" encoding=\"utf-8\"?>\n<List>\n"
+            string xml = "<?xml version=\"1.0\" encoding=\"utf-8\"?>\n<List>\n  <!-- versions -->\n"
                 + "  <Version mainVersion=\"7.3.1\" gameTemplateDatasUrl=\"http://127.0.0.1:1/datas\" mtaReportDebug=\"True\">\n"
-                + "    <ChannelConfig channel=\"default\"><serverListConfigUrl>http://127.0.0.1:1/a.xml</serverListConfigUrl>"
+                + "    <!-- channels -->\n"
+                + "    <ChannelConfig channel=\"default\"><!-- urls --><serverListConfigUrl>http://127.0.0.1:1/a.xml</serverListConfigUrl>"
                 + "<single_Upgrade>False</single_Upgrade></ChannelConfig>\n"
                 + "    <ChannelConfig channel=\"proxy7\"><serverListConfigUrl>http://127.0.0.1:1/b.xml</serverListConfigUrl>"
                 + "<lowKey>True</lowKey><single_Upgrade>True</single_Upgrade></ChannelConfig>\n"

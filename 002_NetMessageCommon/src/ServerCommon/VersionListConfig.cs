@@ -60,8 +60,8 @@ namespace ServerCommon
 		}
 
 		/// <summary>
-		/// Only "Version" children are read. The foreach casts every child to XmlElement, so a
-		/// comment or text node directly under the root throws InvalidCastException. Results are
+		/// Only "Version" children are read. Non-element children of the root, such as comments,
+		/// are skipped. Results are
 		/// appended, so loading twice keeps the earlier entries.
 		/// </summary>
 		bool LoadConfigFromXmlDoc(XmlDocument xmldoc)
@@ -69,9 +69,10 @@ namespace ServerCommon
 			XmlNodeList list = xmldoc.DocumentElement.ChildNodes;
 			
 			// 所有的节点列表
-			foreach(XmlElement elementVersionConfig in list)
+			foreach(XmlNode nodeVersionConfig in list)
 			{
-				if (elementVersionConfig.Name.Equals("Version"))
+				XmlElement elementVersionConfig = nodeVersionConfig as XmlElement;
+				if (elementVersionConfig != null && elementVersionConfig.Name.Equals("Version"))
 				{
 					VersionConfig versionConfig;
 					LoadVersionConfig(elementVersionConfig, out versionConfig);
@@ -102,9 +103,10 @@ namespace ServerCommon
 			}
 
 			XmlNodeList list = elementVersionConfig.ChildNodes;
-			foreach(XmlElement elementSaleChannelConfig in list)
+			foreach(XmlNode nodeSaleChannelConfig in list)
 			{
-				if (elementSaleChannelConfig.Name.Equals("ChannelConfig"))
+				XmlElement elementSaleChannelConfig = nodeSaleChannelConfig as XmlElement;
+				if (elementSaleChannelConfig != null && elementSaleChannelConfig.Name.Equals("ChannelConfig"))
 				{
 					ChannelConfig channelConfig;
 					LoadSaleChannelConfig(elementSaleChannelConfig, out channelConfig);
@@ -121,7 +123,7 @@ namespace ServerCommon
 
 			XmlNodeList list = elementSaleChannelConfig.ChildNodes;
 			// Unknown item names are ignored, and a repeated item overwrites the earlier value.
-			foreach(XmlElement elementSaleChannelConfigItem in list)
+			foreach(XmlNode elementSaleChannelConfigItem in list)
 			{
 				if (elementSaleChannelConfigItem.Name.Equals("evaluateUrl"))
 				{
