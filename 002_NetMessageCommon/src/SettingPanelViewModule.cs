@@ -184,10 +184,6 @@ internal class SettingPanelViewModule : ViewModule
             // hidden and not on iPhone, such as in the Windows editor; on iPhone neither shows.
             m_LogoutBtn.SetActive(!m_QuitBtn.activeInHierarchy && Application.platform != RuntimePlatform.IPhonePlayer);
 			m_PG_LinkPanel.SetActive(true);
-            // The other channels turn evaluate and discuss on unconditionally, replacing the URL
-            // check made above.
-            m_evaluateBtn.SetActive(true);
-            m_discussBtn.SetActive(true);
         }
 	}
 	
