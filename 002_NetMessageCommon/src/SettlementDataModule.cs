@@ -226,7 +226,7 @@ public class SettlementDataModule:DataModule
         }
         else if(nextSettlementStatus == SettlementStatus.SettlePanelViewModule)
         {
-            if(GameUtil.getGameDataModule().GameType != GameType.UNION_RESCUE_2)
+            if(this.GameDataModule.GameType != GameType.UNION_RESCUE_2)
             {
                 Singleton<ViewModuleManager>.getSingleton().openView(ViewModuleName.SettlePanelViewModule);
                 return true;
