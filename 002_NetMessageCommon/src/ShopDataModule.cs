@@ -330,7 +330,7 @@ public class ShopDataModule :DataModule
             // The key at priceIndex tells the server which currency to charge. It is the same key
             // that checkCanBuyItem tested against the player's balance.
             msg.payPlayerAttributeKey = (PlayerAttributeKey)(shopSalePackageModel.PayPlayerAttributeKeys[priceIndex]);
-            GameUtil.PostMessage(NetChannel.GAME, msg);
+            this.SocketClient.PostMessage(NetChannel.GAME, msg);
 
         }
 
