@@ -61,6 +61,7 @@ class ShopViewModule : ViewModule
                 // another type is sent.
                 int target = (int)eventObject.m_eventData;
                 m_CurrentSelectShop = (NetMessageCommon.ShopType)target;
+                m_curPage = 1;
                 // When the store is already open it is closed and reopened, so OnClose and OnOpen
                 // run again and the newly selected shop is drawn from scratch.
                 if (Singleton<ViewModuleManager>.getSingleton().isOpened(ViewModuleName.ShopViewModule))
