@@ -10,6 +10,7 @@ public class SuggestionPanelViewModule : ViewModule
 {
     protected GameObject m_panelRoot;
     protected Text m_textObj;
+    private InputField m_inputField;
 
     void Update()
 	{
@@ -32,7 +33,8 @@ public class SuggestionPanelViewModule : ViewModule
         var allGameObjects = ViewTools.collectAllGameObjects(m_panelRoot);
 
         GameObject addressObj = allGameObjects["PG_InputField"];
-        m_textObj = addressObj.GetComponent<InputField>().textComponent;
+        m_inputField = addressObj.GetComponent<InputField>();
+        m_textObj = m_inputField.textComponent;
 
         // OnButtonClose
         ViewTools.subscribeButtonEvent(allGameObjects["PG_ButtonClose"], OnButtonClose);
@@ -81,13 +83,14 @@ public class SuggestionPanelViewModule : ViewModule
     {
         // Only the first 50 characters go into the subject line; the full text is sent as the
         // message body.
-        string content = m_textObj.text.Substring(0, Math.Min(50, m_textObj.text.Length));
+        string fullText = m_inputField.text;
+        string content = fullText.Substring(0, Math.Min(50, fullText.Length));
 
         CWSuggestion msg = new CWSuggestion()
         {
             subject = "[Suggestion][Client][" + Singleton<FiveGameApp>.getSingleton().GameServerDomainAddress 
                 + "][" + GameVersion.Version + "][" + Application.platform.ToString() + "][" + content + "]",
-            context = m_textObj.text,
+            context = fullText,
         };
 
         // The success prompt is shown right after the post, without waiting for any reply from the
