@@ -205,6 +205,10 @@ public class SystemNotificationPanelViewModule : GameControllerModule.ViewModule
             m_currentShowView = this;
             OpenThisViewModule();
         }
+        else
+        {
+            PopCheck();
+        }
     }
 
     public override void ClearAll()

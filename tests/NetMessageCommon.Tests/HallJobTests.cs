@@ -335,6 +335,22 @@ namespace NetMessageCommon.Tests
         }
 
         [Fact]
+        public void NoticeQueuedBehindALoginPanelNoticeShowsWhenTheFirstCloses()
+        {
+            RegisterThenLogIn("gmq", a => m_client.Do("hold PG_OpenDebugGUIButton 3"));
+            Gm("systemNotification", "NoticeMessage;First;one");
+            Assert.True(m_client.RunUntil(() => ClientFixture.Text("PG_TextContext") == "one"));
+            Gm("systemNotification", "LoginPanelPopUpNotificationUI;Login;skipped");
+            Gm("systemNotification", "NoticeMessage;Third;three");
+            m_client.RunUntil(() => false, 60);
+            m_client.Do("click PG_ButtonClose");
+
+            Assert.True(m_client.RunUntil(() => ClientFixture.Text("PG_TextContext") == "three", 200));
+            m_client.Do("click PG_ButtonClose");
+            LogOutClosingDebugGui();
+        }
+
+        [Fact]
         public void AwardIsClaimedWithTheAddress()
         {
             Account account = RegisterThenLogIn("awd", a => a.Info.awardKeyValues.ForEach(p => p.value = 1));
