@@ -45,7 +45,14 @@ public class TriggerEffectAnimationEventHandlerModule : AnimationEventHandlerMod
                     {
                         hasData = true;
                         var anchorGameObject = FindEffectAnchor(ps, effectTriggerData);
-                        GameUtil.PlayEffect(anchorGameObject, effectTriggerData.m_prefabPath, effectTriggerData.m_follow);
+                        if (anchorGameObject)
+                        {
+                            GameUtil.PlayEffect(anchorGameObject, effectTriggerData.m_prefabPath, effectTriggerData.m_follow);
+                        }
+                        else
+                        {
+                            LogUtil.Error("TriggerEffectAnimationEventHandlerModule anchorGameObject didn't find. If you are animation debugging mode, to ignore this error.");
+                        }
                         LogUtil.Info("TriggerEffectAnimationEventHandlerModule in " + gameObjectOfAnimation.name + "  PlayEffect(EffectTriggerData) : " + effectTriggerData);
                     }
 
@@ -54,11 +61,17 @@ public class TriggerEffectAnimationEventHandlerModule : AnimationEventHandlerMod
                     {
                         hasData = true;
                         var anchorGameObject = FindEffectAnchor(ps, animationTriggerData);
-                        // Unlike the set-active branch, the shake, animation and effect branches
-                        // do not check for a missing anchor; a missing anchor or Animation
-                        // component throws.
-                        var anchorAnimation = anchorGameObject.GetComponent<Animation>();
-                        anchorAnimation.Play(animationTriggerData.m_animationClipName);
+                        // Like the set-active branch, this branch checks for a missing anchor or
+                        // Animation component.
+                        var anchorAnimation = anchorGameObject ? anchorGameObject.GetComponent<Animation>() : null;
+                        if (anchorAnimation)
+                        {
+                            anchorAnimation.Play(animationTriggerData.m_animationClipName);
+                        }
+                        else
+                        {
+                            LogUtil.Error("TriggerEffectAnimationEventHandlerModule anchorGameObject or its Animation didn't find. If you are animation debugging mode, to ignore this error.");
+                        }
                         LogUtil.Info("TriggerEffectAnimationEventHandlerModule in " + gameObjectOfAnimation.name + "   PlayAnimation(AnimationTriggerData) : " + animationTriggerData);
                     }
 
@@ -67,7 +80,14 @@ public class TriggerEffectAnimationEventHandlerModule : AnimationEventHandlerMod
                     {
                         hasData = true;
                         var anchorGameObject = FindEffectAnchor(ps, shakeTriggerData);
-                        GameUtil.Shake(anchorGameObject, shakeTriggerData.m_shakeTime, shakeTriggerData.m_shakeDelta, shakeTriggerData.m_fps);
+                        if (anchorGameObject)
+                        {
+                            GameUtil.Shake(anchorGameObject, shakeTriggerData.m_shakeTime, shakeTriggerData.m_shakeDelta, shakeTriggerData.m_fps);
+                        }
+                        else
+                        {
+                            LogUtil.Error("TriggerEffectAnimationEventHandlerModule anchorGameObject didn't find. If you are animation debugging mode, to ignore this error.");
+                        }
                         LogUtil.Info("TriggerEffectAnimationEventHandlerModule in " + gameObjectOfAnimation.name + "   Shake(ShakeTriggerData) : " + shakeTriggerData);
                     }
 
