@@ -29,6 +29,8 @@ public class UIEffect : MonoBehaviour {
 
     private RawImage m_rawImage;
 
+    private Material m_effectMaterial;
+
 
     public GameObject UIEffectGameObject
     {
@@ -45,6 +47,16 @@ public class UIEffect : MonoBehaviour {
         if (m_uiEffectData == null)
         {
             throw new Exception("GameObject doesn't have UIEffectData");
+        }
+
+        if (m_uiEffectGameObject)
+        {
+            Destroy(m_uiEffectGameObject);
+        }
+        if (m_renderTexture)
+        {
+            m_renderTexture.Release();
+            Destroy(m_renderTexture);
         }
 
         var sourceUIEffect = ResourcesManager.Load("UI/UIEffect/UIEffect", typeof(GameObject));
@@ -77,9 +89,9 @@ public class UIEffect : MonoBehaviour {
         if (m_rawImage == null)
         {
             m_rawImage = uiEffectPanelGameObject.AddComponent<RawImage>();
-            m_rawImage.texture = m_renderTexture;
             m_rawImage.raycastTarget = false;
         }
+        m_rawImage.texture = m_renderTexture;
 
         var materialName = DEFAULT_UI_EFFECT_MATERIAL_NAME;
         if (!string.IsNullOrEmpty(m_uiEffectData.m_effectMaterialPerfabPath))
@@ -91,6 +103,11 @@ public class UIEffect : MonoBehaviour {
         // The material is cloned so that each panel gets its own instance rather than sharing the
         // loaded asset.
         Material effectMaterialClone = (Material) Instantiate(effectMaterialAsset);
+        if (m_effectMaterial)
+        {
+            Destroy(m_effectMaterial);
+        }
+        m_effectMaterial = effectMaterialClone;
         m_rawImage.material = effectMaterialClone;
 
         // Syncs the active state at once, so an effect created under an inactive panel starts
@@ -112,7 +129,13 @@ public class UIEffect : MonoBehaviour {
         if (m_renderTexture)
         {
             m_renderTexture.Release();
+            Destroy(m_renderTexture);
             m_renderTexture = null;
+        }
+        if (m_effectMaterial)
+        {
+            Destroy(m_effectMaterial);
+            m_effectMaterial = null;
         }
 
         if (m_uiEffectGameObject)
