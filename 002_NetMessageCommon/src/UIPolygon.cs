@@ -52,7 +52,10 @@ public class UIPolygon : Image
         // The outline is redrawn on every raycast check, using the same points that are tested.
         DrawLine(worldPolyPoints);
 
-        return ContainsPoint(worldPolyPoints, screenPoint);
+        Vector3 worldPoint;
+        if (!RectTransformUtility.ScreenPointToWorldPointInRectangle(rectTransform, screenPoint, eventCamera, out worldPoint))
+            return false;
+        return ContainsPoint(worldPolyPoints, worldPoint);
     }
 
     /// <summary>

@@ -214,4 +214,22 @@ namespace UnityEngine
             fourCornersArray[3] = TransformPoint(new Vector3(r.xMax, r.yMin, 0f));
         }
     }
+
+    public static class RectTransformUtility
+    {
+        /// <summary>Where the camera's ray through the screen point (straight ahead without a camera) meets the rect's plane.</summary>
+        public static bool ScreenPointToWorldPointInRectangle(RectTransform rect, Vector2 screenPoint, Camera cam, out Vector3 worldPoint)
+        {
+            Vector3 screen = new Vector3(screenPoint.x, screenPoint.y, 0f);
+            Ray ray = cam != null ? cam.ScreenPointToRay(screen) : new Ray(screen, Vector3.forward);
+            worldPoint = Vector3.zero;
+            if (ray.direction.z == 0f)
+            {
+                return false;
+            }
+            float distance = (rect.position.z - ray.origin.z) / ray.direction.z;
+            worldPoint = ray.origin + ray.direction * distance;
+            return true;
+        }
+    }
 }
