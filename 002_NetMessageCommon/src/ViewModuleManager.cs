@@ -207,7 +207,14 @@ public class ViewModuleManager: RegisterAble<string, ViewModule>
     //反注册一个view
     public void unregisterViewModule(ViewModule view)
     {
-        this.unregister(view.OnGetModuleName());
+        string viewName = view.OnGetModuleName();
+        this.closeView(viewName, true);
+        Singleton<EventSystem>.getSingleton().unregisterByEventObserver(view);
+        foreach (List<string> layerViews in this.m_viewLayers.Values)
+        {
+            layerViews.Remove(viewName);
+        }
+        this.unregister(viewName);
     }
 
 
