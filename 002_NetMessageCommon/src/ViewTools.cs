@@ -166,6 +166,7 @@ public class ViewTools
 	// 设置物体的层
 	public static void setGameObjectLayer(GameObject obj, string layer)
 	{
+		obj.layer = LayerMask.NameToLayer(layer);
 		foreach(Transform trans in obj.transform)
 		{
 			trans.gameObject.layer = LayerMask.NameToLayer(layer);
