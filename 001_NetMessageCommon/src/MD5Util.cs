@@ -18,6 +18,7 @@ public class MD5Util
         {
             MD5 md5 = new MD5CryptoServiceProvider();
             byte[] retVal = md5.ComputeHash(Encoding.UTF8.GetBytes(sourceString));
+            md5.Dispose();
             StringBuilder pass = new StringBuilder();
 
             for (int i = 0; i < retVal.Length; ++i)
@@ -45,6 +46,7 @@ public class MD5Util
         {
             MD5 md5 = new MD5CryptoServiceProvider();
             byte[] retVal = md5.ComputeHash(FileUtil.LoadFile(fileName, false));
+            md5.Dispose();
             StringBuilder pass = new StringBuilder();
 
             for (int i = 0; i < retVal.Length; ++i)
