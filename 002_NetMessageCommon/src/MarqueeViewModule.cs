@@ -213,6 +213,10 @@ public class MarqueeViewModule: ViewModule {
             m_currentShowView = this;
             OpenThisViewModule();
         }
+        else
+        {
+            PopCheck();
+        }
     }
 
     public override void ClearAll()
