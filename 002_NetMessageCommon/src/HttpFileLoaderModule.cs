@@ -107,6 +107,7 @@ public class HttpFileLoaderModule : FileLoaderModule
             {
                 result = false;
                 LogUtil.Error("http loading error : url = " + m_www.url + " retryCount = " + info.RetryCount + "  error = " + m_www.error);
+                m_www.Dispose();
             }
             else
             {
@@ -114,6 +115,7 @@ public class HttpFileLoaderModule : FileLoaderModule
                 LogUtil.Info("http loading success : url=" + m_www.url);
 
                 byte[] bytes = m_www.bytes;
+                m_www.Dispose();
                 if (info.LocalSavePath != null && info.LocalSavePath.Length > 0)
                 {//保存本地
                     FileUtil.saveFile(info.LocalSavePath, bytes);
