@@ -159,9 +159,11 @@ namespace GameLauncher
             if (!string.IsNullOrEmpty(www.error))
             {
                 LogFileInGameLauncher.Log("Load file failed : " + dllPath + "  error info : " + www.error);
+                www.Dispose();
                 yield break;
             }
             m_dllBytes = www.bytes;
+            www.Dispose();
             encreptTest();
             invokeGameApp(dllPath);
         }
