@@ -330,16 +330,8 @@ namespace NetMessageCommon.Tests
 
             Assert.True(m_client.RunUntil(() => ClientFixture.Text("PG_TextContext") == "server restarts at noon"));
             Assert.Equal("Notice", ClientFixture.Text("PG_TextTitle"));
-            m_client.Do("click PG_ButtonClose");
-            LogOutClosingDebugGui();
-        }
 
-        [Fact]
-        public void NoticeQueuedBehindALoginPanelNoticeShowsWhenTheFirstCloses()
-        {
-            RegisterThenLogIn("gmq", a => m_client.Do("hold PG_OpenDebugGUIButton 3"));
-            Gm("systemNotification", "NoticeMessage;First;one");
-            Assert.True(m_client.RunUntil(() => ClientFixture.Text("PG_TextContext") == "one"));
+            // A notice queued behind a login-panel notice shows when the open one closes.
             Gm("systemNotification", "LoginPanelPopUpNotificationUI;Login;skipped");
             Gm("systemNotification", "NoticeMessage;Third;three");
             m_client.RunUntil(() => false, 60);
