@@ -467,7 +467,8 @@ namespace IOCP.Server
                 //存储Socket
                 userToken.ConnectSocket = socketConnected;
 
-                SocketInfo socketInfo = null;
+                //Client->Create-> 创建会话对象
+                SocketInfo socketInfo = this.SocketConnectorServiceRef.OnConnectSocket(socketConnected, this.SocketConnectorServiceRef.GetNetContext(connectInfo.netContextMark), connectInfo.ip, connectInfo.port);
 
                 //储存会话类
                 userToken.SetSocketInfo(socketInfo);
@@ -528,9 +529,12 @@ namespace IOCP.Server
                 {
                     if (userToken.ConnectSocket.Connected)
                     {
+                        // A send still in flight owns SendEventArgs until ProcessSend gives it back.
+                        userToken.SendSemaphore.WaitOne();
                         // data must fit in e.Buffer from e.Offset onward, or Array.Copy throws
-                        // ArgumentException.
+                        // ArgumentException. The send covers exactly the copied bytes.
                         System.Array.Copy(data, 0, e.Buffer, e.Offset, data.Length);
+                        userToken.SendEventArgs.SetBuffer(e.Buffer, e.Offset, data.Length);
                         if (!userToken.ConnectSocket.SendAsync(userToken.SendEventArgs))
                         {
                             ProcessSend(userToken.SendEventArgs);
@@ -559,8 +563,10 @@ namespace IOCP.Server
         /// <param name="e"></param>
         private void ProcessSend(SocketAsyncEventArgs e)
         {
-            // A successful send is only logged; any socket error closes the connection.
+            // A successful send is only logged; any socket error closes the connection. Either
+            // way SendEventArgs is free for the next Send.
             AsyncUserToken userToken = e.UserToken as AsyncUserToken;
+            userToken.SendSemaphore.Release();
             if (userToken.SendEventArgs.SocketError == System.Net.Sockets.SocketError.Success)
             {
                 LogUtilServer.All.Info("Send completed. " + userToken.SocketInfoRef.flag + " ");
@@ -611,8 +617,9 @@ namespace IOCP.Server
         private void OnIOCompleted(object sender, SocketAsyncEventArgs e)
         {
             // All token event args complete here; locking on the token keeps one connection's
-            // completions from being processed at the same time.
-            AsyncUserToken userToken = e.UserToken as AsyncUserToken;
+            // completions from being processed at the same time. A connect's args carry its
+            // ConnectInfo instead, which is locked in the same way.
+            object userToken = e.UserToken;
             
             lock (userToken)
             {
@@ -679,8 +686,11 @@ namespace IOCP.Server
             // Cleared before the push so that the early-return check above works and a reused
             // token never carries an old socket.
             userToken.ConnectSocket = null;
-            //释放一个信号量
-            _maxAcceptedClients.Release();
+            //释放一个信号量 (client mode has none)
+            if (_maxAcceptedClients != null)
+            {
+                _maxAcceptedClients.Release();
+            }
 
             // The SocketInfo is told of the failure and lets go of the token before the token goes
             // back to the pool: the next accept may take it at once, and the bytes it then receives

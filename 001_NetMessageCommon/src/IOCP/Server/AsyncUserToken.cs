@@ -4,6 +4,7 @@
  * and bytes waiting to go out, and the SocketInfo and controller the connection belongs to.
  */
 using System.Net.Sockets;
+using System.Threading;
 using ServerCommon;
 
 namespace IOCP.Server
@@ -15,6 +16,8 @@ namespace IOCP.Server
         public Socket ConnectSocket { get; set; }
         public DynamicBufferManager ReceiveBuffer { get; private set; }
         public DynamicBufferManager SendBuffer { get; private set; }
+        /// <summary>One send in flight: taken before SendEventArgs is filled, given back when it completes.</summary>
+        public Semaphore SendSemaphore { get; private set; }
         public SocketInfo SocketInfoRef { get; private set; }
         public AsyncIOCPController AsyncIOCPServer { get; private set; }
 
@@ -25,6 +28,8 @@ namespace IOCP.Server
             ReceiveEventArgs.SetBuffer(new byte[bufferSize], 0, bufferSize);
             SendEventArgs = new SocketAsyncEventArgs();
             SendEventArgs.UserToken = this;
+            SendEventArgs.SetBuffer(new byte[bufferSize], 0, bufferSize);
+            SendSemaphore = new Semaphore(1, 1);
             ReceiveBuffer = new DynamicBufferManager(bufferSize);
             SendBuffer = new DynamicBufferManager(bufferSize);
         }
