@@ -107,10 +107,8 @@ namespace ServerCommon
                     LogUtilServer.All.Info("SocketInfoManager.CloseAll(). shutdown socket ...   " + socketInfo.flag);
                 }
 
-                // Connections are dropped from the list right after being marked WaitClose. From
-                // then on select no longer hands them to any thread, including the release
-                // selector.
-                m_clientSocketList.Clear();
+                // The connections stay in the list, marked WaitClose: the release selector closes
+                // each one and removes it, which OnStop waits for.
             }
         }
 
