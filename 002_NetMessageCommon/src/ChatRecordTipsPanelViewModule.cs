@@ -139,14 +139,13 @@ public class ChatRecordTipsPanelViewModule : ViewModule
             //聊天信息
 
             string messageText;
-            // For a gift message from someone else that has been opened, a fixed text replaces the
-            // message; any message the player sent also shows a fixed text, whether or not it
-            // holds a gift.
+            // For a gift message that has been opened, a fixed text replaces the message, chosen
+            // by whether the player sent it.
             if (info.GiftTotalDiamond > 0 && info.OpenedGiftUserIdList.Count > 0 && info.SendUserId !=GameUtil.getAccountDataModule().UserId)
             {
                 messageText = GameLogic.GameLocalString.getStringWithoutFormat("SomeOneGetGiftFromChatRecord");
             }
-            else if (info.SendUserId == GameUtil.getAccountDataModule().UserId)
+            else if (info.GiftTotalDiamond > 0 && info.OpenedGiftUserIdList.Count > 0 && info.SendUserId == GameUtil.getAccountDataModule().UserId)
             {
                 messageText = GameLogic.GameLocalString.getStringWithoutFormat("SomeOtherOneGetGiftFromYourChatRecord");
             }

@@ -294,9 +294,9 @@ public class HallDataModule : DataModule
 
     public int FindGameConfigIdByGameType(GameType gametype)
     {
-        // Throws NullReferenceException when no room has the given game type, because Find returns
-        // null.
-        return m_gameConfigRunTimeInfos.Find(p => GameUtil.GetGameConfigTemplate(p.gameConfigId).GameType == (int)gametype).gameConfigId;
+        // IntInvalid when no room has the given game type.
+        GameConfigRunTimeInfo info = m_gameConfigRunTimeInfos.Find(p => GameUtil.GetGameConfigTemplate(p.gameConfigId).GameType == (int)gametype);
+        return info == null ? ConstantUtil.IntInvalid : info.gameConfigId;
     }
 
     public List<GameConfigRunTimeInfo> FindAllGameConfigRunTimeInfoByGameZone(GameZone gamezone)

@@ -20,7 +20,7 @@ internal class PrivateCardInfoPanel : ViewModule
     public GameObject UpGradePointLeft;
     public GameObject UpGradePointRight;
     public List<CardSlotPanel> m_cardSlotPanels = new List<CardSlotPanel>();
-    private int m_maxPage;
+    private int m_maxPage = 1;
     private GameObject m_objNextButton;
     private GameObject m_objPreviousButton;
     private List<Card> m_PrivateCards = new List<Card>();

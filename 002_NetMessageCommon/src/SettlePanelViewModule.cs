@@ -375,9 +375,9 @@ public class SettlePanelViewModule : ViewModule
                 dicBounds[PlayerAttributeKey.Diamond].value);
         }
 
-        // Indexed directly, unlike the guarded read above, so a missing score gain throws here.
-        m_objNumPointUp.GetComponent<Text>().text = plusSign(dicBounds[PlayerAttributeKey.Score].value);
-        SetValueChangeArraw(m_objValueChangeArrow3.GetComponent<Image>(), dicBounds[PlayerAttributeKey.Score].value);
+        // The score gain read above, so a missing one shows as zero.
+        m_objNumPointUp.GetComponent<Text>().text = plusSign(playerScoreBefore);
+        SetValueChangeArraw(m_objValueChangeArrow3.GetComponent<Image>(), playerScoreBefore);
     }
 
     /// <summary>

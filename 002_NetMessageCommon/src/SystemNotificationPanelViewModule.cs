@@ -86,6 +86,9 @@ public class SystemNotificationPanelViewModule : GameControllerModule.ViewModule
 
         // 注册
         eventSystem.subscribeEvent(EventId.PCRegister, this);
+
+        // 界面关闭
+        eventSystem.subscribeEvent(GameEvent.AfterCloseSomething, this);
     }
 
     public override void OnHandleEvent(EventObject eventObject)
@@ -126,6 +129,15 @@ public class SystemNotificationPanelViewModule : GameControllerModule.ViewModule
                 if (pCRegister.result && pCRegister.isVisitor)
                 {
                     CloseThisViewModule();
+                }
+            break;
+
+            // 界面关闭
+            // A closed prompt that showed a gameplay tip lets the next queued notice show.
+            case GameEvent.AfterCloseSomething:
+                if (eventObject.m_eventData == m_currentShowView)
+                {
+                    PopCheck();
                 }
             break;
         }
