@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using GameServer;
 using UnityEngine;
 using UnityEngine.UI;
@@ -126,6 +127,13 @@ namespace NetMessageCommon.Tests
             ChatRecordInfo record = GameUtil.getChatDataModule().GroupChatRecordInfos[GameServerService.WORLD_CHAT_GROUP_INDEX].Find(p => p.MessageText == "hello world");
             Assert.Equal(account.UserId, record.SendUserId);
             m_client.Do("click PG_CloseButton");
+
+            // With the records closed, the tip shows the player's own plain message as it is.
+            PCUpdateChatRecord update = new PCUpdateChatRecord();
+            update.chatRecordInfos.Add(record);
+            m_client.Server.Send(account.Context, update);
+            Assert.True(m_client.RunUntil(() => ClientFixture.Active("ChatRecordTipsPanel(Clone)")));
+            Assert.Equal(account.Info.nickName + ":hello world", GameObject.Find("ChatRecordTipsPanel(Clone)").transform.Find("PG_ChatRecordItemPanelAnchor/PG_SelfNickNameText").GetComponent<Text>().text);
             m_client.LogOut();
         }
 
@@ -325,7 +333,7 @@ namespace NetMessageCommon.Tests
         [Fact]
         public void GmNoticeIsShownToThePlayersOnline()
         {
-            RegisterThenLogIn("gmn", a => m_client.Do("hold PG_OpenDebugGUIButton 3"));
+            RegisterThenLogIn("gmn", a => { a.Info.isVisitor = true; m_client.Do("hold PG_OpenDebugGUIButton 3"); });
             Gm("systemNotification", "NoticeMessage;Notice;server restarts at noon");
 
             Assert.True(m_client.RunUntil(() => ClientFixture.Text("PG_TextContext") == "server restarts at noon"));
@@ -339,6 +347,14 @@ namespace NetMessageCommon.Tests
 
             Assert.True(m_client.RunUntil(() => ClientFixture.Text("PG_TextContext") == "three", 200));
             m_client.Do("click PG_ButtonClose");
+
+            // The shop's notice to a visitor, raised while a gameplay tip is shown, shows once the tip's prompt closes.
+            Gm("systemNotification", "GamePlayTipsUI;Tip;tip one");
+            Assert.True(m_client.RunUntil(() => ClientFixture.PromptText() == "tip one"));
+            m_client.Do("click PG_ShopBtn");
+            Assert.True(m_client.RunUntil(() => ClientFixture.Text("PG_TextContext") == GameUtil.GetLocalString("VisitorBindPromptInShop"), 200));
+            m_client.Do("click PG_ButtonClose");
+            m_client.Do("click PG_ReturnBtn");
             LogOutClosingDebugGui();
         }
 
@@ -369,6 +385,10 @@ namespace NetMessageCommon.Tests
             Account account = RegisterThenLogIn("slot", a => { });
             m_client.Do("click PG_PrivateHeroBtn");
             Assert.True(m_client.RunUntil(() => ClientFixture.Active("PG_UpgradeButton")));
+            // Next with no exclusive cards stays on the first page, where a card that comes later is shown.
+            m_client.Do("click PG_NextBtn");
+            m_client.Server.GiveItems(account, new List<ItemInfo> { new ItemInfo { ItemTemplateId = 11, PileCount = 1 } });
+            Assert.True(m_client.RunUntil(() => GameUtil.getAccountDataModule().GetPrivateCardItemTemplates().Count == 1));
             long gold = GameServerService.START_GOLD;
             foreach (int price in new[] { 100, 500 })
             {
@@ -380,6 +400,7 @@ namespace NetMessageCommon.Tests
             }
 
             Assert.Equal(3, account.Info.cardSlotInfos.Find(p => p.CardSlotIndex == 1).CardSlotTemplateId);
+            Assert.True(m_client.RunUntil(() => GameObject.Find("PG_PrivateCardGroup").transform.childCount == 1));
             m_client.Do("click PG_UpgradeButton");
             Assert.True(Prompted("CardSlotPanel_UpgradeFull"));
             m_client.Do("click PG_ReturnBtn");

@@ -101,6 +101,19 @@ namespace NetMessageCommon.Tests
         }
 
         [Fact]
+        public void ServerStopClosesTheConnectionsItStillHolds()
+        {
+            LoopbackServer server = new LoopbackServer();
+            using (LoopbackClient client = new LoopbackClient("carol", server.Port))
+            {
+                Assert.True(LoopbackClient.WaitFor(() => client.Authed));
+                SocketInfo accepted = server.Listen.SocketInfoManager.ClientSocketList.Single();
+                server.Dispose();
+                Assert.Null(accepted.socket);
+            }
+        }
+
+        [Fact]
         public void ServerReplyLargerThanTheSocketBuffersArrivesWhole()
         {
             using (LoopbackServer server = new LoopbackServer())
